@@ -1,0 +1,18 @@
+using Mobile.Common.Storage;
+using StructureMap.Configuration.DSL;
+
+namespace Garrafen.Core.Storage
+{
+    /// <summary>
+    /// Main module that defines the common dependencies to all modules in the mobile app 
+    /// </summary>
+    public class StorageModule : Registry
+    {
+        public StorageModule()
+        {
+            // Singleton, so every IDatabase request gets the same Database instance for the
+            // container's lifetime.
+            For<IDatabase>().Singleton().Use<Database>();
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using Garrafen.Core;
+using Garrafen.Core.MasterData.Entities;
+using Garrafen.Core.Routes;
+using Garrafen.Core.Storage;
+using Garrafen.Mobile.Reports.DispatchReport.VehicleReport;
+using Android.Views;
+using Android.Widget;
+using Solnoto.Mobile.Core.Reports;
+using Mobile.Common;
+
+namespace Garrafen.Mobile.Reports.CloseOfDayDispatch.Routes
+{
+     /// <summary>
+     /// Routes that had dispatches, opening either the vehicle report or the close-of-day centres
+     /// report depending on the ReportType held in App.
+     /// </summary>
+     class CloseRoutesDispatchFragment : BaseFragment<MobileUser>
+     {
+        private CloseRouteDispatchListAdapter _adapter;
+        protected ListView _routesList;
+
+        public CloseRoutesDispatchFragment() : base(true)
+        {
+        }
+
+        public override void CreateChildViews(View parent, Android.OS.Bundle bundle)
+        {
+            SetupSearch(Resource.String.search_routes);
+            SetTitle("Close Routes");
+            _routesList = parent.FindViewById<ListView>(Resource.Id.route_list);
+            _adapter = new CloseRouteDispatchListAdapter(Activity,"Weight");
+
+
+            SetUpViews();
+        }
+
+        private void SetUpViews()
+        {
+            // Rebuilt on each call, including searches; the search text is ignored, so a search
+            // reloads every route.
+            _adapter.Initialise(new SqliteDataSource<RouteDetails>(Resolve<Database>(),
+                RouteDetails.GetAllRoutesWithDispatch));
+            _routesList.Adapter = _adapter;
+            _adapter.NotifyDataSetChanged();
+            // A new handler is added on each call, so after a search one tap runs the navigation
+            // again for each earlier call.
+            _routesList.ItemClick += (sender, args) =>
+            {
+                var type = App.Get<ReportType>();
+                var route = _adapter.GetItem(args.Position);
+                if (type == ReportType.DispatchReport)
+                {
+                    App.Put(route);
+                    Activity.ShowRootFragment(typeof(VehicleReportFragment));
+                }
+                else
+                {
+                    // Any type other than DispatchReport is replaced with CloseOfDayDispatchReport
+                    // before moving on.
+                    Activity.App.Put(ReportType.CloseOfDayDispatchReport);
+                    App.Put(route);
+                    Activity.ShowRootFragment(typeof(CloseOfDayDispatchReportFragment));
+                }
+            };
+        }
+      
+
+        protected override void OnSearch(string text)
+        {
+            SetUpViews();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+
+namespace SQLite
+{
+	/// <summary>
+	/// Flags combine with OR, e.g. ReadWrite | Create = 6. The protection values overlap:
+	/// 0x00300000 equals 0x00100000 | 0x00200000.
+	/// </summary>
+	[Flags]
+	public enum SQLiteOpenFlags {
+		ReadOnly = 1, ReadWrite = 2, Create = 4,
+		NoMutex = 0x8000, FullMutex = 0x10000,
+		SharedCache = 0x20000, PrivateCache = 0x40000,
+		ProtectionComplete = 0x00100000,
+		ProtectionCompleteUnlessOpen = 0x00200000,
+		ProtectionCompleteUntilFirstUserAuthentication = 0x00300000,
+		ProtectionNone = 0x00400000
+	}
+
+    [Flags]
+    public enum CreateFlags
+    {
+        None = 0,
+        ImplicitPK = 1,
+        ImplicitIndex = 2,
+        /// <summary>
+        /// Equals ImplicitPK | ImplicitIndex (1 | 2 = 3).
+        /// </summary>
+        AllImplicit = 3,
+
+        AutoIncPK = 4
+    }
+}

@@ -1,0 +1,16 @@
+using Solnoto.Core.Domain.Master.CostCentreEntities;
+using Solnoto.Core.Domain.Master.UserEntities;
+using Solnoto.Core.Domain.Master.SupplierEntities;
+using Solnoto.Core.Domain.Master.RouteEntities;
+using Solnoto.Core.Domain.Master.WarehouseEntities;
+
+namespace Solnoto.Core.ClientApp.CommandResults
+{
+    /// <summary>
+    /// A login reply carrying the cost centre that logged in.
+    /// </summary>
+    public class CostCentreLoginResponse : ResponseBase
+    {
+        public CostCentreRef CostCentre { get; set; }
+    }
+}

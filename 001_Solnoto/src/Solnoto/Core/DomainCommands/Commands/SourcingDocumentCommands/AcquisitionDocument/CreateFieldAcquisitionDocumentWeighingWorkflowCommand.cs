@@ -1,0 +1,18 @@
+using Solnoto.Core.Commands;
+using Solnoto.Core.Registry;
+
+namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.AcquisitionDocument
+{
+    /// <summary>
+    /// Starts a field weighing workflow for a field acquisition by wrapping the generic field
+    /// creation command.
+    /// </summary>
+    public class CreateFieldAcquisitionDocumentWeighingWorkflowCommand : Command
+    {
+        public CreateFieldInspectionWeighingWorkflowDocumentCommand DelegatedCommand { get; set; }
+        public override CommandType CommandType
+        {
+            get { return CommandType.CreateFieldAcquisitionDocumentWeighingWorkflow; }
+        }
+    }
+}

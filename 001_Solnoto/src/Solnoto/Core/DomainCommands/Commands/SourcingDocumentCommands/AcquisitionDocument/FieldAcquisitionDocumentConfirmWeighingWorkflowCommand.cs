@@ -1,0 +1,17 @@
+using Solnoto.Core.Commands;
+using Solnoto.Core.Registry;
+
+namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.AcquisitionDocument
+{
+    /// <summary>
+    /// Confirms the field acquisition weighing workflow through the wrapped generic confirmation.
+    /// </summary>
+    public class FieldAcquisitionDocumentConfirmWeighingWorkflowCommand : Command
+    {
+        public ConfirmFieldInspectionWeighingWorkflowDocumentCommand DelegatedCommand { get; set; }
+        public override CommandType CommandType
+        {
+            get { return CommandType.FieldAcquisitionConfirmInspectionWeighingWorkflowDocument; }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Solnoto.Core.Commands;
+using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
+using Solnoto.Core.Registry;
+
+namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.CommodityMovementCommands
+{
+    /// <summary>
+    /// Confirms a commodity transfer with no data beyond the base command.
+    /// </summary>
+    public class ConfirmCommodityTransfer : Command
+    {
+        public override CommandType CommandType
+        {
+            get
+            {
+                return CommandType.ConfirmCommodityTransfer;
+            }
+        }
+    }
+}

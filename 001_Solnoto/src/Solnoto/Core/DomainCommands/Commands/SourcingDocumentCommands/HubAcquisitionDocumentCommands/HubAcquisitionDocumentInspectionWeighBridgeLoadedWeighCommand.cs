@@ -1,0 +1,20 @@
+using Solnoto.Core.Commands;
+using Solnoto.Core.Registry;
+
+namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands
+{
+    /// <summary>
+    /// Carries the loaded vehicle weighbridge reading for a hub acquisition through the wrapped
+    /// generic command.
+    /// </summary>
+    public class HubAcquisitionDocumentInspectionWeighBridgeLoadedWeighCommand
+        : Command
+    {
+        public AddWeighbridgeInspectionWeighingWorkflowLoadedVehicleWeightCommand DelegatedCommand { get; set; }
+
+        public override CommandType CommandType
+        {
+            get { return CommandType.HubAcquisitionDocumentInspectionWeighBridgeLoadedWeigh; }
+        }
+    }
+}

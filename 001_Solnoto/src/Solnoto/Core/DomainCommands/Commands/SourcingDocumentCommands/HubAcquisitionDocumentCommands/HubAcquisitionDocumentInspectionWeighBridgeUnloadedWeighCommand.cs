@@ -1,0 +1,20 @@
+using Solnoto.Core.Commands;
+using Solnoto.Core.Registry;
+
+namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands
+{
+    /// <summary>
+    /// Carries the unloaded vehicle weighbridge reading for a hub acquisition through the wrapped
+    /// generic command.
+    /// </summary>
+    public class HubAcquisitionDocumentInspectionWeighBridgeUnloadedWeighCommand
+        : Command
+    {
+        public AddWeighbridgeInspectionWeighingWorkflowUnloadedVehicleWeightCommand DelegatedCommand { get; set; }
+
+        public override CommandType CommandType
+        {
+            get { return CommandType.HubAcquisitionDocumentInspectionWeighBridgeUnloadedWeigh; }
+        }
+    }
+}

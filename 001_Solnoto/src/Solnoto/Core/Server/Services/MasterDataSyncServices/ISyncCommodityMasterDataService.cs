@@ -1,0 +1,19 @@
+using Solnoto.Core.ClientApp.CommandResults;
+using Solnoto.Core.Domain.Caching;
+using Solnoto.Core.Domain.Master;
+using Solnoto.Core.Domain.Master.CommodityEntities;
+using Solnoto.Core.Services.MasterData.Client;
+using Solnoto.Core.Utility.MasterData;
+using StructureMap;
+
+namespace Solnoto.Core.Server.Services.MasterDataSyncServices
+{
+    /// <summary>
+    /// Provides commodities for a master data sync, in the same SyncMasterDataInfo wrapper used for
+    /// every entity type.
+    /// </summary>
+    public interface ISyncCommodityMasterDataService
+    {
+        SyncMasterDataInfo<Commodity> GetSyncCommodities(QueryMasterData myQuery);
+    }
+}

@@ -1,0 +1,20 @@
+using Solnoto.Core.ClientApp.CommandResults;
+using Solnoto.Core.Data.EF;
+using Solnoto.Core.Domain.Caching;
+using Solnoto.Core.Domain.Master;
+using Solnoto.Core.Domain.Master.CostCentreEntities;
+using Solnoto.Core.Services.MasterData.Client;
+using StructureMap;
+using MasterDataAllocation = Solnoto.Core.Domain.Master.MasterDataAllocation;
+
+namespace Solnoto.Core.Server.Services.MasterDataSyncServices
+{
+    public interface ISyncContactMasterDataService
+    {
+        /// <summary>
+        /// Contacts for a sync. The query type is fully qualified because its namespace is not
+        /// imported here.
+        /// </summary>
+        SyncMasterDataInfo<Contact> NewGetContact(Solnoto.Core.Utility.MasterData.QueryMasterData myQuery);
+    }
+}

@@ -1,0 +1,20 @@
+using Solnoto.Core.ClientApp.CommandResults;
+using Solnoto.Core.Data.EF;
+using Solnoto.Core.Domain.Caching;
+using Solnoto.Core.Domain.Master;
+using Solnoto.Core.Domain.Master.CostCentreEntities;
+using Solnoto.Core.Services.MasterData.Client;
+using StructureMap;
+using MasterDataAllocation = Solnoto.Core.Domain.Master.MasterDataAllocation;
+
+namespace Solnoto.Core.Server.Services.MasterDataSyncServices
+{
+    public interface ISyncFieldClerkMasterDataService
+    {
+        /// <summary>
+        /// Returns PurchasingClerk entities. QueryMasterData is fully qualified because its
+        /// namespace is not imported here.
+        /// </summary>
+        SyncMasterDataInfo<PurchasingClerk> NewGetFieldClerk(Solnoto.Core.Utility.MasterData.QueryMasterData q);
+    }
+}

@@ -1,0 +1,17 @@
+using Solnoto.Core.ClientApp.CommandResults;
+using Solnoto.Core.Domain.Caching;
+using Solnoto.Core.Domain.Master.CostCentreEntities;
+using Solnoto.Core.Services.MasterData.Client;
+using Solnoto.Core.Utility.MasterData;
+using StructureMap;
+
+namespace Solnoto.Core.Server.Services.MasterDataSyncServices
+{
+    public interface ISyncHubMasterDataService
+    {
+        /// <summary>
+        /// Hubs for the sync request described by the query.
+        /// </summary>
+        SyncMasterDataInfo<Hub> NewGetHub(QueryMasterData q);
+    }
+}

@@ -1,0 +1,20 @@
+using Solnoto.Core.ClientApp.CommandResults;
+using Solnoto.Core.Data.EF;
+using Solnoto.Core.Domain.Caching;
+using Solnoto.Core.Domain.Master;
+using Solnoto.Core.Domain.Master.CostCentreEntities;
+using Solnoto.Core.Utility.MasterData;
+using Solnoto.Core.Utility.MasterData.Mapping;
+using StructureMap;
+using MasterDataAllocation = Solnoto.Core.Domain.Master.MasterDataAllocation;
+
+namespace Solnoto.Core.Server.Services.MasterDataSyncServices
+{
+    public interface ISyncHubPurchasingStoreMasterDataService
+    {
+        /// <summary>
+        /// Hub purchasing stores for the sync request described by the query.
+        /// </summary>
+        SyncMasterDataInfo<HubPurchasingStore> GetSyncHubPurchasingStore(QueryMasterData q);
+    }
+}

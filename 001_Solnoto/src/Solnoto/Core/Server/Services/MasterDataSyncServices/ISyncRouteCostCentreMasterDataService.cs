@@ -1,0 +1,20 @@
+using Solnoto.Core.ClientApp.CommandResults;
+using Solnoto.Core.Data.EF;
+using Solnoto.Core.Domain.Caching;
+using Solnoto.Core.Domain.Master;
+using Solnoto.Core.Domain.Master.CostCentreEntities;
+using Solnoto.Core.Services.MasterData.Client;
+using StructureMap;
+using MasterDataAllocation = Solnoto.Core.Domain.Master.MasterDataAllocation;
+
+namespace Solnoto.Core.Server.Services.MasterDataSyncServices
+{
+    public interface ISyncRouteCostCentreMasterDataService
+    {
+        /// <summary>
+        /// Also returns MasterDataAllocation, and nothing in the type tells route cost centre
+        /// allocations apart from other allocation kinds.
+        /// </summary>
+        SyncMasterDataInfo<MasterDataAllocation> NewGetRouteCostCentre(Solnoto.Core.Utility.MasterData.QueryMasterData myQuery);
+    }
+}

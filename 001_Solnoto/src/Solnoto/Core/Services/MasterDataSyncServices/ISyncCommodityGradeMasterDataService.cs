@@ -1,0 +1,25 @@
+using Solnoto.Core.ClientApp.CommandResults;
+using Solnoto.Core.Data.EF;
+using Solnoto.Core.Domain.Caching;
+using Solnoto.Core.Domain.Master;
+using Solnoto.Core.Domain.Master.CommodityEntities;
+using Solnoto.Core.Domain.Master.SupplierEntities;
+using Solnoto.Core.Domain.Master.UserEntities;
+using Solnoto.Core.Domain.Transactional;
+using Solnoto.Core.Services.MasterData.Client;
+using Solnoto.Core.Utility.MasterData;
+using Solnoto.Core.Utility.MasterData.Mapping;
+using StructureMap;
+using MasterDataAllocation = Solnoto.Core.Domain.Master.MasterDataAllocation;
+
+namespace Solnoto.Core.Services.MasterDataSyncServices
+{
+    /// <summary>
+    /// Lives in Solnoto.Core.Services.MasterDataSyncServices, not the Server namespace most sync
+    /// contracts use, so callers need that namespace imported.
+    /// </summary>
+    public interface ISyncCommodityGradeMasterDataService
+    {
+        SyncMasterDataInfo<CommodityGrade> GetSyncCommodityGrades(QueryMasterData myQuery);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Solnoto.Mobile.Core.Reports
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class StockReport
+    {
+    }
+}
