@@ -1,8 +1,6 @@
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
 using Solnoto.Core.Domain.Master.SupplierEntities;
-using Solnoto.Core.Domain.Master.RouteEntities;
-using Solnoto.Core.Domain.Master.WarehouseEntities;
 
 namespace Solnoto.Core.ClientApp.CommandResults
 {

@@ -13,7 +13,6 @@ using Solnoto.Core.DomainCommands.CommandHandlers.SourcingDocumentCommandHandler
 using Solnoto.Core.DomainCommands.CommandHandlers.VehicleLoadingHandler;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.AcquisitionDocument;
-using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.BatchInspectionWeighingWorkflowCommand;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.CommodityMovementCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.ReceptionGrading;

@@ -9,7 +9,6 @@ using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.EquipmentEntities;
 using Solnoto.Core.Domain.Master.SettingsEntities;
-using Solnoto.Core.Domain.Master.ShopEntities;
 using Solnoto.Core.Domain.Master.SupplierEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
 using Solnoto.Core.MasterDataSync;

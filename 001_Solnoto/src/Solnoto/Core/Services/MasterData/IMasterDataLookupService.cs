@@ -3,7 +3,6 @@ using Solnoto.Core.Domain.Master;
 using Solnoto.Core.Domain.Transactional;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
 using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Data.Repository.Master.RepositoryContracts;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 
 namespace Solnoto.Core.Services.MasterData

@@ -1,14 +1,10 @@
 using Solnoto.Core.ClientApp.CommandResults;
-using Solnoto.Core.Data.EF;
-using Solnoto.Core.Domain.Caching;
 using Solnoto.Core.Domain.Master;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.SupplierEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
 using Solnoto.Core.Domain.Transactional;
-using Solnoto.Core.Services.MasterData.Client;
 using Solnoto.Core.Utility.MasterData;
-using Solnoto.Core.Utility.MasterData.Mapping;
 using StructureMap;
 using MasterDataAllocation = Solnoto.Core.Domain.Master.MasterDataAllocation;
 

@@ -1,4 +1,3 @@
-using Solnoto.Core.Utility.Responses;
 
 namespace Solnoto.Core.Utility.Validation
 {

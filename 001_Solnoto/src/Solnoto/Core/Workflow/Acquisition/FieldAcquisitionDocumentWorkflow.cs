@@ -2,6 +2,7 @@ using System;
 using Solnoto.Core.ClientApp;
 using Solnoto.Core.DomainCommands.Commands.CommandPackage;
 using Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory;
+using PurchaseNoteDCF = Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory.PurchaseNoteDCF;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.AcquisitionDocument;
 using Solnoto.Core.Domain.Master.CentreEntity;
 using Solnoto.Core.Domain.Transactional;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Domain.Master.HubEntities;
-using Solnoto.Core.Domain.Transactional.RouteManifestEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InventoryMovementDocuments;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionGrading;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;

@@ -10,7 +10,6 @@ using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.WarehouseReceiptDocuments;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.WarehouseReceipt;
-using Solnoto.Core.DomainEvents.Events.SourcingDocumentEvents.WarehouseReceipt;
 using Solnoto.Core.Repository;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
 using Solnoto.Core.Repository.Master.SettingsRepositories;

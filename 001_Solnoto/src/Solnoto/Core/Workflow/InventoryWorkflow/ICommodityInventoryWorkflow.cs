@@ -65,15 +65,9 @@ namespace Solnoto.Core.Workflow.InventoryWorkflow
         InventoryJournalResult[] CommodityInventoryAssignToHubWarehouseReceiptAllottedStore(CommodityGradeRef gradedCommodityRef, CommodityUnitOfMeasure value, CommodityInventoryOwnership sourceownedBy, CommodityInventoryOwnership warehouseReceiptOwnership, CostCentreRef storeAtCostCentreRef, DateTime dateTimeStamp, DocumentRef documentId, InventoryJournalTransactionInfo inventoryJournalTransactionInfo, DateTime startDayOfValidity);
 
         /// <summary>
-        /// Reverses the assignment by handing stock back to the earlier owner; unlike assign, there
-        /// is no startDayOfValidity parameter.
+        /// Reverses the assignment by handing stock back: debits sourceOwnedBy and credits
+        /// warehouseReceiptOwnership, so callers pass the owners in the order the stock flows.
         /// </summary>
-        InventoryJournalResult[] CommodityInventoryRevertFromHubWarehouseReceiptAllottedStore(CommodityGradeRef gradedCommodityRef, CommodityUnitOfMeasure value, CommodityInventoryOwnership revertToOwnerCostCentreId, CommodityInventoryOwnership hubWarehouseReceiptAllottedStoreId, CostCentreRef storeAtCostCentreRef, DateTime dateTimeStamp, DocumentRef documentId, InventoryJournalTransactionInfo inventoryJournalTransactionInfo);
-
-        /// <summary>
-        /// Releases stock held in the warehouse-receipt allotted store and records the original
-        /// owner; this also has no startDayOfValidity.
-        /// </summary>
-        InventoryJournalResult[] CommodityInventoryReleaseFromWareshoueReceiptAllottedStore(CommodityGradeRef gradedCommodityRef, CommodityUnitOfMeasure value, CommodityInventoryOwnership hubWarehouseReceiptAllotedStoreId,CommodityInventoryOwnership originalOwnerId, CostCentreRef storeAtCostCentreRef, DateTime dateTimeStamp, DocumentRef documentId, InventoryJournalTransactionInfo inventoryJournalTransactionInfo);
+        InventoryJournalResult[] CommodityInventoryDeassignFromHubWarehouseReceiptAllottedStore(CommodityGradeRef gradedCommodityId, CommodityUnitOfMeasure value, CommodityInventoryOwnership sourceOwnedBy, CommodityInventoryOwnership warehouseReceiptOwnership, CostCentreRef storeAtCostCentreRef, DateTime dateTimeStamp, DocumentRef documentId, InventoryJournalTransactionInfo inventoryJournalTransactionInfo, DateTime startDayOfValidity);
     }
 }

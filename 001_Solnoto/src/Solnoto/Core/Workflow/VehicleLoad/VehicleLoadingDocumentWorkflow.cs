@@ -6,7 +6,6 @@ using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.CentreEntity;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Domain.Master.CostCentreEntities.StockInTrasitCostCentres;
 using Solnoto.Core.Domain.Transactional;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.FieldAcquisitionDocuments;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Solnoto.Core.Domain.InventoryEntities;
-using Solnoto.Core.Domain.Master.AdminEntities;
-using Solnoto.Core.Utility.Extentions;
 using Solnoto.Core.Utility.Validation;
 
 namespace Solnoto.Core.Domain.Master.CommodityEntities

@@ -1,6 +1,5 @@
 using System;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Utility.Extentions;
 using Solnoto.Core.Utility.Validation;
 
 namespace Solnoto.Core.Domain.Master.CommodityEntities

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using Solnoto.Core.Utility.Extentions;
 using Solnoto.Core.Utility.Validation;
 
 namespace Solnoto.Core.Domain.Master.CommodityEntities

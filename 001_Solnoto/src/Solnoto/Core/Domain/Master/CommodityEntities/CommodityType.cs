@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using Solnoto.Core.Utility.Extentions;
 using Solnoto.Core.Utility.Validation;
 
 namespace Solnoto.Core.Domain.Master.CommodityEntities

@@ -90,7 +90,7 @@ namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
             var command = new CreateFieldAcquisitionDocumentCommand()
             {
                 CommandId = Guid.NewGuid(),
-                ApplyToDocument = new DocumentRef(Guid.NewGuid(), Transactional.DocumentType.FieldAcquisitionDocument),
+                ApplyToDocument = new DocumentRef(Guid.NewGuid(), Domain.Transactional.DocumentType.FieldAcquisitionDocument),
                 CommandGenerationTick = DateTime.UtcNow.Ticks,
                 DocumentCommandExecutionOrder = 1,
                 CommandGeneratedByUser = commandCreationInfo.GeneratedByUser,

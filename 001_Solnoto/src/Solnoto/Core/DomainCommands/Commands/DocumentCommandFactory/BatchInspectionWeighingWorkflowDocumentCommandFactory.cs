@@ -42,7 +42,7 @@ namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
             var command = new CreateBatchInspectionWeighingWorkflowCommand()
                               {
                                   CommandId = Guid.NewGuid(),
-                                  ApplyToDocument = new DocumentRef(Guid.NewGuid(), Transactional.DocumentType.BatchInspectionWeighingWorkflow),
+                                  ApplyToDocument = new DocumentRef(Guid.NewGuid(), Domain.Transactional.DocumentType.BatchInspectionWeighingWorkflow),
                                   CommandGenerationTick = DateTime.UtcNow.Ticks,
                                   DocumentCommandExecutionOrder = 1,
                                   CommandGeneratedByUser = commonCommandCreationInfo.GeneratedByUser,

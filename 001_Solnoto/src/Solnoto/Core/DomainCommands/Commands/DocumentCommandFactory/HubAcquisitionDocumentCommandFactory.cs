@@ -4,22 +4,15 @@ using Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory.PurchaseNoteDC
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Domain.Master.ProductEntities;
 using Solnoto.Core.Domain.Master.SupplierEntities;
-using Solnoto.Core.Domain.Transactional.PurchasingDocuments.ClientPurchaseDocuments.Integration;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisitionDocuments;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InspectionWorkflowDocuments;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.TraderAcquisitionWorkflowDocuments;
 using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Domain.Master.DistributionEntities;
 using Solnoto.Core.Commands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands;
-using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.TraderAcquisitionDocumentCommands;
-using Solnoto.Core.Domain.Master.SupplierEntities.Value;
-using Solnoto.Core.Services.DocumentStore;
 using Solnoto.Core.Domain.Transactional;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 

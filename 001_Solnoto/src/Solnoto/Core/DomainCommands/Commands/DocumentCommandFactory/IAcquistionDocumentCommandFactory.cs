@@ -1,14 +1,11 @@
 using System;
-using Solnoto.Core.Domain.Evaluation;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.EquipmentEntities;
-using Solnoto.Core.Domain.Transactional.AnticipatedProcurement.Wt;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.FieldAcquisitionDocuments;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.FinanceDocuments;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionGrading;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleLoading;
 using Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory.PurchaseNoteDCF;
@@ -19,7 +16,6 @@ using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleLoadi
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.WarehouseReceipt;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.WarehouseReceiptDocuments;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
-using Solnoto.Core.Domain.Transactional.WeightManifest;
 
 namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
 {

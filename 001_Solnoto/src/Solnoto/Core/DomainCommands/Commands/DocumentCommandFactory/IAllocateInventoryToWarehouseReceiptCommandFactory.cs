@@ -21,10 +21,5 @@ namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
         /// </summary>
         AllocateInventoryToWarehouseReceiptCommand Create(CommonCommandCreationInfo commonCommandCreationInfo, CostCentreRef hubId   , CommodityGradeRef grade
             , CommodityInventoryOwnership originalOwnership, Guid assignOwnershipToWarehouseReceiptId, List<AmountPerStore> AmountPerStores);
-
-        /// <summary>
-        /// Builds the reverse of an allocation from the allocation document itself.
-        /// </summary>
-        DeallocateInventoryFromWarehouseReceiptCommand Deallocate(AllocateInventoryToWarehouseReceiptDocument document);
     }
 }

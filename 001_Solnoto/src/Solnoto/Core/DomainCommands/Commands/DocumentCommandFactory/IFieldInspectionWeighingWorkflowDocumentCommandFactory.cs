@@ -8,7 +8,6 @@ using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InspectionWork
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 using Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory.PurchaseNoteDCF;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
-using Solnoto.Core.Domain.Transactional.AnticipatedProcurement.Wt;
 
 namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
 {

@@ -1,5 +1,4 @@
 using System;
-using Solnoto.Core.Domain.Evaluation;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
@@ -7,7 +6,6 @@ using Solnoto.Core.Domain.Master.EquipmentEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.FieldAcquisitionDocuments;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.FinanceDocuments;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisitionDocuments;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionGrading;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleLoading;
@@ -20,7 +18,6 @@ using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleLoadi
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.WarehouseReceipt;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.WarehouseReceiptDocuments;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
-using Solnoto.Core.Domain.Transactional.WeightManifest;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleManifest;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands;
 

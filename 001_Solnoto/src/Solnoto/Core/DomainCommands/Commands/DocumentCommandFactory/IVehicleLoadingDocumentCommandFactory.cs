@@ -10,8 +10,6 @@ using Solnoto.Core.Domain.Master.CentreEntity;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleManifest;
-using Solnoto.Core.Domain.Transactional.WeightManifest;
-using Solnoto.Core.Domain.Transactional.AnticipatedProcurement.Wt;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 
 namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory

@@ -74,10 +74,10 @@ namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
                 throw new DocumentCommandFactoryException(CommandType.ReceptionGrading_Grade, Guid.Empty,
                     "Invalid inspection property passed to factory.create");
 
-            // Only inspection properties of the Value parameter type are checked for content, and
+            // Only inspection properties of the Numeric parameter type are checked for content, and
             // then the value must parse as an int: "12" passes, while "12.5", "" or null throw.
             // Values for any other parameter type are passed through unchecked.
-            if (masterInspectionProp.InspectionParameterType == InspectionParameterType.Value)
+            if (masterInspectionProp.InspectionParameterType == Domain.Master.InspectionParameterType.Numeric)
             {
                 int value;
                 var parsed = int.TryParse(inspectedValue, out value);

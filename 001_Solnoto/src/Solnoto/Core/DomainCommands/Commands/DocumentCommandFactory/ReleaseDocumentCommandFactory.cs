@@ -16,13 +16,6 @@ using Solnoto.Core.Services.MasterData;
 
 namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
 {
-    public interface IReleaseDocumentCommandFactory
-    {
-        CreateCommodityReleaseDocumentCommand Create(CommonCommandCreationInfo commandCreationInfo);
-        AddCommodityReleaseDocumentDetails AddCommodityReleaseDocumentDetails(CommonCommandInfo commonCommandInfo, CommodityReleaseDocument commodityReleaseDocument, TransporterRef transporterRef, CommodityGradeRef commodityGradeRef, ContainerInfo containerInfo, CostCentreRef sourceStoreRef, CommodityInventoryOwnership owner, CommodityUnitOfMeasure releaseWeight);
-        ConfirmCommodityRelease Confirm(CommonCommandInfo commandInfo, CommodityReleaseDocument commodityReleaseDocument);
-    }
-
     public class ReleaseDocumentCommandFactory : IReleaseDocumentCommandFactory
     {
         private readonly IMasterDataLookupService _masterDataLookupService;

@@ -16,13 +16,6 @@ using Solnoto.Core.Services.MasterData;
 
 namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
 {
-    public interface ITransferDocumentCommandFactory
-    {
-        CreateCommodityTransferDocumentCommand Create(CommonCommandCreationInfo commandCreationInfo);
-        AddCommodityTransferDocumentDetails AddCommodityTransferDocumentDetails(CommonCommandInfo commonCommandInfo, CommodityTransferDocument originatingDocument, TransporterRef transporterRef, CommodityGradeRef commodityGradeRef, ContainerInfo containerInfo, CostCentreRef sourceStoreRef, CostCentreRef destStoreRef, CommodityInventoryOwnership owner, CommodityUnitOfMeasure transferWeight);
-        ConfirmCommodityTransfer Confirm(CommonCommandInfo commandInfo, CommodityTransferDocument commodityReleaseDocument);
-    }
-
     public class TransferDocumentCommandFactory : ITransferDocumentCommandFactory
     {
         private readonly IMasterDataLookupService _masterDataLookupService;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Solnoto.Core.Clients.DTO.Clients.Commands.SourcingDocCommands.FieldAcquisition;
 using Solnoto.Core.Commands;
 using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master;

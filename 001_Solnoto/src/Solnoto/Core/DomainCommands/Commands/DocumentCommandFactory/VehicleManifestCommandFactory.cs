@@ -1,7 +1,6 @@
 using System;
 using Solnoto.Core.Commands;
 using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Domain.InPlantEntities.Document;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
@@ -11,8 +10,6 @@ using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatch
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleLoading;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleUnloading;
 using Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory.PurchaseNoteDCF;
-using Solnoto.Core.DomainCommands.Commands.HelperCommands.LineCommands;
-using Solnoto.Core.DomainCommands.Commands.InPlantReceptionDCF;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleManifest;
 using Solnoto.Core.Services.MasterData;

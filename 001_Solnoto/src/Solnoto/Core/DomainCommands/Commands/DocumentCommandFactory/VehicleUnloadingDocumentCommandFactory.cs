@@ -1,8 +1,6 @@
 using System;
 using Solnoto.Core.Commands;
 using Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory.PurchaseNoteDCF;
-using Solnoto.Core.DomainCommands.Commands.DocumentCommands.CommodityAdjustmentCommands;
-using Solnoto.Core.DomainCommands.Commands.DocumentCommands.CommodityTransferCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleUnloadingCommands;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;

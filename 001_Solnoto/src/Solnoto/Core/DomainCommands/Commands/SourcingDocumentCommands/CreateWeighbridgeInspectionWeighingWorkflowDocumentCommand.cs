@@ -1,6 +1,5 @@
 using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Domain.Master.Migrated;
 using Solnoto.Core.Domain.Master.UserEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;

@@ -1,8 +1,6 @@
 using Solnoto.Core.ClientApp.CommandResults;
-using Solnoto.Core.Domain.Caching;
 using Solnoto.Core.Domain.Master;
 using Solnoto.Core.Domain.Master.CommodityEntities;
-using Solnoto.Core.Services.MasterData.Client;
 using Solnoto.Core.Utility.MasterData;
 using StructureMap;
 

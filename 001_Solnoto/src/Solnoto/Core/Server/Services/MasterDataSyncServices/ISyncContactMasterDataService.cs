@@ -1,9 +1,6 @@
 using Solnoto.Core.ClientApp.CommandResults;
-using Solnoto.Core.Data.EF;
-using Solnoto.Core.Domain.Caching;
 using Solnoto.Core.Domain.Master;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Services.MasterData.Client;
 using StructureMap;
 using MasterDataAllocation = Solnoto.Core.Domain.Master.MasterDataAllocation;
 

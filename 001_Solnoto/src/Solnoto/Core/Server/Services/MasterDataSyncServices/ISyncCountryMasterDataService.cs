@@ -1,7 +1,5 @@
 using Solnoto.Core.ClientApp.CommandResults;
-using Solnoto.Core.Domain.Caching;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Services.MasterData.Client;
 using Solnoto.Core.Utility.MasterData;
 using StructureMap;
 

@@ -1,10 +1,7 @@
 using Solnoto.Core.ClientApp.CommandResults;
-using Solnoto.Core.Data.EF;
-using Solnoto.Core.Domain.Caching;
 using Solnoto.Core.Domain.Master;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Utility.MasterData;
-using Solnoto.Core.Utility.MasterData.Mapping;
 using StructureMap;
 using MasterDataAllocation = Solnoto.Core.Domain.Master.MasterDataAllocation;
 

@@ -121,7 +121,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityB
             // ParentDocument must be non-null here, and its check runs twice when it fails.
             if (!ParentDocument.IsValid().Item1)
                 message += string.Format("{0},", ParentDocument.IsValid().Item2);
-            if (CommodityBatchType == CommodityBatchType.Unknown)
+            if (CommodityBatchType == CommodityBatchType.None)
                 message += "invalid commodity batch type,";
 
             // Messages are appended with trailing commas, so any failure yields a non-blank
@@ -312,7 +312,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityB
                 message += "Invalid commodity batch id,";
             if (!ParentDocument.IsValid().Item1)
                 message += string.Format("{0},", ParentDocument.IsValid().Item2);
-            if (CommodityBatchType == CommodityBatchType.Unknown)
+            if (CommodityBatchType == CommodityBatchType.None)
                 message += "invalid commodity batch type,";
 
             return string.IsNullOrWhiteSpace(message)

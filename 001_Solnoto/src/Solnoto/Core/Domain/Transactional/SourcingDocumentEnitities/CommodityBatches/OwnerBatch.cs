@@ -143,7 +143,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityB
             // empty.
             if (!ParentDocument.IsValid().Item1)
                 s += string.Format("{0},", ParentDocument.IsValid().Item2);
-            if (CommodityBatchType == CommodityBatchType.Unknown)
+            if (CommodityBatchType == CommodityBatchType.None)
             {
                 s += "invalid commodity batch type,";
             }

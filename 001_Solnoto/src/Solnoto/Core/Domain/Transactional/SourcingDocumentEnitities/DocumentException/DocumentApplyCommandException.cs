@@ -1,10 +1,8 @@
 using System;
 using Solnoto.Core.Commands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
-using Solnoto.Core.Domain.Master.ProductEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.DocumentLineItems;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 using Solnoto.Core.Domain.InventoryEntities;
 

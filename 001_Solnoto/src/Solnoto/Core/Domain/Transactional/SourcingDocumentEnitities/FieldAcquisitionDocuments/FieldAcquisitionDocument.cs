@@ -9,7 +9,6 @@ using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.DocumentException;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InspectionWorkflowDocuments;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ValueObjects;
 using Solnoto.Core.DomainCommands.Commands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.AcquisitionDocument;
 using Command = Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.Command;

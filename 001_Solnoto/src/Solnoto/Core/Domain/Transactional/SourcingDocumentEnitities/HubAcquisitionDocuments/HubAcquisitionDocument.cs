@@ -6,14 +6,10 @@ using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
-using Solnoto.Core.Domain.ProductEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InspectionWorkflowDocuments;
-using Solnoto.Core.Exceptions;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.AcquisitionDocuments;
-using AcquisitionDetails = Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisitionDocuments.AcquisitionDetails;
-using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.AcquisitionDocumentCommands;
+using AcquisitionDetails = Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.AcquisitionDetails;
 using Solnoto.Core.Utility;
 
 namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisitionDocuments

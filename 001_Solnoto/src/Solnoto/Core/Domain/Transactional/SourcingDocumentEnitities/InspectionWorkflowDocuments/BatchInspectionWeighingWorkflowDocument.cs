@@ -67,7 +67,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
             CreateBatchInspectionWeighingWorkflowCommand cmd = command as CreateBatchInspectionWeighingWorkflowCommand;
             ValidateCreateCommandFields(cmd);
 
-            if (cmd.InspectionType == InspectionType.NotSet)
+            if (cmd.InspectionType == default(InspectionType))
             {
                 throw new DocumentApplyCommandException(command, this, "Invalid inspection type submitted to inspection document create");
             }

@@ -46,6 +46,14 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
 
             return Tuple.Create(true, "");
         }
-        
+  
+        /// <summary>
+        /// Batch weighing records weights on its own document; the submitted batch is returned
+        /// unchanged.
+        /// </summary>
+        public CommodityBatch GenerateInspectedBatch(InspectionWorkflowDocument inspectionWorkflowDocument)
+        {
+            return inspectionWorkflowDocument.BatchSubmittedForInspection;
+        }
     }
 }

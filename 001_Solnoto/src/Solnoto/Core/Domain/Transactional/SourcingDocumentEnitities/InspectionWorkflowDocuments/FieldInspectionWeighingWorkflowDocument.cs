@@ -4,7 +4,6 @@ using System.Linq;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.SerializationConverters;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Newtonsoft.Json;
@@ -121,7 +120,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
             Id = createCommand.ApplyToDocument.Id;
            
 
-            if (createCommand.InspectionType == InspectionType.Undefined)
+            if (createCommand.InspectionType == default(InspectionType))
                 throw new DocumentException.DocumentApplyCommandException(command, this, "Invalid inspection type submitted to inspection document create");
 
             // InspectionType must be set before the batch is cloned, because strategy selection
@@ -157,7 +156,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
             if (addLineItemCommand.WeighingGrossValue.Value == 0)
                 throw new DocumentException.DocumentApplyCommandException(command, this, "Invalid line item Gross UOM value");
 
-            if (addLineItemCommand.WeighingGrossValue.UnitOfMeasure == CommodityUnitOfMeasureType.Undefined)
+            if (addLineItemCommand.WeighingGrossValue.UnitOfMeasure == CommodityUnitOfMeasureType.None)
                 throw new DocumentException.DocumentApplyCommandException(command, this, "Invalid line item Gross UOM is not defined");
 
             if (addLineItemCommand.Grade.CommodityId == Guid.Empty || addLineItemCommand.Grade.CommodityGradeId == Guid.Empty
@@ -175,7 +174,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
             }
              
             
-            if ((addLineItemCommand.AcquisitionDetails.SupplierId == Guid.Empty || addLineItemCommand.AcquisitionDetails.SupplierType == SupplierType.Undefined))
+            if ((addLineItemCommand.AcquisitionDetails.SupplierId == Guid.Empty || addLineItemCommand.AcquisitionDetails.SupplierType == SupplierType.None))
                 throw new DocumentException.DocumentApplyCommandException(command, this, "Invalid line item acquisition details ");
 
             if (addLineItemCommand.ShippingContainerInfo.ContainerTypeId == Guid.Empty || addLineItemCommand.ShippingContainerInfo.NoContainers == 0)

@@ -68,9 +68,9 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
             var createCommand = command as CreateFlatbedInspectionWeighingWorkflowDocumentCommand;
             ValidateCreateCommandFields(createCommand);
 
-            // Unknown is rejected here before any field of the document is set, so a failed create
+            // An unset type is rejected here before any field of the document is set, so a failed create
             // leaves the document untouched.
-            if (createCommand.InspectionType == InspectionType.Unknown)
+            if (createCommand.InspectionType == default(InspectionType))
             {
                 throw new DocumentApplyCommandException(command, this, "Invalid inspection type submitted to inspection document create");    
             }
@@ -122,7 +122,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
             {
                 throw new DocumentApplyCommandException(command, this, "Invalid line item Gross UOM value");
             }
-            if (lineItemCommand.WeighingGrossValue.UnitOfMeasure == CommodityUnitOfMeasureType.Unknown)
+            if (lineItemCommand.WeighingGrossValue.UnitOfMeasure == CommodityUnitOfMeasureType.None)
             {
                 throw new DocumentApplyCommandException(command, this, "Invalid line item Gross UOM is not defined");
             }

@@ -1,7 +1,6 @@
 using System;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
-using Solnoto.Core.Utility.Security;
 
 
 namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InspectionWorkflowDocuments

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
-using Solnoto.Core.Utility.Security;
 
 
 namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InspectionWorkflowDocuments

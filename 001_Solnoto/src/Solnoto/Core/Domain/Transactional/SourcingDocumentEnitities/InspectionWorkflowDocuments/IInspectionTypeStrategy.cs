@@ -1,6 +1,5 @@
 using System;
 using Solnoto.Core.Domain.Master.CommodityEntities;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.AcquisitionBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleLoading;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleUnloading;

@@ -1,8 +1,6 @@
 using System;
 using Solnoto.Core.Commands;
-using Solnoto.Core.Domain.Logging;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.SerializationConverters;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Newtonsoft.Json;

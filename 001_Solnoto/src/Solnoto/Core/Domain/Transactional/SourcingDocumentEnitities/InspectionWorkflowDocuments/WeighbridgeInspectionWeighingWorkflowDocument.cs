@@ -154,7 +154,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
 
             Id = cmd.ApplyToDocument.Id;
             
-            if (cmd.InspectionType == Solnoto.Core.Domain.InspectionType.None)
+            if (cmd.InspectionType == default(InspectionType))
                 throw new DocumentApplyCommandException(command, this, "Invalid inspection type submitted to inspection document create");
 
             if (cmd.BatchSubmittedForInspection == null)

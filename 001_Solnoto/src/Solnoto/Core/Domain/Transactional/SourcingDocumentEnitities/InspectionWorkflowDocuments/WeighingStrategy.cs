@@ -1,7 +1,6 @@
 using System;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
-using Solnoto.Core.Domain.Master.ProductEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 
 
@@ -33,7 +32,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
             {
                 ret += string.Format("{0},", (commodityBatch.ParentDocument.IsValid().Item2));    
             }
-            if (commodityBatch.CommodityBatchType == CommodityBatchType.Unknown)
+            if (commodityBatch.CommodityBatchType == CommodityBatchType.None)
             {
                 ret += "invalid commodity batch type,";
             }

@@ -278,9 +278,9 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionG
 
             Status = ReceptionGradingStatus.Graded;
             InspectedGrade = completeInspection.Grade;
-            // The command's boolean decides storage status: true means Passed and false means
-            // Failed.
-            GradeStorageStatus = completeInspection.GradingStatus ? GradeStorageStatus.Passed: GradeStorageStatus.Failed; 
+            // The command's boolean decides storage status: true means Accepted and false means
+            // Rejected.
+            GradeStorageStatus = completeInspection.GradingStatus ? GradeStorageStatus.Accepted: GradeStorageStatus.Rejected; 
         }
 
         public InspectionPropertiesNote GenerateInspectionPropertiesNote()

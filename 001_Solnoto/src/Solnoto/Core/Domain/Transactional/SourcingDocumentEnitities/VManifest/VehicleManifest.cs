@@ -12,7 +12,6 @@ using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleManifest;
 using Solnoto.Core.Domain.Master.UserEntities;
 using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Signature;
 
 namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest
 {

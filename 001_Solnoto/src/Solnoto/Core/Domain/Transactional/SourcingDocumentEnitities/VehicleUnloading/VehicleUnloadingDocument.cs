@@ -4,8 +4,6 @@ using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleUnloadingCommands;
 using Solnoto.Core.Domain.InventoryEntities;
-using Solnoto.Core.Domain.Master.ProductEntities;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CreateParameters;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.DocumentException;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;

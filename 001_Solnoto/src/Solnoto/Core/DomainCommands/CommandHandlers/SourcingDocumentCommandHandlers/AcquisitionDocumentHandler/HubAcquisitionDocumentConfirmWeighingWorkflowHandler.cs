@@ -4,9 +4,6 @@ using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisitionDocuments;
-using Solnoto.Core.Domain.Transactional.DocumentInspections;
-using Solnoto.Core.Domain.Master.SourcingEntities;
-using Solnoto.Core.Domain.Transactional.AuxDocumentEntityItems;
 
 
 namespace Solnoto.Core.DomainCommands.CommandHandlers.SourcingDocumentCommandHandlers.AcquisitionDocumentHandler

@@ -4,14 +4,8 @@ using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisitionDocuments;
-using Solnoto.Core.Repository.Master.SourcingRepositories;
-using Solnoto.Core.Domain.Transactional.DocumentInspections;
-using Solnoto.Core.Domain.Master.DocumentTypeEntities;
-using Solnoto.Core.Domain.Master.SourcingEntities;
 using Solnoto.Core.Utility;
 using Solnoto.Core.Domain.Transactional;
-using Solnoto.Core.Domain.Transactional.AuxDocumentEntityItems;
-using Solnoto.Core.Domain.Transactional.SourcingExtendedEntities;
 
 
 namespace Solnoto.Core.DomainCommands.CommandHandlers.SourcingDocumentCommandHandlers.AcquisitionDocumentHandler

@@ -1,7 +1,5 @@
 using System;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InventoryDeallocation;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.WarehouseReceiptDocuments;
-using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.InventoryDeallocation;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.WarehouseReceipt;
 using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 using Solnoto.Core.Workflow.InventoryWorkflow;

@@ -1,4 +1,3 @@
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Grv;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.ReceptionGrading;
 using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 

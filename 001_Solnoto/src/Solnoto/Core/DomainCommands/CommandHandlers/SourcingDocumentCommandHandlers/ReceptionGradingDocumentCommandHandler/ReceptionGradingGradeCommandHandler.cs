@@ -1,9 +1,5 @@
-using Solnoto.Core.Domain.Transactional.DecentralisedDocumentEnitities;
-using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Grv;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionGrading;
-using Solnoto.Core.DomainCommands.Commands.DecentralisedDocumentCommands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.ReceptionGrading;
-using Solnoto.Core.Repository.Transactional.DecentralisedDocumentRepositories;
 using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 using Solnoto.Core.Reporting;
 using Solnoto.Core.Workflow.InventoryWorkflow;

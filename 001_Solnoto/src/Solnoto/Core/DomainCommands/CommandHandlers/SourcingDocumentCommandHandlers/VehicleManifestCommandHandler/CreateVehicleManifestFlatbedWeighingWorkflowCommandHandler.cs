@@ -1,5 +1,4 @@
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest;
-using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.Grv;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleManifest;
 using Solnoto.Core.Notifications;
 using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;

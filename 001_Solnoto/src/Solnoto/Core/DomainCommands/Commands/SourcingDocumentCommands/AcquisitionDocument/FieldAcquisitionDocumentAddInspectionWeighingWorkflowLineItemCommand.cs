@@ -1,5 +1,4 @@
 using Solnoto.Core.Commands;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.AcquisitionDocument
 {

@@ -4,7 +4,6 @@ using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.CommodityMovementCommands
 {

@@ -1,6 +1,5 @@
 using Solnoto.Core.Commands;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands
 {

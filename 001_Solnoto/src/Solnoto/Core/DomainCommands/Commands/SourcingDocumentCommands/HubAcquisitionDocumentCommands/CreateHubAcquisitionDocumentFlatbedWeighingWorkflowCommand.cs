@@ -1,6 +1,5 @@
 using Solnoto.Core.Commands;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.InspectionDocumentWorkflowCommands;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.HubAcquisitionDocumentCommands
 {

@@ -1,6 +1,5 @@
 using Solnoto.Core.Commands;
 using Solnoto.Core.Domain.Master.CommodityEntities;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.ReceptionGrading
 {

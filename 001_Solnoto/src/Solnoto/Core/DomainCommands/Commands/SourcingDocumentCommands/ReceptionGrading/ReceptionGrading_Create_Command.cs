@@ -1,7 +1,6 @@
 using Solnoto.Core.Commands;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.ReceptionGrading
 {

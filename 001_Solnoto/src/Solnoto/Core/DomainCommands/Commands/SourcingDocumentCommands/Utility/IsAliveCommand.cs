@@ -5,7 +5,6 @@ using Solnoto.Core.DomainCommands.Commands.CommandPackage;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.Utility
 {

@@ -2,7 +2,6 @@ using Solnoto.Core.Commands;
 using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.CentreEntity;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleLoadingCommands
 {

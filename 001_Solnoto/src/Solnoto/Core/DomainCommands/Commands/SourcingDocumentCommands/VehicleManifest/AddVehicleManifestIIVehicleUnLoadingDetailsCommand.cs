@@ -3,7 +3,6 @@ using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleManifest
 {

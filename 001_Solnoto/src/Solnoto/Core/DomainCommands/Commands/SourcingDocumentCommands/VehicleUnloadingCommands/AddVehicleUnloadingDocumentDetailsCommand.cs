@@ -2,7 +2,6 @@ using Solnoto.Core.Commands;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.VehicleUnloadingCommands
 {

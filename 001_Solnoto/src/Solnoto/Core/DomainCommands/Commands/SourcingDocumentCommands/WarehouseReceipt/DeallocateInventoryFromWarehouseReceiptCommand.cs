@@ -5,7 +5,6 @@ using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Registry;
 
 namespace Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.WarehouseReceipt
 {

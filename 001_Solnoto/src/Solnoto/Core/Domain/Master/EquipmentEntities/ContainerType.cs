@@ -1,0 +1,34 @@
+using System;
+using Solnoto.Core.Domain.InventoryEntities;
+using Solnoto.Core.Utility.Validation;
+
+namespace Solnoto.Core.Domain.Master.EquipmentEntities
+{
+    /// <summary>
+    /// A kind of container that commodity is weighed in; its tare is taken off the gross.
+    /// </summary>
+    public class ContainerType : MasterEntity<ContainerTypeRef>
+    {
+        public ContainerType()
+            : base(Guid.Empty)
+        {
+        }
+
+        public CommodityUnitOfMeasure TareWeight { get; set; }
+
+        public override ContainerTypeRef GetMasterDataRef()
+        {
+            return new ContainerTypeRef { Id = Id, TareWeight = TareWeight == null ? 0 : TareWeight.Value };
+        }
+
+        public override MasterDataCollective MasterDataType
+        {
+            get { return MasterDataCollective.ContainerType; }
+        }
+
+        public override ValidationResultInfo Validate()
+        {
+            return this.BasicValidation();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Solnoto.Core.Domain.Master.EquipmentEntities
+{
+    public class WeighScale
+    {
+        public Guid Id { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Solnoto.Core.Commands;
+using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.CommodityMovementCommands;
+
+namespace Solnoto.Core.DomainCommands.CommandHandlers.SourcingDocumentCommandHandlers.CommodityMovementCommandHandlers
+{
+    public interface ITransferDocumentAddDetailsCommandHandler : ICommandHandler<AddCommodityTransferDocumentDetails>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Solnoto.Core.Commands;
+using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.WarehouseReceipt;
+
+namespace Solnoto.Core.DomainCommands.CommandHandlers.SourcingDocumentCommandHandlers.InventoryAllocation
+{
+    public interface IAllocateInventoryToWarehouseReceiptCommandHandler : ICommandHandler<AllocateInventoryToWarehouseReceiptCommand>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Solnoto.Core.Commands;
+using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.ReceptionGrading;
+
+namespace Solnoto.Core.DomainCommands.CommandHandlers.SourcingDocumentCommandHandlers.ReceptionGradingDocumentCommandHandler
+{
+    public interface IReceptionGradingGradeCommandHandler : ICommandHandler<ReceptionGrading_Grade_Command>
+    {
+    }
+}

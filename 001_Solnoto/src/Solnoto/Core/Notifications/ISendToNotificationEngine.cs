@@ -1,0 +1,9 @@
+using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
+
+namespace Solnoto.Core.Notifications
+{
+    public interface ISendToNotificationEngine
+    {
+        void ProcessCommand(Command command);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories
+{
+    public class GenericSourcingDocument
+    {
+    }
+}

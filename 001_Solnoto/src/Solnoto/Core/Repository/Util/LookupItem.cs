@@ -1,0 +1,6 @@
+namespace Solnoto.Core.Repository.Util
+{
+    public class LookupItem
+    {
+    }
+}

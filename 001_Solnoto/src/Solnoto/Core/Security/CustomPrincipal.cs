@@ -1,0 +1,6 @@
+namespace Solnoto.Core.Security
+{
+    public class CustomPrincipal
+    {
+    }
+}
