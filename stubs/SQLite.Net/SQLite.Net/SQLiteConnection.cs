@@ -124,7 +124,7 @@ namespace SQLite.Net
         public int InsertOrReplaceAll(IEnumerable objects)
         {
             var count = 0;
-            InTransaction(() =>
+            RunInTransaction(() =>
             {
                 foreach (var obj in objects)
                 {
@@ -230,7 +230,7 @@ namespace SQLite.Net
         /// <summary>
         /// Runs action in one transaction, or inside the one already open.
         /// </summary>
-        internal void InTransaction(Action action)
+        public void RunInTransaction(Action action)
         {
             lock (_lock)
             {

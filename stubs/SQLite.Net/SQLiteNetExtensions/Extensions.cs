@@ -49,7 +49,7 @@ namespace SQLiteNetExtensions.Extensions
         /// </summary>
         public static void InsertOrReplaceWithChildren(this SQLiteConnection connection, object element, bool recursive)
         {
-            connection.InTransaction(() => WriteWithChildren(connection, element, recursive, true));
+            connection.RunInTransaction(() => WriteWithChildren(connection, element, recursive, true));
         }
 
         private static void LoadRelationships(SQLiteConnection connection, object element, bool recursive)

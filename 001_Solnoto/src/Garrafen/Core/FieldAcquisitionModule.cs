@@ -1,7 +1,7 @@
 using Solnoto.Core.Repository.Master;
 using Garrafen.Core;
 using Garrafen.Core.FieldAcquisition ; 
-using StructureMap.Configuration.DSL;
+using StructureMap;
 
 namespace Garrafen.Core
 {

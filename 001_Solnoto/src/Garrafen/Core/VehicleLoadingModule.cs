@@ -1,7 +1,7 @@
 using Solnoto.Core.Repository.Transactional;
 using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 using Solnoto.Core.Services.PrintableDocuments;
-using StructureMap.Configuration.DSL;
+using StructureMap;
 using Garrafen.Core.ReferenceGeneretor ;
 using Garrafen.Core.LoadVehicle ;
 namespace Garrafen.Core

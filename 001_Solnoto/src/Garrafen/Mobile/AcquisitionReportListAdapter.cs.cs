@@ -10,7 +10,6 @@ using Android.Views.Animations;
 using Android.Widget;
 using Mobile.Common.Core;
 using Android.Content.Res;
-using ESys.Core.Common;
 using Mobile.Common.Core.Views;
 using System.Globalization;
 

@@ -30,7 +30,6 @@ using Newtonsoft.Json;
 using Garrafen.Core.Reports.Receipts;
 using Garrafen.Mobile.Util;
 using Garrafen.Core.VehicleLoadingUnloading;
-using Garrafen.Core.MobileVehicleLoadingUnLoading;
 using Garrafen.Core.MasterData.Repositories;
 
 namespace Garrafen.Mobile

@@ -1,5 +1,4 @@
 using System;
-using Solnoto.Core.Domain.Master.CostCenterEntities;
 
 namespace Garrafen.Core.Farmers
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using SQLite.Net.Attributes;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest;
-using Garrafen.Core.Utility.Misc;
 using Newtonsoft.Json;
 using System;
 

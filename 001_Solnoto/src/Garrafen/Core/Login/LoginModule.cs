@@ -1,7 +1,7 @@
 using Garrafen.Core.Storage;
 using Garrafen.Mobile.Login;
 using Solnoto.Core.Repository.Master.UserRepositories;
-using StructureMap.Configuration.DSL;
+using StructureMap;
 
 namespace Garrafen.Core.Login
 {

@@ -1,5 +1,5 @@
 using Mobile.Common.Storage;
-using StructureMap.Configuration.DSL;
+using StructureMap;
 
 namespace Garrafen.Core.Storage
 {

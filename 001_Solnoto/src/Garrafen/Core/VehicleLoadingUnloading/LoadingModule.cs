@@ -1,4 +1,4 @@
-using StructureMap.Configuration.DSL;
+using StructureMap;
 using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 
 namespace Garrafen.Core.VehicleLoadingUnloading

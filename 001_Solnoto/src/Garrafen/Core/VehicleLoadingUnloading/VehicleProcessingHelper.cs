@@ -26,11 +26,9 @@ using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleUnloadi
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands;
 using Solnoto.Core.Repository.Master.CommodityRepositories;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
-using Solnoto.Core.Repository.Master.DocNumberSequenceRepositories;
 using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 using Solnoto.Core.Workflow;
 using Solnoto.Core.Workflow.VehicleLoad;
-using Solnoto.Core.Workflow.VehicleManifest;
 using Solnoto.Core.Workflow.VehicleUnloading;
 using Solnoto.Core.Workflow.WorkflowShared;
 using Newtonsoft.Json;

@@ -1,13 +1,11 @@
 using Garrafen.Core.VehicleLoadingUnloading;
 using Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory;
-using Solnoto.Core.Repository.PrintableDocuments;
-using Solnoto.Core.Services.Docs;
 using Solnoto.Core.Services.PrintableDocuments;
 using Solnoto.Core.Workflow;
 using Solnoto.Core.Workflow.Acquisition;
 using Solnoto.Core.Workflow.VehicleLoad;
 using Solnoto.Core.Workflow.VehicleUnloading;
-using StructureMap.Configuration.DSL;
+using StructureMap;
 
 namespace Garrafen.Core.Workflow
 {

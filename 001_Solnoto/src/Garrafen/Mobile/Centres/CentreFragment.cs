@@ -9,17 +9,11 @@ using Android.Widget;
 using Mobile.Common.Core;
 using Garrafen.Core;
 using Garrafen.Core.Storage;
-using Solnoto.Mobile.App;
 using Garrafen.Core.MasterData.Entities;
-using Garrafen.Mobile.UserSupport.Sales;
 using Garrafen.Core.Centre;
 using Solnoto.Core.Repository.Master;
 using Garrafen.Core.Routes;
-using Garrafen.Mobile.Shipments;
 using Garrafen.Mobile.FarmersCooperavites;
-using Garrafen.Mobile.UserSupport.Delivery;
-using Garrafen.Mobile.Sales;
-using Garrafen.Mobile.Documents;
 
 namespace Garrafen.Mobile.Centres
 {

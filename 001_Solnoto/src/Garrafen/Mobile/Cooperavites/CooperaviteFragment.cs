@@ -12,12 +12,10 @@ using Solnoto.Core.Repository.Master.CentreRepositories;
 using Mobile.Common;
 using Mobile.Common.Core;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
-using Mobile.Common.DialogFragments;
 
 using Garrafen.Core.Storage;
 using Android.Views.InputMethods;
 using static Android.Content.Context;
-using ClickableComponent;
 
 namespace Garrafen.Mobile.Cooperavites
 {

@@ -4,8 +4,6 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Solnoto.Core.Domain.Master.DispatchInspectors;
-using Solnoto.Core.Domain.Master.ProductEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
 using Mobile.Common;
@@ -20,7 +18,6 @@ using Garrafen.Mobile.Core.Envelopes;
 using Garrafen.Core.LoadVehicle;
 using Garrafen.Core;
 using System.Threading.Tasks;
-using Garrafen.Mobile.LoadVechile;
 using Garrafen.Core.MasterData.Entities;
 using Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents;
 

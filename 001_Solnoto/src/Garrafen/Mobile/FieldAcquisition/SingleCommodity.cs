@@ -1,4 +1,3 @@
-using Garrafen.Core.StockTransfer;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
 using System;
 

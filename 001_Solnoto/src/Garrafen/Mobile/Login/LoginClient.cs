@@ -1,6 +1,5 @@
 using Garrafen.Core.Login;
 using Garrafen.Core.MasterData.Entities;
-using Solnoto.Core.ClientApp.Commands.CostCentreCommands;
 using Solnoto.Core.ClientApp.CommandResults;
 using Mobile.Common.Net;
 using System;

@@ -27,7 +27,6 @@ using MobileFarmerCentreRepository = Garrafen.Core.MasterData.Repositories.Mobil
 
 namespace Garrafen.Mobile.NFc
 {
-    using Solnoto.Core.Domain.Master.CostCentreEntities.Documents;
 
     using global::Mobile.Common.Core;
 

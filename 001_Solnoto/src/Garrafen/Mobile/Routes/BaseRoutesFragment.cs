@@ -9,15 +9,12 @@ using Garrafen.Core.MasterData;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
 using System.Collections.Generic;
 using Garrafen.Core.MasterData.Entities;
-using Garrafen.Core.Login.Entities;
 using Garrafen.Core.Login;
 using Garrafen.Mobile.Login;
 using Mobile.Common.Core;
 using Android.App;
 using System.Linq;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
-using Garrafen.Mobile.Consumables.Orders;
-using Garrafen.Core.ViewModels.Report;
 using Garrafen.Core.FieldAcquisition;
 using Garrafen.Mobile.Reports;
 

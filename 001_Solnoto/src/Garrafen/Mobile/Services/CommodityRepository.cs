@@ -8,7 +8,6 @@ using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.Util;
 using Solnoto.Core.Repository.Master.CommodityRepositories;
-using Solnoto.Core.Utility.Enums;
 using Solnoto.Core.Utility.MasterData;
 using Solnoto.Core.Utility.Validation;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garrafen.Core.MasterData;
-using Garrafen.Core.SQLNetExtensionsHelper;
 using Garrafen.Core.Storage;
 using Garrafen.Mobile.MasterData.Repositories;
 using Solnoto.Core.Domain.Master.CentreEntity;

@@ -3,16 +3,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Security;
 using Garrafen.Mobile.DispatchVehicle;
 using Garrafen.Mobile.Routes;
-using Garrafen.Mobile.SidePanel.Universal;
-using Garrafen.Mobile.Truckloading;
-using Garrafen.Mobile.VehicleAllocation;
-using Garrafen.Mobile.Vehicles;
 using Garrafen.Mobile.VehicleUnloading;
 using Android.Support.V4.App;
 using Android.Support.V4.View;
 using Android.Views;
 using Android.Widget;
-using DroidNavigationDrawer.DroidNavigationDrawer;
 using Mobile.Common;
 using Mobile.Common.Core;
 

@@ -1,22 +1,11 @@
 using Android.OS;
 using Android.Views;
-using Garrafen.Mobile.Util.Events;
 using Garrafen.Core.Dispatch;
 using Garrafen.Core.MasterData;
-using Garrafen.Core.Repositories;
 using Android.Widget;
-using Garrafen.Core.Sales;
-using Garrafen.Core.Exceptions;
 using Garrafen.Mobile.Login;
-using Garrafen.Mobile.Router;
 using Garrafen.Core.Login;
 using Garrafen.Mobile.Dispatch;
-using Garrafen.Core.Client;
-using Garrafen.Core.ErrorLogging;
-using Garrafen.Mobile.Dashboard;
-using Garrafen.Core.Envelopes;
-using Garrafen.Mobile.UI.Core;
-using Solnoto.Mobile.Listing;
 using Garrafen.Mobile.DispatchVehicle;
 
 namespace Garrafen.Mobile.VehicleUnloading

@@ -5,7 +5,6 @@ using System.Linq;
 using Solnoto.Core.Domain.Master;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
-using Solnoto.Core.Utility.Security;
 using Newtonsoft.Json;
 
 namespace Garrafen.Core.MasterData.Entities

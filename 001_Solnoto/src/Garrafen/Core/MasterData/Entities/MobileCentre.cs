@@ -4,6 +4,8 @@ using Solnoto.Core.Domain.Master.CostCentreEntities;
 
 namespace Garrafen.Core.MasterData.Entities
 {
+    using Centre = Solnoto.Core.Domain.Master.CentreEntity.Centre;
+
     /// <summary>
     /// Local row for a buying centre; the route is flattened into RouteId and RouteName so it can
     /// be stored as plain columns.

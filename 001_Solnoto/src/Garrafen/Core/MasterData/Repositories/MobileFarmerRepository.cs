@@ -10,6 +10,7 @@ using Solnoto.Core.Repository.Master;
 using Solnoto.Core.Utility.MasterData;
 using Solnoto.Core.Utility.Validation;
 
+using CentreEntity = Solnoto.Core.Domain.Master.CentreEntity;
 namespace Garrafen.Core.MasterData.Repositories
 {
     /// <summary>

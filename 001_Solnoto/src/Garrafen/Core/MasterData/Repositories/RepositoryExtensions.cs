@@ -9,7 +9,6 @@ using Solnoto.Core.Repository.Master;
 using Solnoto.Core.Repository.Master.UserRepositories;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
 using Solnoto.Core.Repository.Master.CommodityRepositories;
-using Solnoto.Core.Repository.Master.ItemRepository;
 using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 using System;
 using System.Collections.Generic;

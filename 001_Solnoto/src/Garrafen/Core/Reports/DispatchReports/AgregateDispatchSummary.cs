@@ -1,5 +1,4 @@
 using Garrafen.Core.LoadVehicle;
-using Solnoto.Core.Domain.Master.FinancialEntities;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

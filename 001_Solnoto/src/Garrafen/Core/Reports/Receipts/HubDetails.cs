@@ -1,4 +1,3 @@
-using Solnoto.Core.Domain.Transactional.FieldAcquisitionDocuments;
 
 namespace Garrafen.Core.Reports.Receipts
 {

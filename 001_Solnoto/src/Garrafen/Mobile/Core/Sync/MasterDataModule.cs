@@ -7,7 +7,7 @@ using Solnoto.Core.Repository.Master.EquipmentRepository;
 using Solnoto.Core.Repository.Master.SettingsRepositories;
 using Solnoto.Core.Repository.Master.UserRepositories;
 using Solnoto.Core.Services.MasterData;
-using StructureMap.Configuration.DSL;
+using StructureMap;
 using IRouteRepository = Solnoto.Core.Repository.Master.CostCentreRepositories.IRouteRepository;
 using Solnoto.Core.Repository.Master.CentreRepositories;
 using Garrafen.Mobile.MasterData.Repositories;

@@ -9,7 +9,6 @@ using Solnoto.Core.Domain.Master.EquipmentEntities;
 using Solnoto.Core.Domain.Master.SettingsEntities;
 using Solnoto.Core.Domain.Master.SupplierEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
-using Solnoto.Core.JSON;
 using Solnoto.Core.Utility;
 using Newtonsoft.Json;
 using Solnoto.Core.Domain.Master.CentreEntity;

@@ -7,14 +7,11 @@ using Garrafen.Core.LoadVehicle;
 using Garrafen.Core.Login;
 using Garrafen.Core.MasterData.Entities;
 using Garrafen.Core.MasterData.Repositories;
-using Garrafen.Core.Repository;
 using Garrafen.Core.Reports.DispatchReports;
 using Garrafen.Core.Reports.Receipts;
 using Garrafen.Core.Storage;
 using Garrafen.Core.VehicleLoadingUnloading;
-using Garrafen.Core.WorkflowStatusCalculator;
 using Garrafen.Mobile.Core.Envelopes;
-using Garrafen.Mobile.Core.Envelopes.CommandEnvelopeEntities.ScheduleManifestEntity;
 using Garrafen.Mobile.FieldAcquisition;
 using Garrafen.Mobile.Routes;
 using Garrafen.Mobile.Sync.Outgoing;
@@ -23,7 +20,6 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using ClickableComponent;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
@@ -33,7 +29,6 @@ using Newtonsoft.Json;
 using static System.String;
 using static Mobile.Common.Util.MonthUtil;
 using HockeyApp;
-using Mobile.Common.DialogFragments;
 
 namespace Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents
 {

@@ -5,13 +5,9 @@ using Android.Widget;
 using Garrafen.Core;
 using Garrafen.Core.LoadVehicle;
 using Garrafen.Core.Reports;
-using Garrafen.Core.Reports.AquisitionReport;
 using Garrafen.Core.Reports.DispatchReports;
 using Garrafen.Core.Storage;
-using Garrafen.Mobile.LoadVechile;
 
-using Solnoto.Core.Domain.Master.DispatchInspectors;
-using Solnoto.Core.Domain.Master.ProductEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garrafen.Core.MasterData.Entities;
-using Garrafen.Core.SQLNetExtensionsHelper;
 using Garrafen.Core.Storage;
 using Garrafen.Mobile.Services;
 using Android.App;

@@ -3,7 +3,6 @@ namespace Garrafen.Mobile.Printers.ExtechS3750THS
 	using System;
 
 	using Garrafen.Core;
-	using Garrafen.Core.Reports.Models;
 	using Garrafen.Mobile.Core.Reports.Utils;
 	using Garrafen.Mobile.Util.Printers;
 

@@ -6,7 +6,6 @@ namespace Garrafen.Mobile.Printers.SPRT
     using System.Linq;
 
     using Garrafen.Core;
-    using Garrafen.Core.Reports.Models;
     using Garrafen.Mobile.Core.Reports.Utils;
     using Garrafen.Mobile.Util.Printers;
 

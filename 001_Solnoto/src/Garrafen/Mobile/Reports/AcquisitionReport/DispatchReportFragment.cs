@@ -8,7 +8,6 @@ using Garrafen.Core.Login;
 using Garrafen.Mobile.Core.Envelopes;
 using Garrafen.Mobile.Reports.DispatchReport;
 using Garrafen.Core.LoadVehicle;
-using Garrafen.Core.Receipts;
 using Garrafen.Mobile.DispatchVehicle;
 using Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents;
 using Garrafen.Core.Dispatch;

@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Solnoto.Mobile.Core.Data_Extentions;
 using Mobile.Common.Core.Views;
 using System.Collections.Generic;
 using Garrafen.Core.Reports;

@@ -10,7 +10,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using Mobile.Common.ListFragments;
 using Android.Locations;
 
 namespace Garrafen.Mobile.Reports.CloseOfDayPurchases

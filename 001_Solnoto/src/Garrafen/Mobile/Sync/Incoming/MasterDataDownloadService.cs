@@ -11,7 +11,6 @@ using Garrafen.Mobile.Core.Sync;
 using Android.App;
 using Android.Content;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
-using Microsoft.Practices.ServiceLocation;
 using Mobile.Common;
 using Mobile.Common.Core;
 using Mobile.Common.Util;

@@ -7,7 +7,6 @@ using Android.App;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
-using Mobile.Common.ListFragments;
 using System;
 using System.Collections.Generic;
 using System.Linq;

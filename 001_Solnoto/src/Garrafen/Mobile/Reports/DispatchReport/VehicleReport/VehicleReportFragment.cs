@@ -8,8 +8,6 @@ using System.Xml.Serialization;
 using Garrafen.Core.Dispatch;
 using Garrafen.Core.MasterData.Entities;
 using Garrafen.Core.Reports.DispatchReports;
-using Garrafen.Core.Repository.Master.Sourcing;
-using Garrafen.Mobile.Acquisition;
 using Garrafen.Mobile.DispatchVehicle;
 using Android.Content;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleLoading;

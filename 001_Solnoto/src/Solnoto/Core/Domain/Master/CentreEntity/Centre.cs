@@ -1,4 +1,5 @@
 using System;
+using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Utility.Validation;
 
 namespace Solnoto.Core.Domain.Master.CentreEntity
@@ -14,6 +15,10 @@ namespace Solnoto.Core.Domain.Master.CentreEntity
         }
 
         public string Name { get; set; }
+
+        public string Description { get; set; }
+
+        public RouteRef Route { get; set; }
 
         public override CentreRef GetMasterDataRef()
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Solnoto.Core.Utility.Validation;
 
 namespace Solnoto.Core.Domain.Master.CostCentreEntities
@@ -22,9 +23,21 @@ namespace Solnoto.Core.Domain.Master.CostCentreEntities
 
         public string Name { get; set; }
 
+        public string CostCentreCode { get; set; }
+
         public CostCentreType CostCentreType { get; set; }
 
         public CostCentreRef ParentCostCentre { get; set; }
+
+        public Guid ParentCostCentreId { get; set; }
+
+        public List<Contact> Contact { get; set; }
+
+        public string Latitude { get; set; }
+
+        public string Longitude { get; set; }
+
+        public string VatRegistrationNo { get; set; }
 
         public override CostCentreRef GetMasterDataRef()
         {

@@ -28,5 +28,12 @@ namespace Solnoto.Core.Domain.Master.CostCentreEntities
         {
             get { return MasterDataCollective.Hub; }
         }
+
+        public RegionRef Region { get; set; }
+
+        /// <summary>
+        /// The hub's own sync address or addresses, comma separated.
+        /// </summary>
+        public string LocalSyncUrl { get; set; }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Solnoto.Core.Domain.Master.UserEntities;
 
 namespace Solnoto.Core.Domain.Master.CostCentreEntities
 {
@@ -28,5 +30,9 @@ namespace Solnoto.Core.Domain.Master.CostCentreEntities
         {
             get { return MasterDataCollective.FieldClerk; }
         }
+
+        public UserRef User { get; set; }
+
+        public List<PurchasingClerkRoute> PurchasingClerkRoutes { get; set; }
     }
 }

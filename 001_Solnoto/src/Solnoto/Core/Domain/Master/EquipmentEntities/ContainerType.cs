@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Utility.Validation;
 
@@ -14,7 +15,11 @@ namespace Solnoto.Core.Domain.Master.EquipmentEntities
         {
         }
 
+        public string Name { get; set; }
+
         public CommodityUnitOfMeasure TareWeight { get; set; }
+
+        public List<ContainerUsage> ContainerUsages { get; set; }
 
         public override ContainerTypeRef GetMasterDataRef()
         {

@@ -1,3 +1,5 @@
+using System;
+
 namespace Solnoto.Core.Domain.Master.MDValueTypes
 {
     /// <summary>
@@ -10,5 +12,17 @@ namespace Solnoto.Core.Domain.Master.MDValueTypes
         public string MiddleName { get; set; }
 
         public string Surname { get; set; }
+
+        public string NationalIdNumber { get; set; }
+
+        public MaritalStatas MaritalStatus { get; set; }
+
+        public DateTime DateOfBirth { get; set; }
+
+        public string BusinessNo { get; set; }
+
+        public string MobileNo { get; set; }
+
+        public string Email { get; set; }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Solnoto.Core.Domain.Master.MDValueTypes;
 using Solnoto.Core.Utility.Validation;
 
 namespace Solnoto.Core.Domain.Master.SupplierEntities
@@ -14,6 +16,18 @@ namespace Solnoto.Core.Domain.Master.SupplierEntities
         }
 
         public string Name { get; set; }
+
+        public string BusinessNo { get; set; }
+
+        public string Email { get; set; }
+
+        public string PhoneNo { get; set; }
+
+        public PostalAddress PhysicalAddress { get; set; }
+
+        public PostalAddress PostalAddress { get; set; }
+
+        public List<CooperativeCentre> BuyingCentres { get; set; }
 
         public override CooperativeRef GetMasterDataRef()
         {

@@ -15,7 +15,13 @@ namespace Solnoto.Core.Domain.Master.SupplierEntities
             PersonalDetails = new PersonalDetails();
         }
 
+        public string Code { get; set; }
+
         public PersonalDetails PersonalDetails { get; set; }
+
+        public PostalAddress PhysicalAddress { get; set; }
+
+        public PostalAddress PostalAddress { get; set; }
 
         /// <summary>
         /// First name and surname; the middle name is left out.

@@ -1,4 +1,5 @@
 using System;
+using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Utility.Validation;
 
 namespace Solnoto.Core.Domain.Master.UserEntities
@@ -16,6 +17,18 @@ namespace Solnoto.Core.Domain.Master.UserEntities
         public string Username { get; set; }
 
         public UserType UserType { get; set; }
+
+        public string Password { get; set; }
+
+        public bool IsNewUser { get; set; }
+
+        public string Mobile { get; set; }
+
+        public int PassChange { get; set; }
+
+        public UserRole UserRoles { get; set; }
+
+        public CostCentreRef CostCentre { get; set; }
 
         public override UserRef GetMasterDataRef()
         {

@@ -1,0 +1,19 @@
+namespace Garrafen.Core
+{
+    /// <summary>
+    /// A receipt printer: set up with Init, given the header, line and footer text of a receipt,
+    /// then released with CleanUp.
+    /// </summary>
+    public interface IPrinter
+    {
+        void Init();
+
+        void PrintHeaderItems(string headerItem);
+
+        void PrintLineItem(string lineItem);
+
+        void PrintFooterItems(string footerItem);
+
+        void CleanUp();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Solnoto.Core.Domain.Master.MDValueTypes
+{
+    /// <summary>
+    /// A centre where a cooperative buys.
+    /// </summary>
+    public class CooperativeCentre
+    {
+    }
+}

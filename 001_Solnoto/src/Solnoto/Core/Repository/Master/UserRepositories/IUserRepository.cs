@@ -1,0 +1,8 @@
+using Solnoto.Core.Domain.Master.UserEntities;
+
+namespace Solnoto.Core.Repository.Master.UserRepositories
+{
+    public interface IUserRepository : IRepositoryMaster<User>
+    {
+    }
+}

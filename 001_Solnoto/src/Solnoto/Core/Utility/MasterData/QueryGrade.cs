@@ -1,0 +1,6 @@
+namespace Solnoto.Core.Utility.MasterData
+{
+    public class QueryGrade : QueryStandard
+    {
+    }
+}
