@@ -58,10 +58,11 @@ namespace Garrafen.Tests.Core
             Assert.Equal(hub.GetMasterDataRef(), service.UnZipRoute(full).MasterDataItems.Single().ParentHub);
             Assert.Equal(0, service.UnZipCountry(full).ItemCount());
 
-            // the handheld archive carries only the kinds a clerk needs
+            // the handheld archive carries only the kinds a clerk needs, its hub among them
             var mobile = service.CreateMobileGarrafenZipArchive(new QueryMasterData());
             Assert.Equal(farmer.Id, service.UnZipFarmer(mobile).MasterDataItems.Single().Id);
-            Assert.Throws<ArgumentNullException>(() => service.UnZipHub(mobile));
+            Assert.Equal(hub.Id, service.UnZipHub(mobile).MasterDataItems.Single().Id);
+            Assert.Throws<ArgumentNullException>(() => service.UnZipCountry(mobile));
         }
     }
 }

@@ -2,6 +2,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Views;
+using Resource = Garrafen.Mobile.Resource;
 
 namespace Solnoto.Mobile.GPS
 {

@@ -295,10 +295,10 @@ namespace Solnoto.Core.MasterDataDTO.Util
 
         /// <summary>
         /// Handheld variant. It walks the same collective list but handles only commodities,
-        /// grades, users, field clerks, routes, centres, container types, weigh scales, farmers,
-        /// cooperatives and transporters. Every other kind in the list is skipped with no entry.
-        /// UnZip calls for those kinds on this archive find nothing and pass null on to the
-        /// deserializer.
+        /// grades, settings, users, hubs, field clerks, routes, centres, container types, weigh
+        /// scales, farmers, cooperatives and transporters. Every other kind in the list is skipped
+        /// with no entry. UnZip calls for those kinds on this archive find nothing and pass null on
+        /// to the deserializer.
         /// </summary>
         public byte[] CreateMobileGarrafenZipArchive(QueryMasterData query)
         {
@@ -327,10 +327,20 @@ namespace Solnoto.Core.MasterDataDTO.Util
                                 var commodityGradeSerializedObject = JsonConvert.SerializeObject(commodityGrade);
                                 AddToArchive(archive, className, commodityGradeSerializedObject);
                                 break;
+                            case MasterDataCollective.Setting:
+                                SyncMasterDataInfo<AppSettings> settings = _syncSetting.NewGetAppSettings(query);
+                                var settingSerializedObject = JsonConvert.SerializeObject(settings);
+                                AddToArchive(archive, className, settingSerializedObject);
+                                break;
                             case MasterDataCollective.User:
                                 SyncMasterDataInfo<User> users = _syncUser.NewGetUser(query);
                                 var userSerializedObject = JsonConvert.SerializeObject(users);
                                 AddToArchive(archive, className, userSerializedObject);
+                                break;
+                            case MasterDataCollective.Hub:
+                                SyncMasterDataInfo<Hub> hub = _syncHub.NewGetHub(query);
+                                var hubSerializedObject = JsonConvert.SerializeObject(hub);
+                                AddToArchive(archive, className, hubSerializedObject);
                                 break;
                             case MasterDataCollective.FieldClerk:
                                 SyncMasterDataInfo<PurchasingClerk> purchasingClerks = _syncFieldClerk.NewGetFieldClerk(query);

@@ -1,3 +1,5 @@
+using Solnoto.Core.Domain.Master.CentreEntity;
+
 namespace Solnoto.Core.Domain.Master.MDValueTypes
 {
     /// <summary>
@@ -5,5 +7,6 @@ namespace Solnoto.Core.Domain.Master.MDValueTypes
     /// </summary>
     public class CooperativeCentre
     {
+        public CentreRef Centre { get; set; }
     }
 }

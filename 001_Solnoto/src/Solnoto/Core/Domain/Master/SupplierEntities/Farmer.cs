@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Solnoto.Core.Domain.Master.MDValueTypes;
 using Solnoto.Core.Utility.Validation;
 
@@ -22,6 +23,8 @@ namespace Solnoto.Core.Domain.Master.SupplierEntities
         public PostalAddress PhysicalAddress { get; set; }
 
         public PostalAddress PostalAddress { get; set; }
+
+        public List<FarmerCentre> BuyingCentres { get; set; }
 
         /// <summary>
         /// First name and surname; the middle name is left out.
