@@ -7,6 +7,36 @@ namespace Garrafen.Mobile {
 		
 		public class Layout {
 			
+			// aapt resource value: 0x7f040088
+			public const int AcquisitionEntryHeaderView = 2130968712;
+			
+			// aapt resource value: 0x7f040089
+			public const int CentreListRow = 2130968713;
+			
+			// aapt resource value: 0x7f04008a
+			public const int ChangePasswordLayout = 2130968714;
+			
+			// aapt resource value: 0x7f04008b
+			public const int CommodityTextView = 2130968715;
+			
+			// aapt resource value: 0x7f04008c
+			public const int FarmerListRow = 2130968716;
+			
+			// aapt resource value: 0x7f04008d
+			public const int INTERNAL_crash_report = 2130968717;
+			
+			// aapt resource value: 0x7f04008e
+			public const int InventorySummaryItem = 2130968718;
+			
+			// aapt resource value: 0x7f04008f
+			public const int ListItem_Settings = 2130968719;
+			
+			// aapt resource value: 0x7f040090
+			public const int ReportListItem = 2130968720;
+			
+			// aapt resource value: 0x7f040091
+			public const int SidePanelNavigationListItemTemplate = 2130968721;
+			
 			// aapt resource value: 0x7f040000
 			public const int abc_action_bar_title_item = 2130968576;
 			
@@ -184,6 +214,9 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f04003a
 			public const int device_name = 2130968634;
 			
+			// aapt resource value: 0x7f040092
+			public const int dis_close_loadings = 2130968722;
+			
 			// aapt resource value: 0x7f04003b
 			public const int dispatch_centres_report_fragmet = 2130968635;
 			
@@ -223,6 +256,9 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f040047
 			public const int farmer_transactions_fragment = 2130968647;
 			
+			// aapt resource value: 0x7f040093
+			public const int farmer_weights_adapter = 2130968723;
+			
 			// aapt resource value: 0x7f040048
 			public const int farmer_weights_fragment = 2130968648;
 			
@@ -235,8 +271,14 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f04004b
 			public const int farmers_report_list_item = 2130968651;
 			
+			// aapt resource value: 0x7f040094
+			public const int farmersroutelistrow = 2130968724;
+			
 			// aapt resource value: 0x7f04004c
 			public const int fragment_host_activity = 2130968652;
+			
+			// aapt resource value: 0x7f040095
+			public const int header_dispatch = 2130968725;
 			
 			// aapt resource value: 0x7f04004d
 			public const int header_summary_view = 2130968653;
@@ -255,6 +297,15 @@ namespace Garrafen.Mobile {
 			
 			// aapt resource value: 0x7f040052
 			public const int hockeyapp_view_feedback_message = 2130968658;
+			
+			// aapt resource value: 0x7f040096
+			public const int individual_transaction_item_list = 2130968726;
+			
+			// aapt resource value: 0x7f040097
+			public const int layout_devices = 2130968727;
+			
+			// aapt resource value: 0x7f040098
+			public const int listview_two_content_and_button = 2130968728;
 			
 			// aapt resource value: 0x7f040053
 			public const int load_vehicle_entry_fragment = 2130968659;
@@ -328,6 +379,12 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f04006a
 			public const int purchase_summary_item = 2130968682;
 			
+			// aapt resource value: 0x7f040099
+			public const int report_dispatch_centres = 2130968729;
+			
+			// aapt resource value: 0x7f04009a
+			public const int report_filters = 2130968730;
+			
 			// aapt resource value: 0x7f04006b
 			public const int report_list_item = 2130968683;
 			
@@ -345,6 +402,18 @@ namespace Garrafen.Mobile {
 			
 			// aapt resource value: 0x7f040070
 			public const int routes_fragment = 2130968688;
+			
+			// aapt resource value: 0x7f04009b
+			public const int routespendingdispatchlistrow = 2130968731;
+			
+			// aapt resource value: 0x7f04009c
+			public const int row_commoditysummary = 2130968732;
+			
+			// aapt resource value: 0x7f04009d
+			public const int row_cooperative = 2130968733;
+			
+			// aapt resource value: 0x7f04009e
+			public const int row_dispatchcontent = 2130968734;
 			
 			// aapt resource value: 0x7f040071
 			public const int search_widget = 2130968689;
@@ -388,6 +457,9 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f04007e
 			public const int spinner_item = 2130968702;
 			
+			// aapt resource value: 0x7f04009f
+			public const int spinneritem = 2130968735;
+			
 			// aapt resource value: 0x7f04007f
 			public const int start_fragment = 2130968703;
 			
@@ -403,6 +475,9 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f040083
 			public const int toolbar = 2130968707;
 			
+			// aapt resource value: 0x7f0400a0
+			public const int transactions_list_item = 2130968736;
+			
 			// aapt resource value: 0x7f040084
 			public const int unloading_summary_item = 2130968708;
 			
@@ -414,6 +489,12 @@ namespace Garrafen.Mobile {
 			
 			// aapt resource value: 0x7f040087
 			public const int vehicle_unloading_fragment = 2130968711;
+			
+			// aapt resource value: 0x7f0400a1
+			public const int vehicleslistviewlayout = 2130968737;
+			
+			// aapt resource value: 0x7f0400a2
+			public const int weighing_scale_setup = 2130968738;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -481,11 +562,65 @@ namespace Garrafen.Mobile {
 		
 		public class String {
 			
+			// aapt resource value: 0x7f070104
+			public const int ACM_PANEL_VEHICLE_LOAD = 2131165444;
+			
+			// aapt resource value: 0x7f070105
+			public const int AcquisitionEntryTab = 2131165445;
+			
+			// aapt resource value: 0x7f070106
+			public const int AcquisitionSummaryTab = 2131165446;
+			
 			// aapt resource value: 0x7f070022
 			public const int ApplicationName = 2131165218;
 			
+			// aapt resource value: 0x7f070107
+			public const int CMD_tab_title_change_password = 2131165447;
+			
+			// aapt resource value: 0x7f070108
+			public const int Cooperative_s = 2131165448;
+			
+			// aapt resource value: 0x7f070109
+			public const int DISPATCH_HEADER = 2131165449;
+			
+			// aapt resource value: 0x7f07010a
+			public const int DispatchVehiclesTitle = 2131165450;
+			
+			// aapt resource value: 0x7f07010b
+			public const int Farmers = 2131165451;
+			
 			// aapt resource value: 0x7f070021
 			public const int Hello = 2131165217;
+			
+			// aapt resource value: 0x7f07010c
+			public const int MainCollection_CloseOfDayPurchaseReport = 2131165452;
+			
+			// aapt resource value: 0x7f07010d
+			public const int MenuAcquisition = 2131165453;
+			
+			// aapt resource value: 0x7f07010e
+			public const int NavigationButton_DispatchVehicle = 2131165454;
+			
+			// aapt resource value: 0x7f07010f
+			public const int NavigationButton_LoadedVehicles = 2131165455;
+			
+			// aapt resource value: 0x7f070110
+			public const int NavigationButton_Logout = 2131165456;
+			
+			// aapt resource value: 0x7f070111
+			public const int NavigationButton_MyRoutes = 2131165457;
+			
+			// aapt resource value: 0x7f070112
+			public const int NavigationButton_PluckingDate = 2131165458;
+			
+			// aapt resource value: 0x7f070113
+			public const int NavigationButton_UnloadingVehicles = 2131165459;
+			
+			// aapt resource value: 0x7f070114
+			public const int NoGpsMsg = 2131165460;
+			
+			// aapt resource value: 0x7f070115
+			public const int TitleCentres = 2131165461;
 			
 			// aapt resource value: 0x7f070000
 			public const int abc_action_bar_home_description = 2131165184;
@@ -589,17 +724,32 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f070099
 			public const int acquisition_summary_title = 2131165337;
 			
+			// aapt resource value: 0x7f070116
+			public const int acquisition_type_label = 2131165462;
+			
 			// aapt resource value: 0x7f070103
 			public const int add_farmer = 2131165443;
 			
+			// aapt resource value: 0x7f070117
+			public const int add_label = 2131165463;
+			
 			// aapt resource value: 0x7f070095
 			public const int add_purchase = 2131165333;
+			
+			// aapt resource value: 0x7f070118
+			public const int advanced_options = 2131165464;
 			
 			// aapt resource value: 0x7f070080
 			public const int app_name = 2131165312;
 			
 			// aapt resource value: 0x7f0700c4
 			public const int apply = 2131165380;
+			
+			// aapt resource value: 0x7f070119
+			public const int aquisition = 2131165465;
+			
+			// aapt resource value: 0x7f07011a
+			public const int available_weighingscale = 2131165466;
 			
 			// aapt resource value: 0x7f070026
 			public const int back = 2131165222;
@@ -613,8 +763,20 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700fd
 			public const int bluetooth_not_paired_error_message = 2131165437;
 			
+			// aapt resource value: 0x7f07011b
+			public const int bt_not_available = 2131165467;
+			
 			// aapt resource value: 0x7f0700dd
 			public const int bt_supported_printers = 2131165405;
+			
+			// aapt resource value: 0x7f07011c
+			public const int btn_scan = 2131165468;
+			
+			// aapt resource value: 0x7f07011d
+			public const int btn_scanning = 2131165469;
+			
+			// aapt resource value: 0x7f07011e
+			public const int btn_yes = 2131165470;
 			
 			// aapt resource value: 0x7f0700fa
 			public const int button_no = 2131165434;
@@ -631,6 +793,15 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700f9
 			public const int button_yes = 2131165433;
 			
+			// aapt resource value: 0x7f07011f
+			public const int cancel = 2131165471;
+			
+			// aapt resource value: 0x7f070120
+			public const int cancel_label = 2131165472;
+			
+			// aapt resource value: 0x7f070121
+			public const int cancel_loading = 2131165473;
+			
 			// aapt resource value: 0x7f070097
 			public const int cancel_text = 2131165335;
 			
@@ -642,6 +813,12 @@ namespace Garrafen.Mobile {
 			
 			// aapt resource value: 0x7f0700b4
 			public const int centres = 2131165364;
+			
+			// aapt resource value: 0x7f070122
+			public const int centresreport = 2131165474;
+			
+			// aapt resource value: 0x7f070123
+			public const int change_label = 2131165475;
 			
 			// aapt resource value: 0x7f0700de
 			public const int choose_print_mode = 2131165406;
@@ -666,6 +843,9 @@ namespace Garrafen.Mobile {
 			
 			// aapt resource value: 0x7f0700b3
 			public const int cooperatives = 2131165363;
+			
+			// aapt resource value: 0x7f070124
+			public const int couldnt_find_default_weighingscale = 2131165476;
 			
 			// aapt resource value: 0x7f0700ce
 			public const int crash_report_description = 2131165390;
@@ -694,6 +874,12 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700f8
 			public const int default_weigh_scale_available = 2131165432;
 			
+			// aapt resource value: 0x7f070125
+			public const int device_not_found = 2131165477;
+			
+			// aapt resource value: 0x7f070126
+			public const int device_not_found_message = 2131165478;
+			
 			// aapt resource value: 0x7f070090
 			public const int dispatch = 2131165328;
 			
@@ -712,8 +898,14 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700a5
 			public const int dispatch_title = 2131165349;
 			
+			// aapt resource value: 0x7f070127
+			public const int dob_label = 2131165479;
+			
 			// aapt resource value: 0x7f0700db
 			public const int done_setting_printer = 2131165403;
+			
+			// aapt resource value: 0x7f070128
+			public const int driver_name_hint = 2131165480;
 			
 			// aapt resource value: 0x7f0700e5
 			public const int email_all_error_details = 2131165413;
@@ -745,6 +937,12 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700df
 			public const int error_detail_title_text = 2131165407;
 			
+			// aapt resource value: 0x7f070129
+			public const int export_db = 2131165481;
+			
+			// aapt resource value: 0x7f07012a
+			public const int farmer_code_hint = 2131165482;
+			
 			// aapt resource value: 0x7f0700b9
 			public const int farmer_search_text_hint = 2131165369;
 			
@@ -754,8 +952,29 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700c8
 			public const int filter = 2131165384;
 			
+			// aapt resource value: 0x7f07012b
+			public const int filter_by_date = 2131165483;
+			
+			// aapt resource value: 0x7f07012c
+			public const int first_name_hint = 2131165484;
+			
 			// aapt resource value: 0x7f0700a2
 			public const int get_label = 2131165346;
+			
+			// aapt resource value: 0x7f07012d
+			public const int gp_alert_title_error = 2131165485;
+			
+			// aapt resource value: 0x7f07012e
+			public const int gp_dlg_btn_scan = 2131165486;
+			
+			// aapt resource value: 0x7f07012f
+			public const int gp_dlg_btn_scanning = 2131165487;
+			
+			// aapt resource value: 0x7f070130
+			public const int gp_dlg_none_found = 2131165488;
+			
+			// aapt resource value: 0x7f070131
+			public const int gp_dlg_select_device = 2131165489;
 			
 			// aapt resource value: 0x7f07009c
 			public const int grade_label = 2131165340;
@@ -1021,6 +1240,15 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f07007f
 			public const int hockeyapp_update_version_details_label = 2131165311;
 			
+			// aapt resource value: 0x7f070132
+			public const int id_dispatchreport = 2131165490;
+			
+			// aapt resource value: 0x7f070133
+			public const int id_number_hint = 2131165491;
+			
+			// aapt resource value: 0x7f070134
+			public const int import_db = 2131165492;
+			
 			// aapt resource value: 0x7f0700c9
 			public const int inbound_masterdata_sync = 2131165385;
 			
@@ -1057,6 +1285,12 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f070093
 			public const int logout = 2131165331;
 			
+			// aapt resource value: 0x7f070135
+			public const int main_CloseOfDayDispatchReport = 2131165493;
+			
+			// aapt resource value: 0x7f070136
+			public const int main_Purchesesreport = 2131165494;
+			
 			// aapt resource value: 0x7f0700d4
 			public const int new_password = 2131165396;
 			
@@ -1075,6 +1309,9 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700ef
 			public const int none_paired = 2131165423;
 			
+			// aapt resource value: 0x7f070137
+			public const int notext = 2131165495;
+			
 			// aapt resource value: 0x7f0700a0
 			public const int numberof_containers_label = 2131165344;
 			
@@ -1090,14 +1327,29 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700b8
 			public const int outlet_search_text_hint = 2131165368;
 			
+			// aapt resource value: 0x7f070138
+			public const int pair_printer = 2131165496;
+			
+			// aapt resource value: 0x7f070139
+			public const int pair_weighscale = 2131165497;
+			
 			// aapt resource value: 0x7f0700d8
 			public const int password_change_fail = 2131165400;
 			
 			// aapt resource value: 0x7f0700d7
 			public const int password_change_success = 2131165399;
 			
+			// aapt resource value: 0x7f07013a
+			public const int phone_hint = 2131165498;
+			
+			// aapt resource value: 0x7f07013b
+			public const int physical_address_hint = 2131165499;
+			
 			// aapt resource value: 0x7f070082
 			public const int plucking_date = 2131165314;
+			
+			// aapt resource value: 0x7f07013c
+			public const int postal_address_hint = 2131165500;
 			
 			// aapt resource value: 0x7f0700c7
 			public const int print = 2131165383;
@@ -1111,11 +1363,26 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700fe
 			public const int progress_dialog_header = 2131165438;
 			
+			// aapt resource value: 0x7f07013d
+			public const int reading = 2131165501;
+			
 			// aapt resource value: 0x7f0700c6
 			public const int receipt = 2131165382;
 			
+			// aapt resource value: 0x7f07013e
+			public const int reindex = 2131165502;
+			
+			// aapt resource value: 0x7f07013f
+			public const int remove_all = 2131165503;
+			
+			// aapt resource value: 0x7f070140
+			public const int remove_label = 2131165504;
+			
 			// aapt resource value: 0x7f070091
 			public const int reports = 2131165329;
+			
+			// aapt resource value: 0x7f070141
+			public const int reports_vehicles = 2131165505;
 			
 			// aapt resource value: 0x7f0700e6
 			public const int resolve_all_errors = 2131165414;
@@ -1125,6 +1392,9 @@ namespace Garrafen.Mobile {
 			
 			// aapt resource value: 0x7f0700e4
 			public const int resolve_error = 2131165412;
+			
+			// aapt resource value: 0x7f070142
+			public const int route_label = 2131165506;
 			
 			// aapt resource value: 0x7f0700b0
 			public const int routes_screen_by_name_title = 2131165360;
@@ -1138,14 +1408,29 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f070096
 			public const int save_print = 2131165334;
 			
+			// aapt resource value: 0x7f070143
+			public const int scale_connection_lost = 2131165507;
+			
 			// aapt resource value: 0x7f0700ed
 			public const int scanning = 2131165421;
 			
 			// aapt resource value: 0x7f070029
 			public const int search = 2131165225;
 			
+			// aapt resource value: 0x7f070144
+			public const int search_centres = 2131165508;
+			
 			// aapt resource value: 0x7f070013
 			public const int search_menu_title = 2131165203;
+			
+			// aapt resource value: 0x7f070145
+			public const int search_routes = 2131165509;
+			
+			// aapt resource value: 0x7f070146
+			public const int second_name_hint = 2131165510;
+			
+			// aapt resource value: 0x7f070147
+			public const int select_all = 2131165511;
 			
 			// aapt resource value: 0x7f0700ee
 			public const int select_device = 2131165422;
@@ -1201,6 +1486,9 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f0700bd
 			public const int side_panel_sync_inbound_label_text = 2131165373;
 			
+			// aapt resource value: 0x7f070148
+			public const int side_panel_sync_label_text = 2131165512;
+			
 			// aapt resource value: 0x7f0700bc
 			public const int side_panel_sync_outbound_label_text = 2131165372;
 			
@@ -1213,6 +1501,15 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f070014
 			public const int status_bar_notification_info_overflow = 2131165204;
 			
+			// aapt resource value: 0x7f070149
+			public const int supported_printers = 2131165513;
+			
+			// aapt resource value: 0x7f07014a
+			public const int surname_hint = 2131165514;
+			
+			// aapt resource value: 0x7f07014b
+			public const int sync_now = 2131165515;
+			
 			// aapt resource value: 0x7f070092
 			public const int title1 = 2131165330;
 			
@@ -1221,6 +1518,9 @@ namespace Garrafen.Mobile {
 			
 			// aapt resource value: 0x7f0700e9
 			public const int title_connecting = 2131165417;
+			
+			// aapt resource value: 0x7f07014c
+			public const int title_fragment_load_vehicle = 2131165516;
 			
 			// aapt resource value: 0x7f0700ec
 			public const int title_not_connected = 2131165420;
@@ -1246,6 +1546,15 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f070083
 			public const int unload_vehicle = 2131165315;
 			
+			// aapt resource value: 0x7f07014d
+			public const int unstable_weigh_readings = 2131165517;
+			
+			// aapt resource value: 0x7f07014e
+			public const int validation_message = 2131165518;
+			
+			// aapt resource value: 0x7f07014f
+			public const int vroutes = 2131165519;
+			
 			// aapt resource value: 0x7f0700a4
 			public const int weigh_button_label = 2131165348;
 			
@@ -1261,11 +1570,500 @@ namespace Garrafen.Mobile {
 			// aapt resource value: 0x7f070101
 			public const int weighing_error_dialog_message = 2131165441;
 			
+			// aapt resource value: 0x7f070150
+			public const int yentext = 2131165520;
+			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private String() {
+			}
+		}
+		
+		public class Style {
+			
+			// aapt resource value: 0x7f090179
+			public const int AlertDialogTheme = 2131296633;
+			
+			// aapt resource value: 0x7f09017a
+			public const int AppCompatAlertDialogStyle = 2131296634;
+			
+			// aapt resource value: 0x7f09017b
+			public const int AppThemektda = 2131296635;
+			
+			// aapt resource value: 0x7f09017c
+			public const int Dialog = 2131296636;
+			
+			// aapt resource value: 0x7f09017d
+			public const int MvxMaterialDialog = 2131296637;
+			
+			// aapt resource value: 0x7f090109
+			public const int Theme_AppCompat_Light_DarkActionBar = 2131296521;
+			
+			// aapt resource value: 0x7f09015f
+			public const int Theme_AppCompat_Light_NoActionBar_FullScreen = 2131296607;
+			
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
+			}
+		}
+		
+		public class Styleable {
+			
+			// aapt resource value: { 0x7F010001,0x7F010003,0x7F010004,0x7F010005,0x7F010006,0x7F010007,0x7F010008,0x7F010009,0x7F01000A,0x7F01000B,0x7F01000C,0x7F01000D,0x7F01000E,0x7F01000F,0x7F010010,0x7F010011,0x7F010012,0x7F010013,0x7F010014,0x7F010015,0x7F010016,0x7F010017,0x7F010018,0x7F010019,0x7F01001A,0x7F01001B,0x7F01001C,0x7F01001D,0x7F01005D }
+			public static int[] ActionBar = new int[] {
+					2130771969,
+					2130771971,
+					2130771972,
+					2130771973,
+					2130771974,
+					2130771975,
+					2130771976,
+					2130771977,
+					2130771978,
+					2130771979,
+					2130771980,
+					2130771981,
+					2130771982,
+					2130771983,
+					2130771984,
+					2130771985,
+					2130771986,
+					2130771987,
+					2130771988,
+					2130771989,
+					2130771990,
+					2130771991,
+					2130771992,
+					2130771993,
+					2130771994,
+					2130771995,
+					2130771996,
+					2130771997,
+					2130772061};
+			
+			// aapt resource value: { 0x10100B3 }
+			public static int[] ActionBarLayout = new int[] {
+					16842931};
+			
+			// aapt resource value: { 0x101013F }
+			public static int[] ActionMenuItemView = new int[] {
+					16843071};
+			
+			// aapt resource value: {  }
+			public static int[] ActionMenuView = new int[0];
+			
+			// aapt resource value: { 0x7F010001,0x7F010007,0x7F010008,0x7F01000C,0x7F01000E,0x7F01001E }
+			public static int[] ActionMode = new int[] {
+					2130771969,
+					2130771975,
+					2130771976,
+					2130771980,
+					2130771982,
+					2130771998};
+			
+			// aapt resource value: { 0x7F01001F,0x7F010020 }
+			public static int[] ActivityChooserView = new int[] {
+					2130771999,
+					2130772000};
+			
+			// aapt resource value: { 0x10100F2,0x7F010021,0x7F010022,0x7F010023,0x7F010024,0x7F010025,0x7F010026 }
+			public static int[] AlertDialog = new int[] {
+					16842994,
+					2130772001,
+					2130772002,
+					2130772003,
+					2130772004,
+					2130772005,
+					2130772006};
+			
+			// aapt resource value: { 0x1010119,0x7F010027,0x7F010028,0x7F010029 }
+			public static int[] AppCompatImageView = new int[] {
+					16843033,
+					2130772007,
+					2130772008,
+					2130772009};
+			
+			// aapt resource value: { 0x1010142,0x7F01002A,0x7F01002B,0x7F01002C }
+			public static int[] AppCompatSeekBar = new int[] {
+					16843074,
+					2130772010,
+					2130772011,
+					2130772012};
+			
+			// aapt resource value: { 0x1010034,0x101016D,0x101016E,0x101016F,0x1010170,0x1010392,0x1010393 }
+			public static int[] AppCompatTextHelper = new int[] {
+					16842804,
+					16843117,
+					16843118,
+					16843119,
+					16843120,
+					16843666,
+					16843667};
+			
+			// aapt resource value: { 0x1010034,0x7F01002D }
+			public static int[] AppCompatTextView = new int[] {
+					16842804,
+					2130772013};
+			
+			// aapt resource value: { 0x1010057,0x10100AE,0x7F01002E,0x7F01002F,0x7F010030,0x7F010031,0x7F010032,0x7F010033,0x7F010034,0x7F010035,0x7F010036,0x7F010037,0x7F010038,0x7F010039,0x7F01003A,0x7F01003B,0x7F01003C,0x7F01003D,0x7F01003E,0x7F01003F,0x7F010040,0x7F010041,0x7F010042,0x7F010043,0x7F010044,0x7F010045,0x7F010046,0x7F010047,0x7F010048,0x7F010049,0x7F01004A,0x7F01004B,0x7F01004C,0x7F01004D,0x7F01004E,0x7F01004F,0x7F010050,0x7F010051,0x7F010052,0x7F010053,0x7F010054,0x7F010055,0x7F010056,0x7F010057,0x7F010058,0x7F010059,0x7F01005A,0x7F01005B,0x7F01005C,0x7F01005D,0x7F01005E,0x7F01005F,0x7F010060,0x7F010061,0x7F010062,0x7F010063,0x7F010064,0x7F010065,0x7F010066,0x7F010067,0x7F010068,0x7F010069,0x7F01006A,0x7F01006B,0x7F01006C,0x7F01006D,0x7F01006E,0x7F01006F,0x7F010070,0x7F010071,0x7F010072,0x7F010073,0x7F010074,0x7F010075,0x7F010076,0x7F010077,0x7F010078,0x7F010079,0x7F01007A,0x7F01007B,0x7F01007C,0x7F01007D,0x7F01007E,0x7F01007F,0x7F010080,0x7F010081,0x7F010082,0x7F010083,0x7F010084,0x7F010085,0x7F010086,0x7F010087,0x7F010088,0x7F010089,0x7F01008A,0x7F01008B,0x7F01008C,0x7F01008D,0x7F01008E,0x7F01008F,0x7F010090,0x7F010091,0x7F010092,0x7F010093,0x7F010094,0x7F010095,0x7F010096,0x7F010097,0x7F010098,0x7F010099,0x7F01009A,0x7F01009B,0x7F01009C,0x7F01009D,0x7F01009E,0x7F01009F }
+			public static int[] AppCompatTheme = new int[] {
+					16842839,
+					16842926,
+					2130772014,
+					2130772015,
+					2130772016,
+					2130772017,
+					2130772018,
+					2130772019,
+					2130772020,
+					2130772021,
+					2130772022,
+					2130772023,
+					2130772024,
+					2130772025,
+					2130772026,
+					2130772027,
+					2130772028,
+					2130772029,
+					2130772030,
+					2130772031,
+					2130772032,
+					2130772033,
+					2130772034,
+					2130772035,
+					2130772036,
+					2130772037,
+					2130772038,
+					2130772039,
+					2130772040,
+					2130772041,
+					2130772042,
+					2130772043,
+					2130772044,
+					2130772045,
+					2130772046,
+					2130772047,
+					2130772048,
+					2130772049,
+					2130772050,
+					2130772051,
+					2130772052,
+					2130772053,
+					2130772054,
+					2130772055,
+					2130772056,
+					2130772057,
+					2130772058,
+					2130772059,
+					2130772060,
+					2130772061,
+					2130772062,
+					2130772063,
+					2130772064,
+					2130772065,
+					2130772066,
+					2130772067,
+					2130772068,
+					2130772069,
+					2130772070,
+					2130772071,
+					2130772072,
+					2130772073,
+					2130772074,
+					2130772075,
+					2130772076,
+					2130772077,
+					2130772078,
+					2130772079,
+					2130772080,
+					2130772081,
+					2130772082,
+					2130772083,
+					2130772084,
+					2130772085,
+					2130772086,
+					2130772087,
+					2130772088,
+					2130772089,
+					2130772090,
+					2130772091,
+					2130772092,
+					2130772093,
+					2130772094,
+					2130772095,
+					2130772096,
+					2130772097,
+					2130772098,
+					2130772099,
+					2130772100,
+					2130772101,
+					2130772102,
+					2130772103,
+					2130772104,
+					2130772105,
+					2130772106,
+					2130772107,
+					2130772108,
+					2130772109,
+					2130772110,
+					2130772111,
+					2130772112,
+					2130772113,
+					2130772114,
+					2130772115,
+					2130772116,
+					2130772117,
+					2130772118,
+					2130772119,
+					2130772120,
+					2130772121,
+					2130772122,
+					2130772123,
+					2130772124,
+					2130772125,
+					2130772126,
+					2130772127};
+			
+			// aapt resource value: { 0x7F0100A0 }
+			public static int[] ButtonBarLayout = new int[] {
+					2130772128};
+			
+			// aapt resource value: { 0x10101A5,0x101031F,0x7F0100A1 }
+			public static int[] ColorStateListItem = new int[] {
+					16843173,
+					16843551,
+					2130772129};
+			
+			// aapt resource value: { 0x1010107,0x7F0100A2,0x7F0100A3 }
+			public static int[] CompoundButton = new int[] {
+					16843015,
+					2130772130,
+					2130772131};
+			
+			// aapt resource value: { 0x7F0100A4,0x7F0100A5,0x7F0100A6,0x7F0100A7,0x7F0100A8,0x7F0100A9,0x7F0100AA,0x7F0100AB }
+			public static int[] DrawerArrowToggle = new int[] {
+					2130772132,
+					2130772133,
+					2130772134,
+					2130772135,
+					2130772136,
+					2130772137,
+					2130772138,
+					2130772139};
+			
+			// aapt resource value: { 0x10100AF,0x10100C4,0x1010126,0x1010127,0x1010128,0x7F01000B,0x7F0100AC,0x7F0100AD,0x7F0100AE }
+			public static int[] LinearLayoutCompat = new int[] {
+					16842927,
+					16842948,
+					16843046,
+					16843047,
+					16843048,
+					2130771979,
+					2130772140,
+					2130772141,
+					2130772142};
+			
+			// aapt resource value: { 0x10100B3,0x10100F4,0x10100F5,0x1010181 }
+			public static int[] LinearLayoutCompat_Layout = new int[] {
+					16842931,
+					16842996,
+					16842997,
+					16843137};
+			
+			// aapt resource value: { 0x10102AC,0x10102AD }
+			public static int[] ListPopupWindow = new int[] {
+					16843436,
+					16843437};
+			
+			// aapt resource value: { 0x101000E,0x10100D0,0x1010194,0x10101DE,0x10101DF,0x10101E0 }
+			public static int[] MenuGroup = new int[] {
+					16842766,
+					16842960,
+					16843156,
+					16843230,
+					16843231,
+					16843232};
+			
+			// aapt resource value: { 0x1010002,0x101000E,0x10100D0,0x1010106,0x1010194,0x10101DE,0x10101DF,0x10101E1,0x10101E2,0x10101E3,0x10101E4,0x10101E5,0x101026F,0x7F0100AF,0x7F0100B0,0x7F0100B1,0x7F0100B2 }
+			public static int[] MenuItem = new int[] {
+					16842754,
+					16842766,
+					16842960,
+					16843014,
+					16843156,
+					16843230,
+					16843231,
+					16843233,
+					16843234,
+					16843235,
+					16843236,
+					16843237,
+					16843375,
+					2130772143,
+					2130772144,
+					2130772145,
+					2130772146};
+			
+			// aapt resource value: { 0x10100AE,0x101012C,0x101012D,0x101012E,0x101012F,0x1010130,0x1010131,0x7F0100B3,0x7F0100B4 }
+			public static int[] MenuView = new int[] {
+					16842926,
+					16843052,
+					16843053,
+					16843054,
+					16843055,
+					16843056,
+					16843057,
+					2130772147,
+					2130772148};
+			
+			// aapt resource value: { 0x1010176,0x10102C9,0x7F0100B5 }
+			public static int[] PopupWindow = new int[] {
+					16843126,
+					16843465,
+					2130772149};
+			
+			// aapt resource value: { 0x7F0100B6 }
+			public static int[] PopupWindowBackgroundState = new int[] {
+					2130772150};
+			
+			// aapt resource value: { 0x7F0100B7,0x7F0100B8 }
+			public static int[] RecycleListView = new int[] {
+					2130772151,
+					2130772152};
+			
+			// aapt resource value: { 0x10100DA,0x101011F,0x1010220,0x1010264,0x7F0100B9,0x7F0100BA,0x7F0100BB,0x7F0100BC,0x7F0100BD,0x7F0100BE,0x7F0100BF,0x7F0100C0,0x7F0100C1,0x7F0100C2,0x7F0100C3,0x7F0100C4,0x7F0100C5 }
+			public static int[] SearchView = new int[] {
+					16842970,
+					16843039,
+					16843296,
+					16843364,
+					2130772153,
+					2130772154,
+					2130772155,
+					2130772156,
+					2130772157,
+					2130772158,
+					2130772159,
+					2130772160,
+					2130772161,
+					2130772162,
+					2130772163,
+					2130772164,
+					2130772165};
+			
+			// aapt resource value: { 0x10100B2,0x1010176,0x101017B,0x1010262,0x7F01001D }
+			public static int[] Spinner = new int[] {
+					16842930,
+					16843126,
+					16843131,
+					16843362,
+					2130771997};
+			
+			// aapt resource value: { 0x1010124,0x1010125,0x1010142,0x7F0100C6,0x7F0100C7,0x7F0100C8,0x7F0100C9,0x7F0100CA,0x7F0100CB,0x7F0100CC,0x7F0100CD,0x7F0100CE,0x7F0100CF,0x7F0100D0 }
+			public static int[] SwitchCompat = new int[] {
+					16843044,
+					16843045,
+					16843074,
+					2130772166,
+					2130772167,
+					2130772168,
+					2130772169,
+					2130772170,
+					2130772171,
+					2130772172,
+					2130772173,
+					2130772174,
+					2130772175,
+					2130772176};
+			
+			// aapt resource value: { 0x1010095,0x1010096,0x1010097,0x1010098,0x101009A,0x1010161,0x1010162,0x1010163,0x1010164,0x7F01002D }
+			public static int[] TextAppearance = new int[] {
+					16842901,
+					16842902,
+					16842903,
+					16842904,
+					16842906,
+					16843105,
+					16843106,
+					16843107,
+					16843108,
+					2130772013};
+			
+			// aapt resource value: { 0x10100AF,0x1010140,0x7F010003,0x7F010006,0x7F01000A,0x7F010016,0x7F010017,0x7F010018,0x7F010019,0x7F01001A,0x7F01001B,0x7F01001D,0x7F0100D1,0x7F0100D2,0x7F0100D3,0x7F0100D4,0x7F0100D5,0x7F0100D6,0x7F0100D7,0x7F0100D8,0x7F0100D9,0x7F0100DA,0x7F0100DB,0x7F0100DC,0x7F0100DD,0x7F0100DE,0x7F0100DF,0x7F0100E0,0x7F0100E1 }
+			public static int[] Toolbar = new int[] {
+					16842927,
+					16843072,
+					2130771971,
+					2130771974,
+					2130771978,
+					2130771990,
+					2130771991,
+					2130771992,
+					2130771993,
+					2130771994,
+					2130771995,
+					2130771997,
+					2130772177,
+					2130772178,
+					2130772179,
+					2130772180,
+					2130772181,
+					2130772182,
+					2130772183,
+					2130772184,
+					2130772185,
+					2130772186,
+					2130772187,
+					2130772188,
+					2130772189,
+					2130772190,
+					2130772191,
+					2130772192,
+					2130772193};
+			
+			// aapt resource value: { 0x1010000,0x10100DA,0x7F0100E2,0x7F0100E3,0x7F0100E4 }
+			public static int[] View = new int[] {
+					16842752,
+					16842970,
+					2130772194,
+					2130772195,
+					2130772196};
+			
+			// aapt resource value: { 0x10100D4,0x7F0100E5,0x7F0100E6 }
+			public static int[] ViewBackgroundHelper = new int[] {
+					16842964,
+					2130772197,
+					2130772198};
+			
+			// aapt resource value: { 0x10100D0,0x10100F2,0x10100F3 }
+			public static int[] ViewStubCompat = new int[] {
+					16842960,
+					16842994,
+					16842995};
+			
+			static Styleable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Styleable() {
+			}
+		}
+		
+		public class Xml {
+			
+			// aapt resource value: 0x7f060000
+			public const int filter_nfc = 2131099648;
+			
+			static Xml() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Xml() {
 			}
 		}
 	}

@@ -7,12 +7,78 @@ namespace Garrafen.Mobile {
     public partial class Resource {
         
         /// <summary>
+        /// Animation resource ids use type byte 0x05; the ids added for the app follow the 14 that
+        /// Resource.Designer.cs hands to Mobile.Common, from 0x7f05000e = 2131034126.
+        /// </summary>
+        public class Animation {
+            
+            // aapt resource value: 0x7f05000e
+            public const int Activityfade_in = 2131034126;
+            
+            // aapt resource value: 0x7f05000f
+            public const int Activityfade_out = 2131034127;
+            
+            // aapt resource value: 0x7f050010
+            public const int server_login_page_close_backward = 2131034128;
+            
+            // aapt resource value: 0x7f050011
+            public const int server_login_page_close_forward = 2131034129;
+            
+            /// <summary>
+            /// Accessing a const id does not run this constructor.
+            /// </summary>
+            static Animation() {
+                Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            /// <summary>
+            /// A private constructor means the class cannot be instantiated; it only groups
+            /// constants.
+            /// </summary>
+            private Animation() {
+            }
+        }
+        
+        /// <summary>
+        /// Color resource ids use type byte 0x0b; the ids added for the app follow the last one that
+        /// Resource.Designer.cs hands out (0x7f0b0074), from 0x7f0b0075 = 2131427445.
+        /// </summary>
+        public class Color {
+            
+            // aapt resource value: 0x7f0b0075
+            public const int Teal_Low = 2131427445;
+            
+            // aapt resource value: 0x7f0b0076
+            public const int background_dark = 2131427446;
+            
+            /// <summary>
+            /// Accessing a const id does not run this constructor.
+            /// </summary>
+            static Color() {
+                Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            /// <summary>
+            /// A private constructor means the class cannot be instantiated; it only groups
+            /// constants.
+            /// </summary>
+            private Color() {
+            }
+        }
+        
+        /// <summary>
         /// Each constant is a packed Android resource id of the form 0xPPTTEEEE: package byte, type
         /// byte, then entry index. Drawables here use package 0x7f and type 0x02. For example,
         /// 0x7f0200bc = 2130837504 + 0xbc (188) = 2130837692. Members are listed alphabetically,
         /// not by id, so the values are not in ascending order.
         /// </summary>
         public class Drawable {
+            
+            // aapt resource value: 0x7f0200bd
+            public const int Accept = 2130837693;
+            
+            // aapt resource value: 0x7f0200be
+            public const int ExclaimIcon = 2130837694;
             
             // aapt resource value: 0x7f020000
             public const int abc_ab_share_pack_mtrl_alpha = 2130837504;
@@ -299,11 +365,29 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0200bb
             public const int color_alternate_action = 2130837691;
             
+            // aapt resource value: 0x7f0200bf
+            public const int dispatch = 2130837695;
+            
             // aapt resource value: 0x7f02005d
             public const int divider = 2130837597;
             
+            // aapt resource value: 0x7f0200c0
+            public const int done = 2130837696;
+            
             // aapt resource value: 0x7f02005e
             public const int empty_divider_8dp = 2130837598;
+            
+            // aapt resource value: 0x7f0200c1
+            public const int eod_purchases = 2130837697;
+            
+            // aapt resource value: 0x7f0200c2
+            public const int fab_add = 2130837698;
+            
+            // aapt resource value: 0x7f0200c3
+            public const int farmer_icon = 2130837699;
+            
+            // aapt resource value: 0x7f0200c4
+            public const int fieldday_purchases = 2130837700;
             
             // aapt resource value: 0x7f02005f
             public const int hockeyapp_btn_background = 2130837599;
@@ -343,6 +427,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f02006b
             public const int ic_action_van = 2130837611;
+            
+            // aapt resource value: 0x7f0200c5
+            public const int ic_add_box = 2130837701;
             
             // aapt resource value: 0x7f02006c
             public const int ic_adjust = 2130837612;
@@ -500,6 +587,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f02009f
             public const int login_button_progress_clip = 2130837663;
             
+            // aapt resource value: 0x7f0200c6
+            public const int newOrder = 2130837702;
+            
             // aapt resource value: 0x7f0200a0
             public const int notification_action_background = 2130837664;
             
@@ -535,6 +625,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0200a9
             public const int notify_panel_notification_icon_bg = 2130837673;
+            
+            // aapt resource value: 0x7f0200c7
+            public const int noun_229508_cc = 2130837703;
             
             // aapt resource value: 0x7f0200aa
             public const int order_status_error_background = 2130837674;
@@ -572,11 +665,29 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0200b5
             public const int shadow_stretch = 2130837685;
             
+            // aapt resource value: 0x7f0200c8
+            public const int sidebar_harvesticon = 2130837704;
+            
+            // aapt resource value: 0x7f0200c9
+            public const int sidebar_icon_exit = 2130837705;
+            
+            // aapt resource value: 0x7f0200ca
+            public const int sidebar_icon_load = 2130837706;
+            
+            // aapt resource value: 0x7f0200cb
+            public const int sidebar_icon_routes = 2130837707;
+            
+            // aapt resource value: 0x7f0200cc
+            public const int sidebar_icon_unload = 2130837708;
+            
             // aapt resource value: 0x7f0200b6
             public const int spinner_selector = 2130837686;
             
             // aapt resource value: 0x7f0200b7
             public const int sync_view_inactive = 2130837687;
+            
+            // aapt resource value: 0x7f0200cd
+            public const int task = 2130837709;
             
             // aapt resource value: 0x7f0200b8
             public const int toolbar_shadow = 2130837688;
@@ -603,8 +714,26 @@ namespace Garrafen.Mobile {
         
         public class Id {
             
+            // aapt resource value: 0x7f0c016f
+            public const int AcquisitionNestedView = 2131493231;
+            
             // aapt resource value: 0x7f0c0027
             public const int ClassicSpinner = 2131492903;
+            
+            // aapt resource value: 0x7f0c0170
+            public const int CommodityTv = 2131493232;
+            
+            // aapt resource value: 0x7f0c0171
+            public const int DispatchLoadCheckbox = 2131493233;
+            
+            // aapt resource value: 0x7f0c0172
+            public const int DispatchSummarynameTv = 2131493234;
+            
+            // aapt resource value: 0x7f0c0173
+            public const int DispatchSummarynumberTv = 2131493235;
+            
+            // aapt resource value: 0x7f0c0174
+            public const int DispatchSummaryweightTv = 2131493236;
             
             // aapt resource value: 0x7f0c0028
             public const int FishSpinner = 2131492904;
@@ -618,8 +747,23 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c002b
             public const int LineSpinner = 2131492907;
             
+            // aapt resource value: 0x7f0c0175
+            public const int LoadSummaryRegNoTv = 2131493237;
+            
+            // aapt resource value: 0x7f0c0176
+            public const int LoadSummaryWeightLabelTv = 2131493238;
+            
+            // aapt resource value: 0x7f0c0177
+            public const int NavigationContent = 2131493239;
+            
+            // aapt resource value: 0x7f0c0178
+            public const int NetweightTv = 2131493240;
+            
             // aapt resource value: 0x7f0c002c
             public const int PhoneWave = 2131492908;
+            
+            // aapt resource value: 0x7f0c0179
+            public const int QtyLabelTv = 2131493241;
             
             // aapt resource value: 0x7f0c002d
             public const int Radar = 2131492909;
@@ -627,11 +771,41 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c002e
             public const int Sharingan = 2131492910;
             
+            // aapt resource value: 0x7f0c017a
+            public const int SideMenu_Contents = 2131493242;
+            
+            // aapt resource value: 0x7f0c017b
+            public const int SidePanelNavigationListview = 2131493243;
+            
+            // aapt resource value: 0x7f0c017c
+            public const int SidePanel_FunctionIcon_Imageview = 2131493244;
+            
+            // aapt resource value: 0x7f0c017d
+            public const int SidePanel_FunctionName_TextView = 2131493245;
+            
+            // aapt resource value: 0x7f0c017e
+            public const int SidePanel_Navigation_Imageview = 2131493246;
+            
+            // aapt resource value: 0x7f0c017f
+            public const int SidePanel_Reports_Imageview = 2131493247;
+            
+            // aapt resource value: 0x7f0c0180
+            public const int SidePanel_Settings_Imageview = 2131493248;
+            
+            // aapt resource value: 0x7f0c0181
+            public const int SidePanel_Sync_Imageview = 2131493249;
+            
+            // aapt resource value: 0x7f0c0182
+            public const int TareweightTv = 2131493250;
+            
             // aapt resource value: 0x7f0c002f
             public const int ThreePulse = 2131492911;
             
             // aapt resource value: 0x7f0c0030
             public const int TwinFishesSpinner = 2131492912;
+            
+            // aapt resource value: 0x7f0c0183
+            public const int VehiclesListView = 2131493251;
             
             // aapt resource value: 0x7f0c0031
             public const int Whirlpool = 2131492913;
@@ -639,14 +813,23 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0032
             public const int Worm = 2131492914;
             
+            // aapt resource value: 0x7f0c0184
+            public const int acquisition_index_tv = 2131493252;
+            
             // aapt resource value: 0x7f0c0083
             public const int acquisition_list = 2131492995;
+            
+            // aapt resource value: 0x7f0c0185
+            public const int acquisition_number_tv = 2131493253;
             
             // aapt resource value: 0x7f0c0077
             public const int acquisition_statuses = 2131492983;
             
             // aapt resource value: 0x7f0c0087
             public const int acquisition_summary_container = 2131492999;
+            
+            // aapt resource value: 0x7f0c0186
+            public const int acquisition_weight_tv = 2131493254;
             
             // aapt resource value: 0x7f0c0122
             public const int action0 = 2131493154;
@@ -699,11 +882,17 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0035
             public const int action_mode_close_button = 2131492917;
             
+            // aapt resource value: 0x7f0c0187
+            public const int action_print = 2131493255;
+            
             // aapt resource value: 0x7f0c0121
             public const int action_text = 2131493153;
             
             // aapt resource value: 0x7f0c012f
             public const int actions = 2131493167;
+            
+            // aapt resource value: 0x7f0c0188
+            public const int active_touch_list_view = 2131493256;
             
             // aapt resource value: 0x7f0c0036
             public const int activity_chooser_view_content = 2131492918;
@@ -720,6 +909,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0165
             public const int add_purchase = 2131493221;
             
+            // aapt resource value: 0x7f0c0189
+            public const int advanced_options = 2131493257;
+            
             // aapt resource value: 0x7f0c004a
             public const int alertTitle = 2131492938;
             
@@ -731,6 +923,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c007a
             public const int apply = 2131492986;
+            
+            // aapt resource value: 0x7f0c018a
+            public const int apply_btn = 2131493258;
             
             // aapt resource value: 0x7f0c007b
             public const int aqcuisition_fragment_container = 2131492987;
@@ -753,8 +948,29 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0022
             public const int bottom = 2131492898;
             
+            // aapt resource value: 0x7f0c018b
+            public const int btnAdd = 2131493259;
+            
+            // aapt resource value: 0x7f0c018c
+            public const int btnCloseReport = 2131493260;
+            
+            // aapt resource value: 0x7f0c018d
+            public const int btnDetails = 2131493261;
+            
+            // aapt resource value: 0x7f0c018e
+            public const int btnReport = 2131493262;
+            
+            // aapt resource value: 0x7f0c018f
+            public const int btnWeigh = 2131493263;
+            
+            // aapt resource value: 0x7f0c0190
+            public const int btn_Cancel = 2131493264;
+            
             // aapt resource value: 0x7f0c0095
             public const int btn_done = 2131493013;
+            
+            // aapt resource value: 0x7f0c0191
+            public const int button1 = 2131493265;
             
             // aapt resource value: 0x7f0c003d
             public const int buttonPanel = 2131492925;
@@ -792,8 +1008,14 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0167
             public const int cancel_transaction = 2131493223;
             
+            // aapt resource value: 0x7f0c0192
+            public const int centerListView = 2131493266;
+            
             // aapt resource value: 0x7f0c00cb
             public const int centernametittle = 2131493067;
+            
+            // aapt resource value: 0x7f0c0193
+            public const int centreSpinner = 2131493267;
             
             // aapt resource value: 0x7f0c00a8
             public const int centre_action_description = 2131493032;
@@ -816,6 +1038,12 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0106
             public const int centre_spinner = 2131493126;
             
+            // aapt resource value: 0x7f0c0194
+            public const int centrenameTV = 2131493268;
+            
+            // aapt resource value: 0x7f0c0195
+            public const int centresListView = 2131493269;
+            
             // aapt resource value: 0x7f0c004d
             public const int checkbox = 2131492941;
             
@@ -824,6 +1052,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c012b
             public const int chronometer = 2131493163;
+            
+            // aapt resource value: 0x7f0c0196
+            public const int circle_weight = 2131493270;
             
             // aapt resource value: 0x7f0c009c
             public const int clerk_name = 2131493020;
@@ -840,11 +1071,20 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c00b1
             public const int closecenter_button = 2131493041;
             
+            // aapt resource value: 0x7f0c0197
+            public const int closedayCentreSummary = 2131493271;
+            
+            // aapt resource value: 0x7f0c0198
+            public const int closedaytotalpurchase = 2131493272;
+            
             // aapt resource value: 0x7f0c00b2
             public const int closeroute_button = 2131493042;
             
             // aapt resource value: 0x7f0c008e
             public const int code = 2131493006;
+            
+            // aapt resource value: 0x7f0c0199
+            public const int codeEt = 2131493273;
             
             // aapt resource value: 0x7f0c001e
             public const int collapseActionView = 2131492894;
@@ -852,8 +1092,14 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0160
             public const int comment = 2131493216;
             
+            // aapt resource value: 0x7f0c019a
+            public const int commentLabel = 2131493274;
+            
             // aapt resource value: 0x7f0c015f
             public const int comment_label = 2131493215;
+            
+            // aapt resource value: 0x7f0c019b
+            public const int commodityTextview = 2131493275;
             
             // aapt resource value: 0x7f0c0136
             public const int commodity_details = 2131493174;
@@ -864,11 +1110,20 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0068
             public const int commodity_spinner = 2131492968;
             
+            // aapt resource value: 0x7f0c019c
+            public const int commodity_tv = 2131493276;
+            
             // aapt resource value: 0x7f0c0107
             public const int commoditygrade_label = 2131493127;
             
             // aapt resource value: 0x7f0c0108
             public const int commoditygrade_spinner = 2131493128;
+            
+            // aapt resource value: 0x7f0c019d
+            public const int commoditygradespinner = 2131493277;
+            
+            // aapt resource value: 0x7f0c019e
+            public const int commodityspinner = 2131493278;
             
             // aapt resource value: 0x7f0c014b
             public const int confirm_new_password = 2131493195;
@@ -876,14 +1131,29 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c009e
             public const int container = 2131493022;
             
+            // aapt resource value: 0x7f0c019f
+            public const int container_number_ed = 2131493279;
+            
             // aapt resource value: 0x7f0c0070
             public const int container_number_label = 2131492976;
+            
+            // aapt resource value: 0x7f0c01a0
+            public const int container_number_lbl = 2131493280;
             
             // aapt resource value: 0x7f0c0040
             public const int contentPanel = 2131492928;
             
             // aapt resource value: 0x7f0c00b6
             public const int cooperative_list = 2131493046;
+            
+            // aapt resource value: 0x7f0c01a1
+            public const int cooperativecontactTextView = 2131493281;
+            
+            // aapt resource value: 0x7f0c01a2
+            public const int cooperativenameTextView = 2131493282;
+            
+            // aapt resource value: 0x7f0c01a3
+            public const int cooperativeslistview = 2131493283;
             
             // aapt resource value: 0x7f0c0149
             public const int current_password = 2131493193;
@@ -915,6 +1185,12 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c000c
             public const int disableHome = 2131492876;
             
+            // aapt resource value: 0x7f0c01a4
+            public const int dispatchCentreTextView = 2131493284;
+            
+            // aapt resource value: 0x7f0c01a5
+            public const int dispatchContentsunloadingList = 2131493285;
+            
             // aapt resource value: 0x7f0c0111
             public const int dispatch_fragment_container = 2131493137;
             
@@ -924,14 +1200,32 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0112
             public const int dispatch_summary_container = 2131493138;
             
+            // aapt resource value: 0x7f0c01a6
+            public const int dispatchsummaryGradetextView = 2131493286;
+            
+            // aapt resource value: 0x7f0c01a7
+            public const int dispatchsummaryNametextView = 2131493287;
+            
+            // aapt resource value: 0x7f0c01a8
+            public const int dispatchsummarytextView1 = 2131493288;
+            
+            // aapt resource value: 0x7f0c01a9
+            public const int dispatchvehiclecontentslist = 2131493289;
+            
             // aapt resource value: 0x7f0c0092
             public const int dob = 2131493010;
+            
+            // aapt resource value: 0x7f0c01aa
+            public const int dobButton = 2131493290;
             
             // aapt resource value: 0x7f0c00d8
             public const int drawer_layout = 2131493080;
             
             // aapt resource value: 0x7f0c010b
             public const int driver_name = 2131493131;
+            
+            // aapt resource value: 0x7f0c01ab
+            public const int drivernameText = 2131493291;
             
             // aapt resource value: 0x7f0c0071
             public const int edit_container_number = 2131492977;
@@ -944,6 +1238,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c0058
             public const int edit_query = 2131492952;
+            
+            // aapt resource value: 0x7f0c01ac
+            public const int edt_current_weight = 2131493292;
             
             // aapt resource value: 0x7f0c016a
             public const int email_error = 2131493226;
@@ -960,6 +1257,15 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c010c
             public const int erro_label = 2131493132;
             
+            // aapt resource value: 0x7f0c01ad
+            public const int errorlabel = 2131493293;
+            
+            // aapt resource value: 0x7f0c01ae
+            public const int etCenSearch = 2131493294;
+            
+            // aapt resource value: 0x7f0c01af
+            public const int etcenteSearch = 2131493295;
+            
             // aapt resource value: 0x7f0c0037
             public const int expand_activities_button = 2131492919;
             
@@ -975,17 +1281,32 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c00de
             public const int fabbutton = 2131493086;
             
+            // aapt resource value: 0x7f0c01b0
+            public const int farmerAddressTv = 2131493296;
+            
+            // aapt resource value: 0x7f0c01b1
+            public const int farmerCount = 2131493297;
+            
+            // aapt resource value: 0x7f0c01b2
+            public const int farmer_Weight_list_listview = 2131493298;
+            
             // aapt resource value: 0x7f0c00b5
             public const int farmer_address = 2131493045;
             
             // aapt resource value: 0x7f0c007c
             public const int farmer_code = 2131492988;
             
+            // aapt resource value: 0x7f0c01b3
+            public const int farmer_code_tv = 2131493299;
+            
             // aapt resource value: 0x7f0c00af
             public const int farmer_count = 2131493039;
             
             // aapt resource value: 0x7f0c007d
             public const int farmer_fullname = 2131492989;
+            
+            // aapt resource value: 0x7f0c01b4
+            public const int farmer_fullname_tv = 2131493300;
             
             // aapt resource value: 0x7f0c00ae
             public const int farmer_lebel = 2131493038;
@@ -999,8 +1320,20 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c00d7
             public const int farmer_report_name = 2131493079;
             
+            // aapt resource value: 0x7f0c01b5
+            public const int farmer_weight_net_tv = 2131493301;
+            
+            // aapt resource value: 0x7f0c01b6
+            public const int farmer_weights_name_tv = 2131493302;
+            
             // aapt resource value: 0x7f0c00d6
             public const int farmercooperative_f_container = 2131493078;
+            
+            // aapt resource value: 0x7f0c01b7
+            public const int farmerfirstnameTv = 2131493303;
+            
+            // aapt resource value: 0x7f0c01b8
+            public const int farmersListView = 2131493304;
             
             // aapt resource value: 0x7f0c0168
             public const int filter_by_date = 2131493224;
@@ -1011,14 +1344,23 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c008a
             public const int firstname = 2131493002;
             
+            // aapt resource value: 0x7f0c01b9
+            public const int firstnameEt = 2131493305;
+            
             // aapt resource value: 0x7f0c0084
             public const int footer = 2131492996;
             
             // aapt resource value: 0x7f0c010d
             public const int footer_layout = 2131493133;
             
+            // aapt resource value: 0x7f0c01ba
+            public const int footer_tv = 2131493306;
+            
             // aapt resource value: 0x7f0c00dd
             public const int fragment_container = 2131493085;
+            
+            // aapt resource value: 0x7f0c01bb
+            public const int generic_listview = 2131493307;
             
             // aapt resource value: 0x7f0c0069
             public const int grade_label = 2131492969;
@@ -1026,8 +1368,14 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c006a
             public const int grade_spinner = 2131492970;
             
+            // aapt resource value: 0x7f0c01bc
+            public const int grade_tv = 2131493308;
+            
             // aapt resource value: 0x7f0c0137
             public const int gross = 2131493175;
+            
+            // aapt resource value: 0x7f0c01bd
+            public const int grossWTV = 2131493309;
             
             // aapt resource value: 0x7f0c016e
             public const int harvesst_date = 2131493230;
@@ -1038,8 +1386,14 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0102
             public const int harvestdate_spinner = 2131493122;
             
+            // aapt resource value: 0x7f0c01be
+            public const int harvestdatespinner = 2131493310;
+            
             // aapt resource value: 0x7f0c0082
             public const int header = 2131492994;
+            
+            // aapt resource value: 0x7f0c01bf
+            public const int header_tv = 2131493311;
             
             // aapt resource value: 0x7f0c0004
             public const int home = 2131492868;
@@ -1062,6 +1416,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c008d
             public const int idnumber = 2131493005;
             
+            // aapt resource value: 0x7f0c01c0
+            public const int idnumberEt = 2131493312;
+            
             // aapt resource value: 0x7f0c001f
             public const int ifRoom = 2131492895;
             
@@ -1070,6 +1427,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c0038
             public const int image = 2131492920;
+            
+            // aapt resource value: 0x7f0c01c1
+            public const int importBtn = 2131493313;
             
             // aapt resource value: 0x7f0c0117
             public const int import_db = 2131493143;
@@ -1095,8 +1455,14 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c00ea
             public const int input_subject = 2131493098;
             
+            // aapt resource value: 0x7f0c01c2
+            public const int intransit_close_day_list = 2131493314;
+            
             // aapt resource value: 0x7f0c00c6
             public const int itemLabel = 2131493062;
+            
+            // aapt resource value: 0x7f0c01c3
+            public const int item_label = 2131493315;
             
             // aapt resource value: 0x7f0c00a4
             public const int item_name = 2131493028;
@@ -1134,6 +1500,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c008b
             public const int lastname = 2131493003;
             
+            // aapt resource value: 0x7f0c01c4
+            public const int lblFarmerNameLoadSum = 2131493316;
+            
             // aapt resource value: 0x7f0c00c1
             public const int legend = 2131493057;
             
@@ -1146,6 +1515,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c00ce
             public const int linearLayout1 = 2131493070;
             
+            // aapt resource value: 0x7f0c01c5
+            public const int list = 2131493317;
+            
             // aapt resource value: 0x7f0c0009
             public const int listMode = 2131492873;
             
@@ -1157,6 +1529,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c003a
             public const int list_item = 2131492922;
+            
+            // aapt resource value: 0x7f0c01c6
+            public const int loadVehicleTransactionSummaryListTotalWeightValueText = 2131493318;
             
             // aapt resource value: 0x7f0c0025
             public const int loading = 2131492901;
@@ -1173,6 +1548,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c011a
             public const int login = 2131493146;
             
+            // aapt resource value: 0x7f0c01c7
+            public const int login_button = 2131493319;
+            
             // aapt resource value: 0x7f0c0115
             public const int login_form = 2131493141;
             
@@ -1182,8 +1560,20 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c011c
             public const int login_url_title = 2131493148;
             
+            // aapt resource value: 0x7f0c01c8
+            public const int logo = 2131493320;
+            
+            // aapt resource value: 0x7f0c01c9
+            public const int magnify_btn = 2131493321;
+            
             // aapt resource value: 0x7f0c0125
             public const int media_actions = 2131493157;
+            
+            // aapt resource value: 0x7f0c01ca
+            public const int menu_action_print = 2131493322;
+            
+            // aapt resource value: 0x7f0c01cb
+            public const int menu_action_reindex = 2131493323;
             
             // aapt resource value: 0x7f0c00b8
             public const int message = 2131493048;
@@ -1193,6 +1583,15 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c0013
             public const int multiply = 2131492883;
+            
+            // aapt resource value: 0x7f0c01cc
+            public const int mytvcontent = 2131493324;
+            
+            // aapt resource value: 0x7f0c01cd
+            public const int mytvcontent1 = 2131493325;
+            
+            // aapt resource value: 0x7f0c01ce
+            public const int mytvcontent2 = 2131493326;
             
             // aapt resource value: 0x7f0c00b4
             public const int name = 2131493044;
@@ -1212,11 +1611,20 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0146
             public const int navigation_name = 2131493190;
             
+            // aapt resource value: 0x7f0c01cf
+            public const int nestedContent = 2131493327;
+            
             // aapt resource value: 0x7f0c0139
             public const int net = 2131493177;
             
+            // aapt resource value: 0x7f0c01d0
+            public const int netWeightTextView = 2131493328;
+            
             // aapt resource value: 0x7f0c00e2
             public const int net_weight = 2131493090;
+            
+            // aapt resource value: 0x7f0c01d1
+            public const int netweighttextview = 2131493329;
             
             // aapt resource value: 0x7f0c0020
             public const int never = 2131492896;
@@ -1226,6 +1634,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c014a
             public const int new_password = 2131493194;
+            
+            // aapt resource value: 0x7f0c01d2
+            public const int next = 2131493330;
             
             // aapt resource value: 0x7f0c000e
             public const int none = 2131492878;
@@ -1241,6 +1652,12 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c0127
             public const int notification_main_column_container = 2131493159;
+            
+            // aapt resource value: 0x7f0c01d3
+            public const int number_of_containers = 2131493331;
+            
+            // aapt resource value: 0x7f0c01d4
+            public const int number_of_containers_label = 2131493332;
             
             // aapt resource value: 0x7f0c0072
             public const int numberofcontainers_label = 2131492978;
@@ -1281,14 +1698,29 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0119
             public const int password = 2131493145;
             
+            // aapt resource value: 0x7f0c01d5
+            public const int password_field = 2131493333;
+            
             // aapt resource value: 0x7f0c008f
             public const int phone = 2131493007;
+            
+            // aapt resource value: 0x7f0c01d6
+            public const int phoneEt = 2131493334;
             
             // aapt resource value: 0x7f0c0091
             public const int physicaladdress = 2131493009;
             
+            // aapt resource value: 0x7f0c01d7
+            public const int physicaladdressEt = 2131493335;
+            
             // aapt resource value: 0x7f0c0090
             public const int postaladdress = 2131493008;
+            
+            // aapt resource value: 0x7f0c01d8
+            public const int postaladdressEt = 2131493336;
+            
+            // aapt resource value: 0x7f0c01d9
+            public const int print_btn = 2131493337;
             
             // aapt resource value: 0x7f0c0163
             public const int print_report = 2131493219;
@@ -1302,6 +1734,12 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0006
             public const int progress_horizontal = 2131492870;
             
+            // aapt resource value: 0x7f0c01da
+            public const int progress_loader = 2131493338;
+            
+            // aapt resource value: 0x7f0c01db
+            public const int purchases_centres_listview = 2131493339;
+            
             // aapt resource value: 0x7f0c015c
             public const int qty_details = 2131493212;
             
@@ -1314,8 +1752,20 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c00ba
             public const int report_button = 2131493050;
             
+            // aapt resource value: 0x7f0c01dc
+            public const int report_item_number = 2131493340;
+            
+            // aapt resource value: 0x7f0c01dd
+            public const int report_item_title = 2131493341;
+            
+            // aapt resource value: 0x7f0c01de
+            public const int report_item_weight = 2131493342;
+            
             // aapt resource value: 0x7f0c0142
             public const int reports = 2131493186;
+            
+            // aapt resource value: 0x7f0c01df
+            public const int reports_listview = 2131493343;
             
             // aapt resource value: 0x7f0c016b
             public const int resolve_all_errors = 2131493227;
@@ -1329,6 +1779,30 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0129
             public const int right_side = 2131493161;
             
+            // aapt resource value: 0x7f0c01e0
+            public const int route_dispatch_centre_divider = 2131493344;
+            
+            // aapt resource value: 0x7f0c01e1
+            public const int route_dispatch_farmer_label = 2131493345;
+            
+            // aapt resource value: 0x7f0c01e2
+            public const int route_dispatch_list = 2131493346;
+            
+            // aapt resource value: 0x7f0c01e3
+            public const int route_dispatch_routne_count = 2131493347;
+            
+            // aapt resource value: 0x7f0c01e4
+            public const int route_dispatch_text_1 = 2131493348;
+            
+            // aapt resource value: 0x7f0c01e5
+            public const int route_dispatch_text_2 = 2131493349;
+            
+            // aapt resource value: 0x7f0c01e6
+            public const int route_dispatch_txt_name = 2131493350;
+            
+            // aapt resource value: 0x7f0c01e7
+            public const int route_dispatch_txt_route = 2131493351;
+            
             // aapt resource value: 0x7f0c013d
             public const int route_id = 2131493181;
             
@@ -1337,6 +1811,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c00ab
             public const int route_line = 2131493035;
+            
+            // aapt resource value: 0x7f0c01e8
+            public const int route_list = 2131493352;
             
             // aapt resource value: 0x7f0c013c
             public const int route_name = 2131493180;
@@ -1350,8 +1827,23 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c013e
             public const int routes_fragment_container = 2131493182;
             
+            // aapt resource value: 0x7f0c01e9
+            public const int routespinner = 2131493353;
+            
+            // aapt resource value: 0x7f0c01ea
+            public const int row_dispatch_centres_centre_name = 2131493354;
+            
+            // aapt resource value: 0x7f0c01eb
+            public const int row_dispatch_centres_weight = 2131493355;
+            
+            // aapt resource value: 0x7f0c01ec
+            public const int sales__commandsFragment_listView = 2131493356;
+            
             // aapt resource value: 0x7f0c011e
             public const int save = 2131493150;
+            
+            // aapt resource value: 0x7f0c01ed
+            public const int savePrinter = 2131493357;
             
             // aapt resource value: 0x7f0c0166
             public const int save_print = 2131493222;
@@ -1376,6 +1868,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c0042
             public const int scrollView = 2131492930;
+            
+            // aapt resource value: 0x7f0c01ee
+            public const int searchVehicles = 2131493358;
             
             // aapt resource value: 0x7f0c005a
             public const int search_badge = 2131492954;
@@ -1410,6 +1905,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c013f
             public const int search_widget = 2131493183;
             
+            // aapt resource value: 0x7f0c01ef
+            public const int secondnameEt = 2131493359;
+            
             // aapt resource value: 0x7f0c0064
             public const int select_dialog_listview = 2131492964;
             
@@ -1425,6 +1923,12 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0114
             public const int settings = 2131493140;
             
+            // aapt resource value: 0x7f0c01f0
+            public const int settings_icon = 2131493360;
+            
+            // aapt resource value: 0x7f0c01f1
+            public const int settings_item_name = 2131493361;
+            
             // aapt resource value: 0x7f0c014d
             public const int settings_list = 2131493197;
             
@@ -1433,6 +1937,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c006f
             public const int shipping_container_spinner = 2131492975;
+            
+            // aapt resource value: 0x7f0c01f2
+            public const int shipping_container_tv = 2131493362;
             
             // aapt resource value: 0x7f0c004e
             public const int shortcut = 2131492942;
@@ -1452,8 +1959,14 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c008c
             public const int sirname = 2131493004;
             
+            // aapt resource value: 0x7f0c01f3
+            public const int sirnameEt = 2131493363;
+            
             // aapt resource value: 0x7f0c003e
             public const int spacer = 2131492926;
+            
+            // aapt resource value: 0x7f0c01f4
+            public const int spinner_acquisition_type = 2131493364;
             
             // aapt resource value: 0x7f0c0007
             public const int split_action_bar = 2131492871;
@@ -1470,6 +1983,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0078
             public const int start_date = 2131492984;
             
+            // aapt resource value: 0x7f0c01f5
+            public const int start_date_tv = 2131493365;
+            
             // aapt resource value: 0x7f0c0124
             public const int status_bar_latest_event_content = 2131493156;
             
@@ -1481,6 +1997,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c00cf
             public const int summary = 2131493071;
+            
+            // aapt resource value: 0x7f0c01f6
+            public const int summaryList = 2131493366;
             
             // aapt resource value: 0x7f0c0085
             public const int summary_item = 2131492997;
@@ -1511,6 +2030,9 @@ namespace Garrafen.Mobile {
             
             // aapt resource value: 0x7f0c00d1
             public const int summary_text = 2131493073;
+            
+            // aapt resource value: 0x7f0c01f7
+            public const int supportedPrintersTextView = 2131493367;
             
             // aapt resource value: 0x7f0c0141
             public const int sync = 2131493185;
@@ -1608,6 +2130,15 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0048
             public const int topPanel = 2131492936;
             
+            // aapt resource value: 0x7f0c01f8
+            public const int totalWeightCentresTextView = 2131493368;
+            
+            // aapt resource value: 0x7f0c01f9
+            public const int total_farmers = 2131493369;
+            
+            // aapt resource value: 0x7f0c01fa
+            public const int total_weight = 2131493370;
+            
             // aapt resource value: 0x7f0c0088
             public const int total_weight_caption = 2131493000;
             
@@ -1617,17 +2148,35 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c00c2
             public const int totalweight = 2131493058;
             
+            // aapt resource value: 0x7f0c01fb
+            public const int totalweightvalue = 2131493371;
+            
             // aapt resource value: 0x7f0c015d
             public const int transfarType_label = 2131493213;
             
             // aapt resource value: 0x7f0c015e
             public const int transfar_type = 2131493214;
             
+            // aapt resource value: 0x7f0c01fc
+            public const int transferTypeSpinner = 2131493372;
+            
+            // aapt resource value: 0x7f0c01fd
+            public const int transporterSpinner = 2131493373;
+            
             // aapt resource value: 0x7f0c0109
             public const int transporter_label = 2131493129;
             
             // aapt resource value: 0x7f0c010a
             public const int transporter_spinner = 2131493130;
+            
+            // aapt resource value: 0x7f0c01fe
+            public const int txtMessage = 2131493374;
+            
+            // aapt resource value: 0x7f0c01ff
+            public const int txtServerUrl = 2131493375;
+            
+            // aapt resource value: 0x7f0c0200
+            public const int txtstandCentre = 2131493376;
             
             // aapt resource value: 0x7f0c0026
             public const int unclicked = 2131492902;
@@ -1638,6 +2187,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c00c7
             public const int unloadings_label = 2131493063;
             
+            // aapt resource value: 0x7f0c0201
+            public const int unloadings_lv = 2131493377;
+            
             // aapt resource value: 0x7f0c0008
             public const int up = 2131492872;
             
@@ -1647,8 +2199,14 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0118
             public const int username = 2131493144;
             
+            // aapt resource value: 0x7f0c0202
+            public const int username_field = 2131493378;
+            
             // aapt resource value: 0x7f0c014c
             public const int validation_message = 2131493196;
+            
+            // aapt resource value: 0x7f0c0203
+            public const int vehicleTextView = 2131493379;
             
             // aapt resource value: 0x7f0c015a
             public const int vehicle_details = 2131493210;
@@ -1659,6 +2217,15 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c00f8
             public const int view_header = 2131493112;
             
+            // aapt resource value: 0x7f0c0204
+            public const int vlistView = 2131493380;
+            
+            // aapt resource value: 0x7f0c0205
+            public const int vnavigation = 2131493381;
+            
+            // aapt resource value: 0x7f0c0206
+            public const int vsettings = 2131493382;
+            
             // aapt resource value: 0x7f0c00fc
             public const int web_update_details = 2131493116;
             
@@ -1668,8 +2235,14 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c006c
             public const int weighing_container_label = 2131492972;
             
+            // aapt resource value: 0x7f0c0207
+            public const int weighing_container_layout = 2131493383;
+            
             // aapt resource value: 0x7f0c006d
             public const int weighing_container_spinner = 2131492973;
+            
+            // aapt resource value: 0x7f0c0208
+            public const int weighing_container_tv = 2131493384;
             
             // aapt resource value: 0x7f0c006b
             public const int weighing_layout = 2131492971;

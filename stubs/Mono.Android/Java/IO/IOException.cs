@@ -1,4 +1,4 @@
-// Stand-in for Java.IO.IOException of Mono.Android.
+// Stand-in for Java.IO.IOException and Java.IO.FileNotFoundException of Mono.Android.
 using System;
 using Android.Runtime;
 
@@ -9,6 +9,25 @@ namespace Java.IO
     {
         protected IOException(IntPtr javaReference, JniHandleOwnership transfer)
             : base(javaReference, transfer)
+        {
+        }
+
+        public IOException(string message)
+            : base(message)
+        {
+        }
+    }
+
+    [Register("java/io/FileNotFoundException", DoNotGenerateAcw = true)]
+    public class FileNotFoundException : IOException
+    {
+        protected FileNotFoundException(IntPtr javaReference, JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+
+        public FileNotFoundException(string message)
+            : base(message)
         {
         }
     }

@@ -107,6 +107,47 @@ namespace Java.Lang
             return invoker ?? type;
         }
 
+        /// <summary>
+        /// The Java class of this object.
+        /// </summary>
+        public Class Class
+        {
+            get { return new Class(JNIEnv.GetObjectClass(_handle), JniHandleOwnership.TransferLocalRef); }
+        }
+
+        // Conversions between managed values and Java objects, as Mono.Android has them: a string
+        // becomes a java.lang.String, a bool a java.lang.Boolean, a byte[] a Java byte array.
+
+        public static implicit operator Object(string value)
+        {
+            return value == null ? null : new String(value);
+        }
+
+        public static implicit operator Object(bool value)
+        {
+            return new BoxedValue(value);
+        }
+
+        public static implicit operator Object(byte[] value)
+        {
+            return value == null ? null : new BoxedValue(value);
+        }
+
+        public static explicit operator string(Object value)
+        {
+            return value == null ? null : value.ToString();
+        }
+
+        public static explicit operator bool(Object value)
+        {
+            return (bool)BoxedValue.Unbox(value, typeof(bool));
+        }
+
+        public static explicit operator byte[](Object value)
+        {
+            return (byte[])BoxedValue.Unbox(value, typeof(byte[]));
+        }
+
         public void Dispose()
         {
             Dispose(true);

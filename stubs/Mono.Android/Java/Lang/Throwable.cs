@@ -15,6 +15,21 @@ namespace Java.Lang
             SetHandle(handle, transfer);
         }
 
+        /// <summary>
+        /// A Throwable raised by managed code (a stand-in of the platform) gets a Java object of
+        /// its own, as one made in Java would have.
+        /// </summary>
+        public Throwable(string message)
+            : base(message)
+        {
+            SetHandle(JNIEnv.StartCreateInstance(GetType(), "(Ljava/lang/String;)V"), JniHandleOwnership.TransferLocalRef);
+        }
+
+        public virtual string LocalizedMessage
+        {
+            get { return Message; }
+        }
+
         public IntPtr Handle
         {
             get { return _handle; }
@@ -53,6 +68,11 @@ namespace Java.Lang
     {
         public Exception(IntPtr handle, JniHandleOwnership transfer)
             : base(handle, transfer)
+        {
+        }
+
+        public Exception(string message)
+            : base(message)
         {
         }
     }

@@ -1,0 +1,8 @@
+// Stand-in for the namespace Android.Views.Animations of Mono.Android, which the app imports but
+// takes nothing from: a namespace exists only while it holds a type.
+namespace Android.Views.Animations
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
