@@ -153,11 +153,11 @@ namespace Garrafen.Core
             // entry Id as the reference.
             if (item.Supplier == SupplierType.Farmer)
             {
-                 serverFieldAcquisitionDocument = workflow.CreateForFarmer(documentWorkflowOriginationInfo, reference, (Farmer)item.Farmer, (Route)item.Route, (Centre)item.Centre, (PurchasingClerk)item.PurchasingClerk, item.User.Username, acquisitionType, purchaseType, item.Longitude, item.Latitude);
+                 serverFieldAcquisitionDocument = workflow.CreateForFarmer(documentWorkflowOriginationInfo, reference, (Farmer)item.Farmer, (Route)item.Route, (Solnoto.Core.Domain.Master.CentreEntity.Centre)item.Centre, (PurchasingClerk)item.PurchasingClerk, item.User.Username, acquisitionType, purchaseType, item.Longitude, item.Latitude);
             }
             if (item.Supplier == SupplierType.Cooperative)
             {
-                 serverFieldAcquisitionDocument = workflow.CreateForCoop(documentWorkflowOriginationInfo, item.Id.ToString(), (Cooperative)item.Cooperative, (Route)item.Route, (Centre)item.Centre, (PurchasingClerk)item.PurchasingClerk, item.User.Username, acquisitionType, purchaseType, item.Longitude, item.Latitude);
+                 serverFieldAcquisitionDocument = workflow.CreateForCoop(documentWorkflowOriginationInfo, item.Id.ToString(), (Cooperative)item.Cooperative, (Route)item.Route, (Solnoto.Core.Domain.Master.CentreEntity.Centre)item.Centre, (PurchasingClerk)item.PurchasingClerk, item.User.Username, acquisitionType, purchaseType, item.Longitude, item.Latitude);
             }
 
             // Any supplier type other than Farmer or Cooperative leaves the document null and

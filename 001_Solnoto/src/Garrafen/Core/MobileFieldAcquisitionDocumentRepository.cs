@@ -8,6 +8,7 @@ using System.Linq.Expressions;
 using Garrafen.Core.Reports;
 using Garrafen.Core.Storage;
 
+using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleLoading;
 namespace Garrafen.Core
 {
     public class MobileFieldAcquisitionDocumentRepository : MobileBaseRepository<MobileAcquisitionTransactionEntry>, IMobileFieldAcquisitionDocumentRepository, IRemovableRepository<MobileAcquisitionTransactionEntry>

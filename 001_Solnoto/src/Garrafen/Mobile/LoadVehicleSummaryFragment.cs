@@ -40,7 +40,7 @@ namespace Garrafen.Mobile
 
         private ListView _dispatchList;
         private MobileVehicleLoadingDocument _mobileVehicleLoadingDocument;
-        private Core.Reports.LoadVehicleReports.LaodVehicleReportDto _acquisitionReceipt;
+        private Garrafen.Core.Reports.LoadVehicleReports.LaodVehicleReportDto _acquisitionReceipt;
         private LoadVehicleSummaryListAdapter adapter;
         private string _driverName;
         private IVehicleManifestDocumentWorkflow _vehicleManifestDocumentWorkflow;

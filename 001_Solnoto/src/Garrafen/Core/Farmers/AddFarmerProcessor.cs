@@ -13,7 +13,7 @@ namespace Garrafen.Core.Farmers
     /// <summary>
     /// Posts a new farmer to the server synchronously and returns the server's reply.
     /// </summary>
-    public class AddFarmerProcessor : Mobile.Common.Net.BaseClient
+    public class AddFarmerProcessor : global::Mobile.Common.Net.BaseClient
     {
 
         public Result<ResponseBool> Process(Farmer farmer, LoginSettingsRepository loginSettingsRepository)

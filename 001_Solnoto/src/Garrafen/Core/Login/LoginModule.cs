@@ -1,3 +1,4 @@
+using System.Linq;
 using Garrafen.Core.Storage;
 using Garrafen.Mobile.Login;
 using Solnoto.Core.Repository.Master.UserRepositories;

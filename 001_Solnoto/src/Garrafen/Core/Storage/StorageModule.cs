@@ -13,6 +13,8 @@ namespace Garrafen.Core.Storage
             // Singleton, so every IDatabase request gets the same Database instance for the
             // container's lifetime.
             For<IDatabase>().Singleton().Use<Database>();
+            // Callers that resolve the concrete Database get that same instance.
+            For<Database>().Use(context => (Database)context.GetInstance<IDatabase>());
         }
     }
 }

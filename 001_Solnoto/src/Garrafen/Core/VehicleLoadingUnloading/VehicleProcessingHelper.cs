@@ -216,7 +216,7 @@ namespace Garrafen.Core.VehicleLoadingUnloading
         public VehicleManifest GenerateNewVehicleManifest(VehicleLoadingDocument loadingdocument, MobileVehicleLoadingDocument document, MobileUser user)
         {
             var transporter = _transporterRepository.GetById(loadingdocument.Transporter.Id, false) as Transporter;
-            var clerk = _purchasingClerkRepository.GetByUserId(_database, user.Id);
+            PurchasingClerk clerk = _purchasingClerkRepository.GetByUserId(_database, user.Id);
             var parentCostCentre = clerk.ParentCostCentre;
             var wfInfo = new DocumentWorkflowOriginationInfo() { CostCentre = clerk, User = user, Route = loadingdocument.Route };
             DocumentWorkflowInfo info = new DocumentWorkflowInfo { User = user, CostCentre = clerk };
@@ -313,7 +313,7 @@ namespace Garrafen.Core.VehicleLoadingUnloading
 
             var info = new DocumentWorkflowInfo { User = document.User, CostCentre = document.PurchasingClerk };
 
-            var wInfo = new DocumentWorkflowOriginationInfo { CostCentre = document.PurchasingClerk, User = document.User, Route = (document.Route).GetMasterDataRef() };
+            var wInfo = new DocumentWorkflowOriginationInfo { CostCentre = document.PurchasingClerk, User = document.User, Route = ((Route)document.Route).GetMasterDataRef() };
             // An empty tracker list means this vehicle has no manifest pending dispatch. In that
             // case a new manifest is created and seeded with this batch's weight. Otherwise the
             // first tracker's manifest is extended and no new manifest reference is used.
@@ -601,7 +601,7 @@ namespace Garrafen.Core.VehicleLoadingUnloading
 
             DocumentWorkflowInfo info = new DocumentWorkflowInfo { User = document.User, CostCentre = document.PurchasingClerk };
 
-            var wInfo = new DocumentWorkflowOriginationInfo { CostCentre = document.PurchasingClerk, User = document.User, Route = (document.Route).GetMasterDataRef() };
+            var wInfo = new DocumentWorkflowOriginationInfo { CostCentre = document.PurchasingClerk, User = document.User, Route = ((Route)document.Route).GetMasterDataRef() };
             // Same rule as manual loading. With no open tracker for the transporter a new manifest
             // is started. Otherwise the batch joins the first tracker's manifest, and its net
             // weight is the sum of the transaction entries.

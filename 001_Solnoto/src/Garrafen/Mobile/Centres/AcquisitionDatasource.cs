@@ -13,8 +13,8 @@ namespace Garrafen.Mobile.Centres
     /// </summary>
     public class AcquisitionDatasource : IDataSource<FieldAquistionDetails>
     {
-        private readonly List<Core.VehicleLoadingUnloading.FieldAquistionDetails> _fieldAcquisitions;
-        public AcquisitionDatasource(List<Core.VehicleLoadingUnloading.FieldAquistionDetails> fieldAcquisitions)
+        private readonly List<Garrafen.Core.VehicleLoadingUnloading.FieldAquistionDetails> _fieldAcquisitions;
+        public AcquisitionDatasource(List<Garrafen.Core.VehicleLoadingUnloading.FieldAquistionDetails> fieldAcquisitions)
         {
             _fieldAcquisitions = fieldAcquisitions;
         }

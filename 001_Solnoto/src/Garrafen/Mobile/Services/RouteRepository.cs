@@ -7,6 +7,7 @@ using Garrafen.Mobile.MasterData.Repositories;
 using Solnoto.Core.Domain.Master.CentreEntity;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.SupplierEntities;
+using Solnoto.Core.Domain.Master.Util;
 using Solnoto.Core.Repository;
 using Solnoto.Core.Repository.Master;
 using Solnoto.Core.Repository.Master.CentreRepositories;

@@ -28,5 +28,9 @@ namespace Garrafen.Mobile.Summary {
             }
             return true;
         }
+
+        protected override void OnPostExecute(bool result) {
+            _finishAction();
+        }
     }
 }

@@ -246,7 +246,7 @@ namespace Garrafen.Mobile.VehicleUnloading
                 return;
             }
             var loginSettingsRespository = Resolve<Garrafen.Core.Login.LoginSettingsRepository>();
-            var clerk = Resolve<IPurchasingClerkRepository>().GetByUserId(Resolve<Database>(), User.Id);
+            PurchasingClerk clerk = Resolve<IPurchasingClerkRepository>().GetByUserId(Resolve<Database>(), User.Id);
             // The hub is found through the parent cost centre of the logged-in clerk. The company
             // name is the hub's own parent cost centre.
             var hub = Resolve<IHubRepository>().GetById(clerk.ParentCostCentre.Id, false);

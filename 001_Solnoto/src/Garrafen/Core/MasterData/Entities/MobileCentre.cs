@@ -34,6 +34,11 @@ namespace Garrafen.Core.MasterData.Entities
         /// ParentCostCentreId, CostCentreName, FarmerCount and ParCostCentreType are not carried
         /// across, so they do not survive a round trip.
         /// </summary>
+        public CentreRef GetMasterDataRef()
+        {
+            return ((Centre)this).GetMasterDataRef();
+        }
+
         public static implicit operator Centre(MobileCentre mobileCentre)
         {
             var centreObject = new Centre();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Solnoto.Core.Domain.Master;
 using Solnoto.Core.Domain.Master.CentreEntity;
 using Solnoto.Core.Domain.Master.MDValueTypes;
@@ -43,6 +44,12 @@ namespace Garrafen.Core.MasterData.Entities
         /// MobileFarmerCentre rows.
         /// </summary>
         public string Centres { get; set; }
+
+        /// <summary>
+        /// The centres a farmer added on the handheld delivers at; not a column.
+        /// </summary>
+        [Ignore]
+        public List<FarmerCentre> BuyingCentres { get; set; }
 
         /// <summary>
         /// The middle name is left out. A missing first name leaves a leading space: null and

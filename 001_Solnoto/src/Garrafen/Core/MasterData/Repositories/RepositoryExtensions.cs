@@ -17,6 +17,7 @@ using Garrafen.Core.MasterData.Entities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest;
 using Newtonsoft.Json;
 
+using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleLoading;
 namespace Garrafen.Core.MasterData.Repositories
 {
     /// <summary>

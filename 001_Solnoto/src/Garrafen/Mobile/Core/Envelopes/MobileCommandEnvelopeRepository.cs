@@ -111,7 +111,7 @@ namespace Garrafen.Mobile.Core.Envelopes
                                       dateLastUpdatedPropertyName,
                                       DateTime.Now.Ticks,
                                       statusPropertyName,
-                                      (int)RoutingStatus.CommunicationError,
+                                      (int)RoutingStatus.Error,
                                       idPropertyName,
                                       id);
 
@@ -162,7 +162,7 @@ namespace Garrafen.Mobile.Core.Envelopes
         #region Custom
 
         /// <summary>
-        /// Resets every envelope stuck in CommunicationError so the next batch retries it, stamping
+        /// Resets every envelope stuck in Error so the next batch retries it, stamping
         /// them all with the same time.
         /// </summary>
         public void UpdateAllEnvelopesWithErrorToPending()
@@ -178,7 +178,7 @@ namespace Garrafen.Mobile.Core.Envelopes
                                       dateLastUpdatedPropertyName,
                                       DateTime.Now.Ticks,
                                       statusPropertyName,
-                                      (int)RoutingStatus.CommunicationError);
+                                      (int)RoutingStatus.Error);
 
             database.ExecuteScalar<int>(query);
         }
@@ -186,6 +186,11 @@ namespace Garrafen.Mobile.Core.Envelopes
         #endregion
 
         #endregion
+
+        public Solnoto.Core.Utility.Validation.ValidationResultInfo Validate(MobileCommandEnvelope itemToValidate)
+        {
+            throw new NotImplementedException();
+        }
 
         /// <summary>
         /// Always returns null.

@@ -53,6 +53,10 @@ namespace Garrafen.Mobile.Printers.SPRT
             lines.ForEach(this.PrintText);
         }
 
+        public void PrintSalesReceiptLineItem(string description, string vatClass, string totalWithVat, string price, string quantity)
+        {
+        }
+
         public void PrintLineItem(string lineItem)
         {
             var lines = this.EnumerateByLength(lineItem, 70).ToList();

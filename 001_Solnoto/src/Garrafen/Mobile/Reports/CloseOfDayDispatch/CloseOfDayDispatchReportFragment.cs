@@ -23,6 +23,7 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
     public class CloseOfDayDispatchReportFragment : CentresReportFragment
     {
         private IMobileVehicleLoadingDocumentRepository _vehicleLoadingRepository;
+        private DateTime qy;
 
         public override void CreateChildViews(View parent, Bundle bundle)
         {

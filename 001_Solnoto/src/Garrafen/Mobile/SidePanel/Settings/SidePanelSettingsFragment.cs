@@ -17,6 +17,7 @@ using Solnoto.Core.ClientApp.CommandResults;
 using Garrafen.Mobile.Sync;
 using Garrafen.Mobile.Reports;
 using Garrafen.Mobile.DispatchVehicle;
+using Garrafen.Mobile.Printers;
 using ActionBarDrawerToggle = Android.Support.V7.App.ActionBarDrawerToggle;
 using Debug = System.Diagnostics.Debug;
 using Environment = Android.OS.Environment;

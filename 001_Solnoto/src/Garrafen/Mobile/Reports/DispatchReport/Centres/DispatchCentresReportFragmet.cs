@@ -37,13 +37,13 @@ namespace Garrafen.Mobile.Reports.DispatchReport.Centres
         private void SetUpCenters(DateTime dateTime = default, string search = "")
         {
             DispatchSummaryRepository summaryRepository = Resolve<DispatchSummaryRepository>();
-            List<Core.Reports.DispatchReports.AgregateDispatchSummary> dispatchSummaries = summaryRepository.GetAll();
+            List<Garrafen.Core.Reports.DispatchReports.AgregateDispatchSummary> dispatchSummaries = summaryRepository.GetAll();
             // Aggregate with a selector that returns its second argument keeps only the last
             // loading of each summary; it throws on a summary whose loading list is empty.
             var loadingsummaries = dispatchSummaries.Select(s => s.LoadingsSummaryList.Aggregate((summary, dispatchSummary) => dispatchSummary)).ToList();
             
             List<CenterTransactionDetails> centrelists = new List<CenterTransactionDetails>();
-            var summarylist = new List<Core.Reports.DispatchReports.LoadingSummary>();
+            var summarylist = new List<Garrafen.Core.Reports.DispatchReports.LoadingSummary>();
             // One row per distinct centre, in first-seen order, with the weight of every loading
             // for that centre summed.
             var centreids = loadingsummaries.Select(summary => summary.CentreId).Distinct().ToList();

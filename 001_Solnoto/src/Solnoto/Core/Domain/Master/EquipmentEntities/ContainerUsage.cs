@@ -1,9 +1,10 @@
 namespace Solnoto.Core.Domain.Master.EquipmentEntities
 {
     /// <summary>
-    /// What a container type is used for.
+    /// One use a container type is put to, such as weighing or shipping.
     /// </summary>
     public class ContainerUsage
     {
+        public ContainerUseType Usage { get; set; }
     }
 }

@@ -6,6 +6,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VehicleLoa
     public enum VehicleLoadingDocumentStatus
     {
         New=1,
-        Confirmed=2
+        Confirmed=2,
+        Dispatched=3
     }
 }

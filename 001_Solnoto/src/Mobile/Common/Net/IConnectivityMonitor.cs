@@ -1,0 +1,10 @@
+namespace Mobile.Common.Net
+{
+    /// <summary>
+    /// Tells whether the phone has a network connection.
+    /// </summary>
+    public interface IConnectivityMonitor
+    {
+        bool IsConnected();
+    }
+}
