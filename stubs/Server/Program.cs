@@ -25,6 +25,16 @@ namespace Garrafen.Server
                 return 2;
             }
             var seedPath = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "seed.json");
+            var app = Start(port, seedPath);
+            app.WaitForShutdown();
+            return 0;
+        }
+
+        /// <summary>
+        /// Starts the back end on 127.0.0.1:port with the given seed and returns it running.
+        /// </summary>
+        public static WebApplication Start(int port, string seedPath)
+        {
             var backEnd = new BackEnd(Seed.Load(seedPath));
 
             var builder = WebApplication.CreateBuilder();
@@ -61,8 +71,7 @@ namespace Garrafen.Server
 
             app.Start();
             Console.WriteLine("Garrafen back end listening on " + baseUrl);
-            app.WaitForShutdown();
-            return 0;
+            return app;
         }
 
         /// <summary>

@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Garrafen.Mobile;
+using Microsoft.AspNetCore.Builder;
+using PhoneStandIn;
+using Xunit;
+
+namespace Garrafen.Tests.Jobs
+{
+    /// <summary>
+    /// The phone is one per process, so the tests that run the app share one collection.
+    /// </summary>
+    [CollectionDefinition("app", DisableParallelization = true)]
+    public class AppCollection
+    {
+    }
+
+    /// <summary>
+    /// The app started on the phone stand-in against its own back-end stand-in on a free port, as a
+    /// clerk would use it.
+    /// </summary>
+    public sealed class AppSession : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+
+        private readonly WebApplication _server;
+
+        public AppSession()
+        {
+            var port = FreePort();
+            _server = Garrafen.Server.Program.Start(port, Path.Combine(Root, "stubs", "Server", "seed.json"));
+            Phone = Handset.Start(typeof(GarrafenApplication).Assembly, Path.Combine(Root, "001_Solnoto"),
+                new HandsetOptions { ServerUrl = "http://127.0.0.1:" + port + "/", StorageIsHome = true });
+        }
+
+        public Handset Phone { get; private set; }
+
+        public void Login(string username = "clerk1", string password = "pass1")
+        {
+            Phone.Type("username_field", username);
+            Phone.Type("password_field", password);
+            Phone.Tap("login_button");
+        }
+
+        public void Dispose()
+        {
+            Phone.Stop();
+            _server.StopAsync().Wait();
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static string FindRoot()
+        {
+            var folder = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(folder.FullName, "Garrafen.sln")))
+                folder = folder.Parent;
+            return folder.FullName;
+        }
+    }
+}
