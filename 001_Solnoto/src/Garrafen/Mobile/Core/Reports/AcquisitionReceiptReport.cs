@@ -40,8 +40,8 @@ namespace Garrafen.Mobile.Core.Reports
             return new List<string>()
             {
                 _reportDto.IsReprint
-                    ? PrintStrings.PurchaseTitle
-                    : PrintStrings.PurchaseReprint,
+                    ? PrintStrings.PurchaseReprint
+                    : PrintStrings.PurchaseTitle,
                 PrintStrings.DottedLine,
                 string.Format("{0}", _reportDto.CompanyName),
                 PrintStrings.GetHubName(_reportDto.UseSomeDetails)+ _reportDto.FactoryName,

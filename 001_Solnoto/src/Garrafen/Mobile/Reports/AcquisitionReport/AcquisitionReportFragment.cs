@@ -123,7 +123,7 @@ namespace Garrafen.Mobile.Reports.AcquisitionReport
             {
                 case 2131493219:
                     {
-                        Print(false);
+                        Print(true);
                         return true;
                     }
             }
