@@ -85,8 +85,9 @@ namespace Garrafen.Mobile
         public override bool OnBackPressed()
         {
             // The dialog is non-blocking, so this method returns before either button runs and the
-            // value set in the handlers is never what gets returned.
-            bool returnVal = false;
+            // value set in the handlers is never what gets returned; Back is taken here, and the
+            // buttons decide whether the purchase is left.
+            bool returnVal = true;
             var builder = new AlertDialog.Builder(Activity);
             // The themed dialog builder is used only on Android N and later.
             if ((int)AndroidVersion >= (int)BuildVersionCodes.N)
