@@ -35,9 +35,8 @@ namespace Garrafen.Mobile.SidePanel
     public class SidePanelNavigationFragment : NestedFragment<Garrafen.Core.MasterData.Entities.MobileUser>
     {
         /// <summary>
-        /// This flag is static, so it is shared by every instance. It holds false until the
-        /// plucking-date item has run once, and AddNavigationItems reads whatever value it holds at
-        /// that time.
+        /// This flag is static, so it is shared by every instance. AddNavigationItems sets it from
+        /// the ActivateHarvestPluckingDate setting, and the plucking-date item again when it runs.
         /// </summary>
         private static bool enforceHarvestDate;
 
@@ -249,6 +248,7 @@ namespace Garrafen.Mobile.SidePanel
         private void AddNavigationItems()
         {
             var items = new List<NavigationItem<SidePanelNavigationFragment>>();
+            bool.TryParse(Resolve<AppSettingsRepository>().GetByKey(SettingsKeys.ActivateHarvestPluckingDate)?.Value, out enforceHarvestDate);
 
             if (GetBypassVehicleLoadSetting())
             {
