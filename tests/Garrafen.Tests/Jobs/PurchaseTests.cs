@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using Garrafen.Core.FieldAcquisition;
+using Garrafen.Mobile;
+using Garrafen.Mobile.Core.Envelopes;
+using PhoneStandIn;
+using Xunit;
+
+namespace Garrafen.Tests.Jobs
+{
+    [Collection("app")]
+    public class PurchaseTests
+    {
+        /// <summary>
+        /// From the routes screen to the purchase screen of a farmer, searching as a clerk does.
+        /// </summary>
+        private static void OpenFarmer(Handset phone, string centre, string farmer)
+        {
+            phone.Pick("vlistView", 1);
+            phone.Type("search_widget", centre.Substring(0, 3));
+            phone.Pick("centerListView", centre);
+            phone.Type("search_widget", farmer.Substring(0, 3));
+            phone.Pick("farmersListView", farmer);
+        }
+
+        [Fact]
+        public void AClerkBuysFromAFarmerWeighingOnTheScaleAndTheReceiptIsPrinted()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                phone.Tap("SidePanel_Settings_Imageview");
+                phone.Pick("vsettings", "Printer Setup");
+                phone.PressDialog("DPP-250");
+                phone.PressDialog("savePrinter");
+                phone.Pick("paired_devices", "DPP-250");
+                phone.Tap("SidePanel_Navigation_Imageview");
+                OpenFarmer(phone, "Kapsoit", "Achieng");
+
+                phone.Tap("btnWeigh");
+                phone.Pick("paired_devices", "BT-SCALE");
+                phone.Pick("grade_spinner", "Grade A");
+                phone.ScaleReads(12.5m);
+                phone.Tap("btnWeigh");
+                Assert.Equal("12.5", phone.Find<Android.Widget.EditText>("edt_current_weight").Text);
+                phone.Tap("fabbutton");
+                phone.ScaleReads(0);
+                phone.Pick("grade_spinner", "Grade A");
+                phone.Type("edt_current_weight", "8.3");
+                phone.Tap("fabbutton");
+                phone.Tap("Summary");
+                Assert.Contains("17.8 Kg", phone.Screen());
+                phone.Tap("fabbutton");
+
+                Assert.Contains("RoutesFragment", phone.Screen());
+                var app = (GarrafenApplication)phone.Application;
+                var purchase = Assert.Single(app.Resolve<FieldAcquisitionDataRepository>().GetAll());
+                Assert.Equal(new[] { 12.5m, 8.3m }, purchase.LineItems.Select(l => l.GrossWeight).OrderByDescending(w => w));
+                Assert.NotNull(app.Resolve<IMobileCommandEnvelopeRepository>().GetByDocumentId(purchase.FieldAcquisitionId));
+                var receipt = phone.Printer.Text;
+                Assert.StartsWith("---------PURCHASE---------", receipt);
+                Assert.Contains("Otieno(F001)", receipt);
+                Assert.Contains("Total Net Weight: 17.8", receipt);
+            }
+        }
+
+        [Fact]
+        public void AFarmersCardOpensTheirPurchaseAndACardFromAnotherRouteIsRefused()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+
+                phone.Nfc("F002");
+                Assert.Contains("\"Kiprono Langat\"", phone.Screen());
+                phone.Back();
+                phone.PressDialog("No");
+                Assert.Contains("AcquisitionFragment", phone.Screen());
+                phone.Back();
+                phone.PressDialog("Yes");
+
+                phone.Nfc("F004", NfcCardKind.Ndef);
+                Assert.Contains("Farmer From Invalid Route", phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void ThePluckingDateFromTheSidePanelDatesThePurchaseScreens()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+
+                phone.Pick("SidePanelNavigationListview", "Plucking Date");
+                phone.PressDialog("positive");
+                OpenFarmer(phone, "Chepsir", "Wanjiru");
+
+                Assert.Contains("\"Produce Purchase " + DateTime.Today.ToString("dd-MM-yyyy") + "\"", phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void AWeightOutsideTheLimitsAndAPurchaseWithNoWeighingAreRefused()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                OpenFarmer(phone, "Kapsoit", "Achieng");
+                phone.Pick("grade_spinner", "Grade A");
+
+                phone.Tap("btnWeigh");
+                phone.Pick("paired_devices", "BT-SCALE");
+                phone.ScaleReads(600);
+                phone.Tap("btnWeigh");
+                Assert.Equal("Weight should be between 1 and 500", phone.Toasts.Last());
+                Assert.Equal("", phone.Find<Android.Widget.EditText>("edt_current_weight").Text);
+                phone.Type("edt_current_weight", "0.5");
+                phone.Tap("fabbutton");
+                Assert.Equal("Weight should be between 1 and 500", phone.Toasts.Last());
+
+                phone.Tap("Summary");
+                phone.Tap("fabbutton");
+                Assert.Equal("Kindly add a weighing before completing the purchase", phone.Toasts.Last());
+                Assert.Empty(((GarrafenApplication)phone.Application).Resolve<FieldAcquisitionDataRepository>().GetAll());
+            }
+        }
+    }
+}
