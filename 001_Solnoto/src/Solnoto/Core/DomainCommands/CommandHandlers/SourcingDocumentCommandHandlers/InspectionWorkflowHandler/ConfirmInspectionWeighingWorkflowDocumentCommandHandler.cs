@@ -6,10 +6,9 @@ using Solnoto.Core.Repository.Transactional.SourcingDocumentRepositories;
 namespace Solnoto.Core.DomainCommands.CommandHandlers.SourcingDocumentCommandHandlers.InspectionWorkflowHandler
 {
     /// <summary>
-    /// Confirms an existing field inspection weighing workflow document. This class is internal, so
-    /// it is reached only through its interface.
+    /// Confirms an existing field inspection weighing workflow document.
     /// </summary>
-    class ConfirmInspectionWeighingWorkflowDocumentCommandHandler : IConfirmInspectionWeighingWorkflowDocumentCommandHandler
+    public class ConfirmInspectionWeighingWorkflowDocumentCommandHandler : IConfirmInspectionWeighingWorkflowDocumentCommandHandler
     {
         private IInspectionWeighingWorkflowDocumentRepository _inspectionWeighingWorkflowDocumentRepository;
         private IInspectionWeighingWorkflowDocumentCommandHandlerData _documentCommandHandlerData;
