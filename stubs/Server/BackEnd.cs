@@ -16,6 +16,7 @@ using Solnoto.Core.MasterDataDTO.Util;
 using Solnoto.Core.Utility;
 using Solnoto.Core.Utility.MasterData;
 using Newtonsoft.Json;
+using StructureMap;
 
 namespace Garrafen.Server
 {
@@ -25,11 +26,25 @@ namespace Garrafen.Server
         private readonly Seed _seed;
         private readonly MasterDataZipService _zipService;
         private readonly List<CommandEnvelope> _envelopes = new List<CommandEnvelope>();
+        private readonly CommandProcessing _processing;
+
+        /// <summary>
+        /// The documents the executed commands keep, and the inventory they move.
+        /// </summary>
+        public readonly Documents Documents = new Documents();
+        public readonly Inventory Inventory = new Inventory();
+
+        /// <summary>
+        /// Gives the command service and the hub workflows, joined to this back end's stores.
+        /// </summary>
+        public readonly IContainer Container;
 
         public BackEnd(Seed seed)
         {
             _seed = seed;
             _zipService = SeedSync.CreateZipService(seed);
+            Container = new Container(new BackEndRegistry(new SeedMasterData(seed), Documents, Inventory));
+            _processing = Container.GetInstance<CommandProcessing>();
         }
 
         /// <summary>
@@ -135,14 +150,20 @@ namespace Garrafen.Server
 
             lock (_gate)
             {
-                // An envelope sent again after a lost answer is kept once, so its weights count once.
-                if (!_envelopes.Any(e => e.Id == envelope.Id))
+                // An envelope sent again after a lost answer is executed and kept once, so its
+                // weights count once.
+                if (_envelopes.Any(e => e.Id == envelope.Id))
                 {
-                    envelope.EnvelopeArrivedAtServerTick = DateTime.UtcNow.Ticks;
+                    return new ResponseBasic { Result = "Envelope Processed", ResultInfo = "", Status = true, ErrorInfo = "" };
+                }
+                envelope.EnvelopeArrivedAtServerTick = DateTime.UtcNow.Ticks;
+                var response = _processing.Process(envelope).Result;
+                if (response.Status)
+                {
                     _envelopes.Add(envelope);
                 }
+                return response;
             }
-            return new ResponseBasic { Result = "Envelope Processed", ResultInfo = "", Status = true, ErrorInfo = "" };
         }
 
         public ResponseBool UpdateUser(string body)

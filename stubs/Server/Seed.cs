@@ -19,6 +19,9 @@ namespace Garrafen.Server
         public List<Region> Region { get; set; } = new List<Region>();
         public List<Contact> Contact { get; set; } = new List<Contact>();
         public List<Hub> Hub { get; set; } = new List<Hub>();
+        public List<HubAcceptedGradeStore> AcceptedGradeStore { get; set; } = new List<HubAcceptedGradeStore>();
+        public List<HubRejectedGradeStore> RejectedGradeStore { get; set; } = new List<HubRejectedGradeStore>();
+        public List<Stack> Stack { get; set; } = new List<Stack>();
         public List<Route> Route { get; set; } = new List<Route>();
         public List<Centre> Centre { get; set; } = new List<Centre>();
         public List<Farmer> Farmer { get; set; } = new List<Farmer>();
@@ -26,6 +29,7 @@ namespace Garrafen.Server
         public List<CommodityType> CommodityType { get; set; } = new List<CommodityType>();
         public List<Commodity> Commodity { get; set; } = new List<Commodity>();
         public List<CommodityGrade> CommodityGrade { get; set; } = new List<CommodityGrade>();
+        public List<CommodityInspectionProperty> CommodityInspectionProperty { get; set; } = new List<CommodityInspectionProperty>();
         public List<ContainerType> ContainerType { get; set; } = new List<ContainerType>();
         public List<WeighScale> WeighScale { get; set; } = new List<WeighScale>();
         public List<Transporter> Transporter { get; set; } = new List<Transporter>();

@@ -70,22 +70,22 @@ namespace Garrafen.Server
         public SyncMasterDataInfo<CommodityType> NewGetCommodityType(QueryMasterData q) => Info("CommodityType", _seed.CommodityType);
         public SyncMasterDataInfo<Centre> GetSyncCentres(QueryMasterData q) => Info("Centre", _seed.Centre);
         public SyncMasterDataInfo<Hub> NewGetHub(QueryMasterData q) => Info("Hub", _seed.Hub);
-        public SyncMasterDataInfo<Stack> GetSyncStacks(QueryMasterData q) => Info<Stack>("Stack", null);
+        public SyncMasterDataInfo<Stack> GetSyncStacks(QueryMasterData q) => Info("Stack", _seed.Stack);
         public SyncMasterDataInfo<Commodity> GetSyncCommodities(QueryMasterData q) => Info("Commodity", _seed.Commodity);
         public SyncMasterDataInfo<MasterDataAllocation> NewGetCommodityProducerCentre(QueryMasterData q) => Info<MasterDataAllocation>("CommodityProducerCentreAllocation", null);
         public SyncMasterDataInfo<PurchasingClerk> NewGetFieldClerk(QueryMasterData q) => Info("FieldClerk", _seed.FieldClerk);
         public SyncMasterDataInfo<ContainerType> GetSyncContainerType(QueryMasterData q) => Info("ContainerType", _seed.ContainerType);
         public SyncMasterDataInfo<WeighScale> NewGetWeighScale(QueryMasterData q) => Info("WeighScale", _seed.WeighScale);
         public SyncMasterDataInfo<HubPreInspectionStore> GetSyncHubPreInspectionStore(QueryMasterData q) => Info<HubPreInspectionStore>("PreInspectionStore", null);
-        public SyncMasterDataInfo<HubAcceptedGradeStore> GetSyncHubAcceptedGradeStore(QueryMasterData q) => Info<HubAcceptedGradeStore>("AcceptedGradeStore", null);
-        public SyncMasterDataInfo<HubRejectedGradeStore> GetSyncHubRejectedGradeStore(QueryMasterData q) => Info<HubRejectedGradeStore>("RejectedGradeStore", null);
+        public SyncMasterDataInfo<HubAcceptedGradeStore> GetSyncHubAcceptedGradeStore(QueryMasterData q) => Info("AcceptedGradeStore", _seed.AcceptedGradeStore);
+        public SyncMasterDataInfo<HubRejectedGradeStore> GetSyncHubRejectedGradeStore(QueryMasterData q) => Info("RejectedGradeStore", _seed.RejectedGradeStore);
         public SyncMasterDataInfo<HubPurchasingStore> GetSyncHubPurchasingStore(QueryMasterData q) => Info<HubPurchasingStore>("HubPurchasingStore", null);
         public SyncMasterDataInfo<Farmer> GetSyncFarmers(QueryMasterData q) => Info("Farmer", _seed.Farmer);
         public SyncMasterDataInfo<Farm> NewGetFarm(QueryMasterData q) => Info<Farm>("Farm", null);
         public SyncMasterDataInfo<Cooperative> GetSyncCooperatives(QueryMasterData q) => Info("Cooperative", _seed.Cooperative);
         public SyncMasterDataInfo<Transporter> NewGetTransporter(QueryMasterData q) => Info("Transporter", _seed.Transporter);
         public SyncMasterDataInfo<CommodityGrade> GetSyncCommodityGrades(QueryMasterData q) => Info("CommodityGrade", _seed.CommodityGrade);
-        public SyncMasterDataInfo<CommodityInspectionProperty> NewGetCommodityInspectionProperty(QueryMasterData q) => Info<CommodityInspectionProperty>("CommodityInspectionProperty", null);
+        public SyncMasterDataInfo<CommodityInspectionProperty> NewGetCommodityInspectionProperty(QueryMasterData q) => Info("CommodityInspectionProperty", _seed.CommodityInspectionProperty);
         public SyncMasterDataInfo<Store> GetSyncStores(QueryMasterData q) => Info<Store>("Store", null);
     }
 }
