@@ -223,7 +223,7 @@ namespace PhoneStandIn
         private void Load()
         {
             StorageFolder = Options.StorageFolder ?? Path.Combine(Path.GetTempPath(), "garrafen-phone",
-                "run-" + DateTime.Now.ToString("yyyyMMdd-HHmmss", CultureInfo.InvariantCulture) + "-" + Environment.ProcessId);
+                "run-" + DateTime.Now.ToString("yyyyMMdd-HHmmss-fff", CultureInfo.InvariantCulture) + "-" + Environment.ProcessId);
             Phone.ExternalStorageFolder = Path.Combine(StorageFolder, "sdcard");
             Phone.DataFolder = Path.Combine(StorageFolder, "data");
             Directory.CreateDirectory(Phone.ExternalStorageFolder);
