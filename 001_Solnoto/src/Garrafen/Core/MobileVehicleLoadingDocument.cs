@@ -107,11 +107,8 @@ namespace Garrafen.Core
                     User = (User)vehicleLoadingDocument.User ,
                     Route = ((Route)vehicleLoadingDocument.Route).GetMasterDataRef()
                 };
-            // The reference uses the parent cost centre name and the short date in the current
-            // culture, so two loads on the same day by the same clerk share a reference.
-            string docReference =
-                string.Format("VLD_{0}_{1}", vehicleLoadingDocument.PurchasingClerk.ParentCostCentreName,
-                              DateTime.Now.ToShortDateString());
+            // The reference the caller took from the clerk's loading sequence.
+            string docReference = vehicleLoadingDocument.DocumentReference;
 
             var serverVehicleLoadingDocument = vehicleLoadingDocumentWorkflow.Create(documentWorkflowOriginationInfo, docReference,vehicleLoadingDocument.Transporter ,vehicleLoadingDocument.Route,vehicleLoadingDocument.Centre ,vehicleLoadingDocument.PurchasingClerk,vehicleLoadingDocument.Longitude ,vehicleLoadingDocument.Latitude);
 

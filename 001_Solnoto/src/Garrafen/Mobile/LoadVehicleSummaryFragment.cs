@@ -113,7 +113,7 @@ namespace Garrafen.Mobile
             _acquisitions.Remove(transactionEntry);
             adapter.Clear();
             _dispatchList.Adapter = adapter;
-            _totalweightvalueText.Text = _acquisitions.Sum(a => a.Weight).ToString(CultureInfo.InvariantCulture) + " Kgs";
+            _totalweightvalueText.Text = _acquisitions.Sum(a => a.NetWeight).ToString(CultureInfo.InvariantCulture) + " Kgs";
             return null;
         }
 
@@ -310,7 +310,7 @@ namespace Garrafen.Mobile
             bool weight;
             // A missing or unparsable setting leaves weight false.
             bool.TryParse(GetFromSettingsFile(), out weight);
-            _acquisitionReceipt = LaodVehicleReportDto.GenerateforVehicleLoading(_fieldAcquisitionDocuments, _mobileVehicleLoadingDocument.Transporter.VehicleRegistrationNo, docRef, hubDetails, _driverName, isFirstPrint, weight);
+            _acquisitionReceipt = LaodVehicleReportDto.GenerateforVehicleLoading(_fieldAcquisitionDocuments, _mobileVehicleLoadingDocument.Transporter.VehicleRegistrationNo, docRef, hubDetails, _driverName, !isFirstPrint, weight);
             var masterPrinter = new MasterPrinter(App, Activity, str);
             masterPrinter.OnPrinterJobStarted += () => { };
             masterPrinter.OnPrintConnectionException += () => { };
