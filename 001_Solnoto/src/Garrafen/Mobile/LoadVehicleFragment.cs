@@ -154,7 +154,7 @@ namespace Garrafen.Mobile
                 }
 
                 //add the previously added acquisitions to the current pool
-                postTosummary.AddRange(alreadyAdded.Where(e => postTosummary.Any(i => i.Id != e.Id)));
+                postTosummary.AddRange(alreadyAdded.Where(e => !postTosummary.Any(i => i.Id == e.Id)));
 
                 //Finally remove the all other collections so containers can only belong to one route
                 acquisitions = acquisitions.Except(postTosummary).ToList();
@@ -165,14 +165,14 @@ namespace Garrafen.Mobile
                 adapter.Initialise(new AcquisitionDatasource(acquisitions), null);
                 aquisitionsListView.Adapter = adapter;
 
-                // This total sums Weight, while the first total sums NetWeight.
-                TotalweightvalueText.Text = acquisitions.Sum(o => o.Weight).ToString(CultureInfo.InvariantCulture);
+                TotalweightvalueText.Text = acquisitions.Sum(o => o.NetWeight).ToString(CultureInfo.InvariantCulture);
 
                 // Replaces the stored wrapper, so it must hold every lot loaded so far and not
                 // just this batch.
                 App.Put(new AqusitionsListWrapper(postTosummary), typeof(AqusitionsListWrapper));
+                alreadyAdded = postTosummary;
 
-                // Once every lot is loaded, the load vehicle tab is selected.
+                // Once every lot is loaded, the summary tab is selected.
                 if(acquisitions.Count == 0)
                 {
                     var tabHost = ((MainActivity)this.ParentFragment.Activity).TabHost;

@@ -7,8 +7,8 @@ namespace Garrafen.Mobile
 {
     /// <summary>
     /// Vehicle loading opened from the loading entry: one tab picks the lots, the other shows the
-    /// load and completes it. The first tab's title is the one LoadVehicleFragment and
-    /// LoadVehicleSummaryFragment select through the tab host.
+    /// load and completes it. LoadVehicleFragment selects the second by its title once every lot is
+    /// added, and LoadVehicleSummaryFragment the first once the load is emptied.
     /// </summary>
     public class LoadVehicleHomeFragment : TabbedFragment<MobileUser>
     {
@@ -29,7 +29,7 @@ namespace Garrafen.Mobile
                 OnTabSelected = () => ShowNestedFragment(viewId, new LoadVehicleFragment())
             });
 
-            AddTab(new TabModel(Resources.GetString(Resource.String.DISPATCH_HEADER))
+            AddTab(new TabModel(Resources.GetString(Resource.String.title_fragment_load_vehicle))
             {
                 OnTabSelected = () => ShowNestedFragment(viewId, new LoadVehicleSummaryFragment())
             });
