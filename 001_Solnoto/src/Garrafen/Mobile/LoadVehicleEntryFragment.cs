@@ -413,6 +413,7 @@ namespace Garrafen.Mobile
                         }
                     }
                 }
+                SetUpTransporterSpinner(_fieldAquistionDetails, parent);
                 return;
             };
         }
@@ -421,7 +422,7 @@ namespace Garrafen.Mobile
         {
             var firstAquisitionDetail = fieldAquistions.FirstOrDefault();
             Guid routeId = firstAquisitionDetail.RouteId;
-            // Vehicles already loaded for this harvest date, grade and route are left out of the
+            // Vehicles carrying a load of another harvest date, grade or route are left out of the
             // choices. The first detail supplies all three values.
             List<Guid> transPortersToexclude = _loadSummaryRepository.GetAllLoadedVehiclesToBeExCluded(
                 firstAquisitionDetail.HarvestDate,
@@ -452,6 +453,7 @@ namespace Garrafen.Mobile
             if (allActiveTransPorters.Count == 1)
             {
                 _transporterSpinner.Enabled = false;
+                _document.TransporterId = allActiveTransPorters[0].TransporterId;
                 // If that vehicle is also the first excluded one, it still carries produce.
                 // Submission is then blocked by hiding the FAB after the alert.
                 if (allActiveTransPorters.FirstOrDefault().TransporterId == transPortersToexclude.FirstOrDefault())

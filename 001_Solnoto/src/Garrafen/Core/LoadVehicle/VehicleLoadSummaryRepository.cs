@@ -81,9 +81,9 @@ namespace Garrafen.Core.LoadVehicle
         public List<Guid> GetAllLoadedVehiclesToBeExCluded(DateTime date, Guid gradeId, Guid routeId)
         {
             var all = _database.GetAll<LoadDispatchTracker>().ToList();
-            var vehicleList = all.Where(l => l.VehicleManifest.DocumentIssuerRoute.Id != routeId &&
+            var vehicleList = all.Where(l => l.VehicleManifest.DocumentIssuerRoute.Id != routeId ||
             l.CommodityGradeId != gradeId
-            && l.VehicleManifest.DocumentDate.Date != date.Date).Select(l => l.VehicleId);
+            || l.VehicleManifest.DocumentDate.Date != date.Date).Select(l => l.VehicleId);
             return vehicleList.ToList();
         }
         /// <summary>
