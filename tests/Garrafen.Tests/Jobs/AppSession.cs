@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Garrafen.Mobile;
 using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
 using PhoneStandIn;
 using Xunit;
 
@@ -26,11 +28,19 @@ namespace Garrafen.Tests.Jobs
         public static readonly string Root = FindRoot();
 
         private readonly WebApplication _server;
+        private readonly string _seedCopy;
 
-        public AppSession()
+        /// <summary>
+        /// The back end serves the seed; settings given here change its values for this session
+        /// only (a null value drops the setting), through a copy of the seed.
+        /// </summary>
+        public AppSession(params (string Key, string Value)[] settings)
         {
             var port = FreePort();
-            _server = Garrafen.Server.Program.Start(port, Path.Combine(Root, "stubs", "Server", "seed.json"));
+            var seed = Path.Combine(Root, "stubs", "Server", "seed.json");
+            if (settings.Length > 0)
+                seed = _seedCopy = SeedWith(seed, settings);
+            _server = Garrafen.Server.Program.Start(port, seed);
             Phone = Handset.Start(typeof(GarrafenApplication).Assembly, Path.Combine(Root, "001_Solnoto"),
                 new HandsetOptions { ServerUrl = "http://127.0.0.1:" + port + "/", StorageIsHome = true });
         }
@@ -48,6 +58,24 @@ namespace Garrafen.Tests.Jobs
         {
             Phone.Stop();
             _server.StopAsync().Wait();
+            if (_seedCopy != null)
+                File.Delete(_seedCopy);
+        }
+
+        private static string SeedWith(string seed, (string Key, string Value)[] settings)
+        {
+            var json = JObject.Parse(File.ReadAllText(seed));
+            foreach (var setting in settings)
+            {
+                var entry = json["Setting"].First(s => (string)s["Key"] == setting.Key);
+                if (setting.Value == null)
+                    entry.Remove();
+                else
+                    entry["Value"] = setting.Value;
+            }
+            var copy = Path.GetTempFileName();
+            File.WriteAllText(copy, json.ToString());
+            return copy;
         }
 
         private static int FreePort()

@@ -11,18 +11,6 @@ namespace Garrafen.Tests.Jobs
     [Collection("app")]
     public class PurchaseTests
     {
-        /// <summary>
-        /// From the routes screen to the purchase screen of a farmer, searching as a clerk does.
-        /// </summary>
-        private static void OpenFarmer(Handset phone, string centre, string farmer)
-        {
-            phone.Pick("vlistView", 1);
-            phone.Type("search_widget", centre.Substring(0, 3));
-            phone.Pick("centerListView", centre);
-            phone.Type("search_widget", farmer.Substring(0, 3));
-            phone.Pick("farmersListView", farmer);
-        }
-
         [Fact]
         public void AClerkBuysFromAFarmerWeighingOnTheScaleAndTheReceiptIsPrinted()
         {
@@ -30,13 +18,8 @@ namespace Garrafen.Tests.Jobs
             {
                 var phone = session.Phone;
                 session.Login();
-                phone.Tap("SidePanel_Settings_Imageview");
-                phone.Pick("vsettings", "Printer Setup");
-                phone.PressDialog("DPP-250");
-                phone.PressDialog("savePrinter");
-                phone.Pick("paired_devices", "DPP-250");
-                phone.Tap("SidePanel_Navigation_Imageview");
-                OpenFarmer(phone, "Kapsoit", "Achieng");
+                Clerk.SetUpPrinter(phone);
+                Clerk.OpenFarmer(phone, "Kapsoit", "Achieng");
 
                 phone.Tap("btnWeigh");
                 phone.Pick("paired_devices", "BT-SCALE");
@@ -96,7 +79,7 @@ namespace Garrafen.Tests.Jobs
 
                 phone.Pick("SidePanelNavigationListview", "Plucking Date");
                 phone.PressDialog("positive");
-                OpenFarmer(phone, "Chepsir", "Wanjiru");
+                Clerk.OpenFarmer(phone, "Chepsir", "Wanjiru");
 
                 Assert.Contains("\"Produce Purchase " + DateTime.Today.ToString("dd-MM-yyyy") + "\"", phone.Screen());
             }
@@ -109,7 +92,7 @@ namespace Garrafen.Tests.Jobs
             {
                 var phone = session.Phone;
                 session.Login();
-                OpenFarmer(phone, "Kapsoit", "Achieng");
+                Clerk.OpenFarmer(phone, "Kapsoit", "Achieng");
                 phone.Pick("grade_spinner", "Grade A");
 
                 phone.Tap("btnWeigh");
