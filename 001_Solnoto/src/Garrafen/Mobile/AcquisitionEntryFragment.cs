@@ -33,6 +33,7 @@ using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.EquipmentEntities;
 using Solnoto.Core.Domain.Master.SettingsEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
+using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.FieldAcquisitionDocuments;
 using Solnoto.Core.Repository;
 using Solnoto.Core.Repository.Master.CommodityRepositories;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
@@ -379,7 +380,7 @@ namespace Garrafen.Mobile
                     SCALE_TYPE = defaultWeighingScale;
                     // The scale is matched by exact name against the bonded devices only. An
                     // unpaired scale ends in the not-found alert.
-                    if (defaultWeighingScale != null)
+                    if (!string.IsNullOrEmpty(defaultWeighingScale))
                     {
                         var bluetoothAdapter = BluetoothAdapter.DefaultAdapter;
                         var devices = from d in bluetoothAdapter.BondedDevices
@@ -1223,6 +1224,11 @@ namespace Garrafen.Mobile
                     : _containerNumberEd.Text;
                 _mobileFieldAcquisitionDocument.MobileFieldAcquisitionDocumentStatus =
                     MobileFieldAcquisitionDocumentStatus.New;
+                // The screen offers no payment choice: a purchase is paid in cash, storage has none.
+                _mobileFieldAcquisitionDocument.AcquisitionPurchaseType =
+                    _mobileFieldAcquisitionDocument.AcquisitionType == AcquisitionType.Purchase
+                        ? AcquisitionPurchaseType.Cash
+                        : AcquisitionPurchaseType.None;
 
                 // The first added entry locks commodity, grade and type for the rest of the list.
                 if (_singleCommodity == null)
@@ -1247,11 +1253,14 @@ namespace Garrafen.Mobile
                 _purchasesSummary = new AqusitionsPurchaseWrapper(_purchases);
                 App.Put(_purchasesSummary, typeof(AqusitionsPurchaseWrapper));
                 Toast.MakeText(Activity, "Acquisition Added", ToastLength.Short).Show();
-                // A new entry object is needed because the previous one is now held in _purchases.
+                // A new entry object is needed because the previous one is now held in _purchases;
+                // it keeps the clerk and user that population set on the first one.
                 _mobileFieldAcquisitionDocument = new MobileAcquisitionTransactionEntry
                 {
                     Id = Guid.NewGuid(),
-                    Supplier = _supplier
+                    Supplier = _supplier,
+                    PurchasingClerk = _mobileFieldAcquisitionDocument.PurchasingClerk,
+                    User = User
                 };
                 App.Put(_singleCommodity, typeof(SingleCommodity));
                 ClearControls();
@@ -1273,7 +1282,7 @@ namespace Garrafen.Mobile
         {
             try
             {
-                _weighService.Stop();
+                _weighService?.Stop();
                 Activity.StopWeighService();
             }
             catch (Exception exc)
