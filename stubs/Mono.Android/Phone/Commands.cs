@@ -16,6 +16,7 @@ namespace PhoneStandIn
   type <id> <text>                type text into a field (replacing its text)
   tap <id or text>                tap a view (a list row's text taps the row)
   tap <id or text> @<row>         tap a view inside row <row> of a list
+  tap <outer id>/<id or text>     tap a view inside the view <outer id> (for views sharing an id)
   pick <id> <row number or text>  pick a list row or a spinner item
   dialog <button>                 press a button of the dialog on top: positive, negative, neutral,
                                   the button's text, or an item's text or number
@@ -24,6 +25,7 @@ namespace PhoneStandIn
   scale <weight>                  put <weight> kg on the paired scale (it sends the reading)
   nfc <farmer code> [ultralight|classic|ndef]   hold a farmer's card to the NFC reader
   location <latitude> <longitude> give a location fix
+  location off|on                 turn the phone's location off or on
   printer [clear]                 show what the paired printer printed (or clear it)
   wait [seconds]                  let the app run (default 1 s)
   help                            this list
@@ -93,9 +95,14 @@ lines starting with # are comments.";
                         phone.Nfc(parts[0], kind);
                         break;
                     case "location":
+                        if (rest == "off" || rest == "on")
+                        {
+                            phone.LocationOn(rest == "on");
+                            break;
+                        }
                         var numbers = rest.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
                         if (numbers.Length != 2)
-                            throw new PhoneException("usage: location <latitude> <longitude>");
+                            throw new PhoneException("usage: location <latitude> <longitude>, or location off|on");
                         phone.Location(double.Parse(numbers[0], CultureInfo.InvariantCulture), double.Parse(numbers[1], CultureInfo.InvariantCulture));
                         break;
                     case "printer":

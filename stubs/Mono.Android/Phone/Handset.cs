@@ -223,7 +223,8 @@ namespace PhoneStandIn
         private void Load()
         {
             StorageFolder = Options.StorageFolder ?? Path.Combine(Path.GetTempPath(), "garrafen-phone",
-                "run-" + DateTime.Now.ToString("yyyyMMdd-HHmmss", CultureInfo.InvariantCulture) + "-" + Environment.ProcessId);
+                "run-" + DateTime.Now.ToString("yyyyMMdd-HHmmss", CultureInfo.InvariantCulture) + "-" + Environment.ProcessId
+                + "-" + Guid.NewGuid().ToString("N").Substring(0, 6));
             Phone.ExternalStorageFolder = Path.Combine(StorageFolder, "sdcard");
             Phone.DataFolder = Path.Combine(StorageFolder, "data");
             Directory.CreateDirectory(Phone.ExternalStorageFolder);
@@ -670,6 +671,18 @@ namespace PhoneStandIn
                     if (manager.AllProviders.Contains(provider))
                         manager.SetTestProviderLocation(provider, new Location(provider) { Latitude = latitude, Longitude = longitude, Accuracy = 5 });
                 }
+            });
+        }
+
+        /// <summary>
+        /// Turns the phone's location (both providers) on or off, as in its quick settings.
+        /// </summary>
+        public void LocationOn(bool on)
+        {
+            Act(() =>
+            {
+                foreach (var provider in Phone.LocationManager.AllProviders)
+                    Phone.LocationManager.SetTestProviderEnabled(provider, on);
             });
         }
 

@@ -309,10 +309,17 @@ namespace PhoneStandIn
         /// <summary>
         /// The first visible view whose id's name is key (exactly, then ignoring case), else whose
         /// text, hint or content description is key (ignoring case and surrounding spaces); only
-        /// in the given row when row is not null (numbered from 1).
+        /// in the given row when row is not null (numbered from 1). A key "outer/inner" is the
+        /// view inner inside the view outer, for views that share an id.
         /// </summary>
         public Hit Find(View root, string key, int? row, Func<View, bool> wanted)
         {
+            var slash = key.IndexOf('/');
+            if (slash > 0)
+            {
+                var outer = Find(root, key.Substring(0, slash), null, v => v is ViewGroup);
+                return outer == null ? null : Find(outer.View, key.Substring(slash + 1), row, wanted);
+            }
             var hits = Visible(root).Where(h => row == null || (h.List != null && h.Position == row.Value - 1)).Where(h => wanted(h.View)).ToList();
             var trimmed = key.Trim();
             return hits.FirstOrDefault(h => IdName(h.View) == key)
