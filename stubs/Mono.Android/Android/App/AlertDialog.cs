@@ -89,7 +89,8 @@ namespace Android.App
 
         /// <summary>
         /// whichButton is a DialogButtonType; the handler may be null (the button then only
-        /// dismisses the dialog). A button with an empty text is not shown, as on Android.
+        /// dismisses the dialog). A button with an empty text is not shown, as on Android. A
+        /// Click handler the app adds to the button later replaces this (no dismiss then).
         /// </summary>
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler)
         {
@@ -98,13 +99,12 @@ namespace Android.App
                 throw new Java.Lang.IllegalArgumentException("Button does not exist");
             button.Text = text;
             button.Visibility = string.IsNullOrEmpty(text) ? ViewStates.Gone : ViewStates.Visible;
-            button.RemoveClickHandlers();
-            button.Click += (sender, e) =>
+            button.SetPlatformClickListener((sender, e) =>
             {
                 if (handler != null)
                     handler(this, new DialogClickEventArgs(whichButton));
                 Dismiss();
-            };
+            });
         }
 
         public Button GetButton(int whichButton)

@@ -189,8 +189,9 @@ namespace Android.App
         }
 
         /// <summary>
-        /// Takes the dialog away and raises DismissEvent; dismissing a dialog that is not shown
-        /// does nothing.
+        /// Takes the dialog away and raises DismissEvent once the current code has returned (as on
+        /// Android, which posts the dismiss message); dismissing a dialog that is not shown does
+        /// nothing.
         /// </summary>
         public virtual void Dismiss()
         {
@@ -201,7 +202,7 @@ namespace Android.App
             OnScreen(false);
             var handler = DismissEvent;
             if (handler != null)
-                handler(this, EventArgs.Empty);
+                Phone.Post(() => handler(this, EventArgs.Empty));
         }
 
         private void OnScreen(bool onScreen)

@@ -46,6 +46,8 @@ namespace Android.Views
         {
             add
             {
+                // As in Mono.Android, the first handler replaces a listener the platform set.
+                _platformClick = null;
                 _click += value;
                 _clickable = true;
             }
@@ -56,6 +58,7 @@ namespace Android.Views
         }
 
         private EventHandler _click;
+        private EventHandler _platformClick;
 
         public Context Context
         {
@@ -128,7 +131,7 @@ namespace Android.Views
         /// </summary>
         public virtual bool PerformClick()
         {
-            var click = _click;
+            var click = _platformClick ?? _click;
             if (click == null)
                 return false;
             click(this, EventArgs.Empty);
@@ -149,9 +152,15 @@ namespace Android.Views
             return (T)FindViewById(id);
         }
 
-        internal void RemoveClickHandlers()
+        /// <summary>
+        /// A listener the platform sets itself (Java's setOnClickListener): it takes the place of
+        /// the Click handlers until the app adds one.
+        /// </summary>
+        internal void SetPlatformClickListener(EventHandler listener)
         {
             _click = null;
+            _platformClick = listener;
+            _clickable = true;
         }
 
         internal virtual View FindViewTraversal(int id)
