@@ -27,15 +27,34 @@ namespace Garrafen.Tests.Jobs
 
         private readonly WebApplication _server;
 
-        public AppSession()
+        public AppSession(string seedFile = null)
         {
             var port = FreePort();
-            _server = Garrafen.Server.Program.Start(port, Path.Combine(Root, "stubs", "Server", "seed.json"));
-            Phone = Handset.Start(typeof(GarrafenApplication).Assembly, Path.Combine(Root, "001_Solnoto"),
-                new HandsetOptions { ServerUrl = "http://127.0.0.1:" + port + "/", StorageIsHome = true });
+            ServerUrl = "http://127.0.0.1:" + port + "/";
+            _server = Garrafen.Server.Program.Start(port, seedFile ?? Path.Combine(Root, "stubs", "Server", "seed.json"));
+            Phone = StartPhone(null);
         }
 
         public Handset Phone { get; private set; }
+
+        public string ServerUrl { get; private set; }
+
+        /// <summary>
+        /// Puts the phone away and starts the app again on its storage (database and files kept),
+        /// or, with keepStorage false, on another phone.
+        /// </summary>
+        public void Restart(bool keepStorage = true)
+        {
+            var storage = keepStorage ? Phone.StorageFolder : null;
+            Phone.Stop();
+            Phone = StartPhone(storage);
+        }
+
+        private Handset StartPhone(string storage)
+        {
+            return Handset.Start(typeof(GarrafenApplication).Assembly, Path.Combine(Root, "001_Solnoto"),
+                new HandsetOptions { ServerUrl = ServerUrl, StorageIsHome = true, StorageFolder = storage });
+        }
 
         public void Login(string username = "clerk1", string password = "pass1")
         {

@@ -51,9 +51,9 @@ namespace Garrafen.Mobile.Printers
             listView.Adapter = adapter;
             listView.ChoiceMode = ChoiceMode.Single;
 
-            // IndexOf compares the enum name with the display keys exactly. A name that is not
-            // among the keys gives -1.
-            listView.SetItemChecked(allAvailablePrinters.IndexOf(_settings.AgriPrinterType.ToString()),true);
+            // The rows follow the type's values (see the switch below), so the saved type checks
+            // its row.
+            listView.SetItemChecked((int)_settings.AgriPrinterType, true);
 
             var builder = new AlertDialog.Builder(_context);
 

@@ -121,7 +121,7 @@ namespace Garrafen.Mobile.SidePanel.Settings
                                                       // With no saved scale the user is offered a fresh
                                                       // setup; otherwise the saved one is shown and must
                                                       // be replaced.
-                                                      if (settings.GetSettings().WeighingScale == null)
+                                                      if (string.IsNullOrEmpty(settings.GetSettings().WeighingScale))
                                                       {
                                                           AddNewDefaultWeighScale();
                                                       }
