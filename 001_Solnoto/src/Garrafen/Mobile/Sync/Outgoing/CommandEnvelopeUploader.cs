@@ -67,10 +67,12 @@ namespace Garrafen.Mobile.Sync.Outgoing
         {
             try
             {
+                // Envelopes that failed at an earlier sync are tried again now.
+                localCommandEnvelopeRepository.UpdateAllEnvelopesWithErrorToPending();
                 var localCommandEnvelopes = localCommandEnvelopeRepository.GetNextOutgoingBatch().OrderBy((coammand) => coammand.DateLastUpdated).ToList();
                 Console.WriteLine("Envelopes to upload: {0}", localCommandEnvelopes.Count);
                 // The batch is fetched again after each pass until none remain. Failed envelopes
-                // are put back to pending, so they are fetched again.
+                // stay marked as errors until the next sync, so they are not fetched again.
                 while (localCommandEnvelopes.Any())
                 {
                     Process(localCommandEnvelopes, (envelope, index) =>
@@ -129,8 +131,7 @@ namespace Garrafen.Mobile.Sync.Outgoing
                 ClerkId = deserializedEnvelope.GeneratedByCostCentre.Id;
                 var response = commandEnvelopeUploadClient.UploadCommandEnvelope(localCommandEnvelope, GetLocalApiUrl());
                 // An envelope counts as sent only when the reply text is exactly "Envelope
-                // Processed", ignoring surrounding whitespace. Any other reply marks it failed and
-                // re-queues it.
+                // Processed", ignoring surrounding whitespace. Any other reply marks it failed.
                 if (response.WasSuccessful && response.Result.Trim().Equals("Envelope Processed"))
                 {
                     localCommandEnvelopeRepository.MarkAsSent(localCommandEnvelope.Id);
@@ -140,12 +141,12 @@ namespace Garrafen.Mobile.Sync.Outgoing
                 {
                     var errorMessage = String.Format("Error response returned from server when uploading Transaction: \n\n{0}\n{1}\n{2}", response.Result, response.ErrorInfo, response.ResultInfo);
                     MarkAsFailed(localCommandEnvelope, errorMessage);
-                    localCommandEnvelopeRepository.UpdateToPending(localCommandEnvelope.Id);
                 }
             }
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                HandleFailure(localCommandEnvelope, e);
                 PublishFailureEvent(e, String.Format("command upload failed due to: {0}", e.Message));
             }
             // The update message is the number of envelopes still waiting in the next batch.
@@ -170,7 +171,7 @@ namespace Garrafen.Mobile.Sync.Outgoing
 
         void MarkAsFailed(MobileCommandEnvelope localCommandEnvelope, string errorMessage)
         {
-            localCommandEnvelopeRepository.MarkAsFailed(localCommandEnvelope.DocumentId, errorMessage);
+            localCommandEnvelopeRepository.MarkAsFailed(localCommandEnvelope.Id, errorMessage);
         }
     }
 }

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Garrafen.Core.Login;
+using Garrafen.Mobile.Login;
+using Garrafen.Core.Storage;
+using Garrafen.Mobile.Core.Envelopes;
+using Garrafen.Mobile.Core.Settings;
+using Garrafen.Mobile.Core.Sync;
+using Garrafen.Mobile.Core.Sync.Outgoing;
+using Garrafen.Mobile.Envelopes;
+using Garrafen.Mobile.Sync.Outgoing;
+using Solnoto.Core.Domain.Master.CostCentreEntities;
+using Solnoto.Core.Domain.Transactional;
+using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
+using Solnoto.Core.DomainCommands.Commands.CommandPackage;
+using Xunit;
+
+namespace Garrafen.Tests.Sync
+{
+    public class CommandEnvelopeUploaderTests
+    {
+        private class TempFolder : IFileSystemLocations
+        {
+            public string DatabaseLocation { get; } = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+        }
+
+        /// <summary>
+        /// A back end that refuses every envelope until it is told to take them.
+        /// </summary>
+        private class BackEnd : ICommandEnvelopeUploadClient
+        {
+            public bool Takes { get; set; }
+
+            public int Uploads { get; private set; }
+
+            public bool PingServerEndPoint(string baseUrl)
+            {
+                return true;
+            }
+
+            public UploadEnvelopeResponse UploadCommandEnvelope(MobileCommandEnvelope envelope, string baseUrl)
+            {
+                Uploads++;
+                return new UploadEnvelopeResponse { WasSuccessful = true, Result = Takes ? "Envelope Processed" : "Envelope Failed" };
+            }
+        }
+
+        [Fact]
+        public void ARefusedEnvelopeIsKeptAndSentAgainAtTheNextSync()
+        {
+            var database = new Database(new TempFolder());
+            new LoginSettingsRepository(database).Save(new LoginSettings { ServerUrl = "http://127.0.0.1:1/" });
+            var queue = new MobileCommandEnvelopeRepository(database);
+            queue.Save(new CommandEnvelope
+            {
+                Id = Guid.NewGuid(),
+                ParentDocument = new DocumentRef { Id = Guid.NewGuid(), DocumentType = DocumentType.FieldAcquisitionDocument },
+                GeneratedByCostCentre = new CostCentreRef { Id = Guid.NewGuid() }
+            });
+            var backEnd = new BackEnd();
+            var uploader = new CommandEnvelopeUploader(queue, null, backEnd, new SyncLogRepository(database),
+                new AppSettingsRepository(database), null, null, new LoginSettingsRepository(database));
+
+            var sync = new Thread(uploader.UploadPendingEnvelopes) { IsBackground = true };
+            sync.Start();
+            Assert.True(sync.Join(TimeSpan.FromSeconds(10)), "the sync never ended");
+            Assert.Equal(1, backEnd.Uploads);
+            Assert.Equal(RoutingStatus.Error, queue.GetAll(false).Single().RoutingStatus);
+
+            backEnd.Takes = true;
+            uploader.UploadPendingEnvelopes();
+            Assert.Equal(2, backEnd.Uploads);
+            Assert.Empty(queue.GetAll(false));
+        }
+    }
+}
