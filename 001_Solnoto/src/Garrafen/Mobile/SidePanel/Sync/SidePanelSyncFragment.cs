@@ -96,15 +96,15 @@ namespace Garrafen.Mobile.SidePanel.Sync
         }
 
         /// <summary>
-        /// The download publishes completion before it writes the sync log, so the time shown is
-        /// the time of the event.
+        /// The sync log is written before completion is published, so the times shown are read
+        /// from it.
         /// </summary>
         public void OnEvent(SyncCompletedEvent<MasterDataUpdate> completed)
         {
             Activity.RunOnUiThread(() =>
             {
                 _masterDataStatusText.Text = "Sync Complete";
-                _masterDataLastSyncText.Text = LastSyncText(DateTime.Now);
+                ShowLastSyncTimes();
             });
         }
 
@@ -123,7 +123,7 @@ namespace Garrafen.Mobile.SidePanel.Sync
             Activity.RunOnUiThread(() =>
             {
                 _transactionsStatusText.Text = "Sync Complete";
-                _transactionsLastSyncText.Text = LastSyncText(DateTime.Now);
+                ShowLastSyncTimes();
             });
         }
     }

@@ -137,8 +137,8 @@ namespace Garrafen.Mobile.Sync.Incoming
                                                                   new FileStream(filePath, FileMode.Open));
             if (result.WasSuccessful())
             {
-                Publish(new SyncCompletedEvent<MasterDataUpdate>());
                 Resolve<SyncLogRepository>().UpdateLastSyncTime(typeof(MasterDataUpdate));
+                Publish(new SyncCompletedEvent<MasterDataUpdate>());
             }
             else
             {

@@ -24,14 +24,13 @@ namespace Garrafen.Mobile.Sync.Outgoing
         public override void Created()
         {
             commandEnvelopeUploader = Resolve<CommandEnvelopeUploader>();
+            commandEnvelopeUploader.StatusUpdate += OnStatusUpdate;
         }
 
         protected override void OnHandleIntent(Intent intent)
         {
             try
             {
-                // The handler is attached again on every intent, and it is never removed here.
-                commandEnvelopeUploader.StatusUpdate += OnStatusUpdate;                
                 // ClerkId is static and shared with the uploader. It is only looked up when still
                 // empty, because the uploader overwrites it from each envelope it sends.
                 if (CommandEnvelopeUploader.ClerkId == Guid.Empty)

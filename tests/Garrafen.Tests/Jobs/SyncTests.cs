@@ -1,0 +1,72 @@
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using Garrafen.Mobile.Envelopes;
+using Xunit;
+
+namespace Garrafen.Tests.Jobs
+{
+    [Collection("app")]
+    public class SyncTests
+    {
+        /// <summary>
+        /// A farmer the back office adds at Kapsoit, as AddFarmerProcessor sends one.
+        /// </summary>
+        private const string NewFarmer = @"{""Id"":""40000000-0000-0000-0000-0000000000f9"",""Code"":""F009"",
+            ""PersonalDetails"":{""FirstName"":""Chebet"",""Surname"":""Ruto""},
+            ""BuyingCentres"":[{""Id"":""41000000-0000-0000-0000-0000000000f9"",
+                ""Centre"":{""Id"":""30000000-0000-0000-0000-000000000001"",""Name"":""Kapsoit Centre""},
+                ""Farmer"":{""Id"":""40000000-0000-0000-0000-0000000000f9"",""Name"":""Chebet Ruto""}}]}";
+
+        [Fact]
+        public void MasterDataSyncedFromTheSyncTabReachesTheScreens()
+        {
+            using (var session = new AppSession())
+            using (var http = new HttpClient())
+            {
+                var phone = session.Phone;
+                session.Login();
+                var added = http.Send(new HttpRequestMessage(HttpMethod.Post, session.ServerUrl + "distributorservices/farmeradd")
+                    { Content = new StringContent(NewFarmer, Encoding.UTF8, "application/json") });
+                Assert.Contains("\"Success\":true", new StreamReader(added.Content.ReadAsStream()).ReadToEnd());
+
+                phone.Tap("SidePanel_Sync_Imageview");
+                phone.Tap("inbound_masterdata_sync/sync_now_button");
+                Assert.Contains("\"Sync Complete\"", phone.Screen());
+                phone.Tap("SidePanel_Navigation_Imageview");
+                phone.Pick("vlistView", 1);
+                phone.Pick("centerListView", "Kapsoit");
+
+                Assert.Contains("Chebet Ruto | F009", phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void PurchasesUploadedFromTheSyncTabCountInAnotherPhonesMonthToDate()
+        {
+            using (var session = new AppSession())
+            {
+                session.Login();
+                session.SetUpScale();
+                session.Buy("Kapsoit", "F001", 12.5m);
+                session.Phone.Tap("SidePanel_Sync_Imageview");
+                session.Phone.Tap("outbound_transactions_sync/sync_now_button");
+                Assert.Empty(session.Database().Table<MobileCommandEnvelope>());
+
+                session.Restart(keepStorage: false);
+                var phone = session.Phone;
+                session.Login();
+                session.SetUpScale();
+                session.Buy("Kapsoit", "F001", 5m);
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Purchases Report");
+                phone.Tap("Kapsoit Centre");
+                phone.Tap("Achieng Otieno");
+                phone.Pick("reports_listview", 1);
+
+                // 12.5 - 1.5 kg uploaded from the first phone, 5 - 1.5 kg bought here.
+                Assert.Contains("Month to Date (Kg):  14.5", phone.Screen());
+            }
+        }
+    }
+}
