@@ -4,10 +4,10 @@
 // creates its [Application] class and calls OnCreate, then starts its MainLauncher activity. Every
 // user action runs on the calling thread as the phone's UI thread and returns once the app is
 // quiet again (see UiThread.Settle). Exceptions the app throws meanwhile are its crashes: they are
-// kept (Crashes), shown on the screen, and, unless Options.ThrowOnCrash is off, thrown from the
-// action as an AppCrashException once the app is quiet. An action the user cannot do (no such
-// view, a disabled button) is a PhoneException. One phone runs at a time in a process (the Phone
-// seam is static).
+// kept (Crashes), passed to the app's AppDomain.UnhandledException handlers, shown on the screen,
+// and, unless Options.ThrowOnCrash is off, thrown from the action as an AppCrashException once the
+// app is quiet. An action the user cannot do (no such view, a disabled button) is a
+// PhoneException. One phone runs at a time in a process (the Phone seam is static).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -755,11 +755,23 @@ namespace PhoneStandIn
             return false;
         }
 
+        /// <summary>
+        /// As on Android, an exception nothing caught reaches the app's AppDomain.UnhandledException
+        /// handlers (on Android the process then ends; here the phone keeps the app running).
+        /// </summary>
         private void Crashed(Exception e)
         {
             lock (_crashes)
                 _crashes.Add(e);
             Console.Error.WriteLine("E/Phone: the app crashed: " + e);
+            try
+            {
+                System.Runtime.ExceptionServices.ExceptionHandling.RaiseAppDomainUnhandledExceptionEvent(e);
+            }
+            catch (Exception handlerFailure)
+            {
+                Console.Error.WriteLine("E/Phone: the app's handler of the crash failed: " + handlerFailure);
+            }
         }
 
         private void Note(string note)
