@@ -40,12 +40,31 @@ namespace Garrafen.Tests.Jobs
             var seed = Path.Combine(Root, "stubs", "Server", "seed.json");
             if (settings.Length > 0)
                 seed = _seedCopy = SeedWith(seed, settings);
+            ServerUrl = "http://127.0.0.1:" + port + "/";
             _server = Garrafen.Server.Program.Start(port, seed);
-            Phone = Handset.Start(typeof(GarrafenApplication).Assembly, Path.Combine(Root, "001_Solnoto"),
-                new HandsetOptions { ServerUrl = "http://127.0.0.1:" + port + "/", StorageIsHome = true });
+            Phone = StartPhone(null);
         }
 
         public Handset Phone { get; private set; }
+
+        public string ServerUrl { get; private set; }
+
+        /// <summary>
+        /// Puts the phone away and starts the app again on its storage (database and files kept),
+        /// or, with keepStorage false, on another phone.
+        /// </summary>
+        public void Restart(bool keepStorage = true)
+        {
+            var storage = keepStorage ? Phone.StorageFolder : null;
+            Phone.Stop();
+            Phone = StartPhone(storage);
+        }
+
+        private Handset StartPhone(string storage)
+        {
+            return Handset.Start(typeof(GarrafenApplication).Assembly, Path.Combine(Root, "001_Solnoto"),
+                new HandsetOptions { ServerUrl = ServerUrl, StorageIsHome = true, StorageFolder = storage });
+        }
 
         public void Login(string username = "clerk1", string password = "pass1")
         {
