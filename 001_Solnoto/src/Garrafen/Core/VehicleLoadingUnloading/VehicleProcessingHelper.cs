@@ -489,6 +489,8 @@ namespace Garrafen.Core.VehicleLoadingUnloading
             var transporter = _transporterRepository.GetById(vehicleManifest.VehicleId, false) as Transporter;
             DocumentWorkflowOriginationInfo docOrgInfo = new DocumentWorkflowOriginationInfo() { CostCentre = purchasingClerk, User = user, Route = vehicleManifest.VehicleManifest.DocumentIssuerRoute };
             DocumentWorkflowInfo documentInfo = new DocumentWorkflowInfo { User = user, CostCentre = purchasingClerk };
+            // One copy of the tracked manifest takes the unloadings and is the one confirmed.
+            var manifest = vehicleManifest.VehicleManifest;
 
             // Each unloading summary gets its own unloading document, built from the summary's own
             // reference and the manifest's stored coordinates rather than the current position. It
@@ -525,11 +527,11 @@ namespace Garrafen.Core.VehicleLoadingUnloading
                     _vehicleUnloadingWorkflow.Confirm(unloadingDocument, documentInfo);
                     _vehicleUnloadingWorkflow.SubmitChanges(unloadingDocument);
 
-                    VehicleManifest serverManifest =
+                    manifest =
                         _manifestDocumentWorkflow.CreateUnLoadingDetailsWorkflow(documentInfo,
-                            vehicleManifest.VehicleManifest,
+                            manifest,
                             unloadingDocument);
-                    _manifestDocumentWorkflow.SubmitChanges(serverManifest);
+                    _manifestDocumentWorkflow.SubmitChanges(manifest);
                 });
             }
             //save the manifest
@@ -537,7 +539,7 @@ namespace Garrafen.Core.VehicleLoadingUnloading
             var generateMobileVehicleManifest = GenerateMobileVehicleManifest(vehicleManifest.VehicleManifest);
             var updatedManifest = UpdateMobileVehicleManifest(vehicleManifest.VehicleManifest,
                         generateMobileVehicleManifest);
-            VehicleManifest tranporterManifest = _manifestDocumentWorkflow.Confirm(documentInfo, vehicleManifest.VehicleManifest);
+            VehicleManifest tranporterManifest = _manifestDocumentWorkflow.Confirm(documentInfo, manifest);
             var createCommand = vehicleManifest.CreateCommand;
             // Same ordering rule as when a batch is added: the stored create command gets the
             // order just below the last executed command and goes first, so the confirmed manifest
