@@ -168,7 +168,7 @@ namespace Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents
             FinishDispatchTransactionDialog(View, " Successfully Saved! ", " ", () =>
             {
                 HideOverlayView();
-                Print();
+                Print(true);
                 GoBackTo(typeof(RoutesFragment));
                 // VehicleSummary is removed only after navigating, because this screen reads it
                 // while it is still shown.
@@ -187,10 +187,9 @@ namespace Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents
                 }
             );
 
-           // This runs right after the dialog is set up, so a reprint-marked report is printed
-           // before the user picks an option; the "print" option then prints again with isReprint
-           // false.
-           Print(true);
+           // This runs right after the dialog is set up, so the delivery receipt is printed
+           // before the user picks an option; the "print" option prints it again as a reprint.
+           Print();
         }
 
         public void Print(bool isReprint = false)
@@ -308,7 +307,7 @@ namespace Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents
             }
             Activity.RunOnUiThread(() =>
             {
-                new Intent(Activity, typeof (CommandEnvelopeUploadService));
+                Activity.StartService(new Intent(Activity, typeof (CommandEnvelopeUploadService)));
             });
         }
 
