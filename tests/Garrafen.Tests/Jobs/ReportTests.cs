@@ -32,5 +32,32 @@ namespace Garrafen.Tests.Jobs
                 Assert.Contains("Total Net Weight: 11.0", receipt);
             }
         }
+
+        [Fact]
+        public void TheCloseOfDayPurchasesReportPrintsACentresDayAndOneTapOpensItOnce()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.SetUpPrinter(phone);
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                Clerk.Buy(phone, "Kapsoit", "Kiprono", "Grade A", "20");
+                phone.Printer.Clear();
+
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Close of Day Purchases");
+                phone.Pick("purchases_centres_listview", "Kapsoit");
+                Assert.Contains("Net for centre: 29.5Kgs", phone.Screen());
+                phone.ChooseMenu("action_print");
+
+                var receipt = phone.Printer.Text;
+                Assert.Contains("Centre Summary: Kapsoit Centre", receipt);
+                Assert.Contains("Kiprono Langat:(18.5)", receipt);
+                Assert.Contains("Total Weight For Day: 29.5Kgs", receipt);
+                phone.Back();
+                Assert.Contains("CentrePurchasesFragmentCloseOfDay", phone.Screen());
+            }
+        }
     }
 }

@@ -18,10 +18,8 @@ namespace Garrafen.Mobile.Reports.AcquisitionReport.Centres
     {
         public override void CreateChildViews(View parent, Bundle bundle)
         {
-            // The base setup runs first with the route query. The adapter is then replaced with
-            // one bound to the all-centres query.
-            base.CreateChildViews(parent,bundle);
-
+            // The base setup is not run: it would bind the list to the route query and attach a
+            // second click handler, so one tap opened the receipt twice.
             SetTitle("Close of Day Centre");
 
            // The report type stored in App decides which screen opens when a centre is clicked.
