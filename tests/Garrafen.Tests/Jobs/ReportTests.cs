@@ -59,5 +59,52 @@ namespace Garrafen.Tests.Jobs
                 Assert.Contains("CentrePurchasesFragmentCloseOfDay", phone.Screen());
             }
         }
+        [Fact]
+        public void TheDispatchReportLeadsFromARouteToAVehiclesDeliveryAndPrintsIt()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.SetUpPrinter(phone);
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                LoadAndDispatch(phone, "KBA123A");
+                phone.Printer.Clear();
+
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Dispatch Report");
+                phone.Pick("route_list", "ROUTE A");
+                Assert.Contains("KBA123A | 11 Kgs", phone.Screen());
+                phone.Pick("generic_listview", "KBA123A");
+                phone.Pick("generic_listview", 1);
+                Assert.Contains("Kapsoit Centre | 11.0 Kgs", phone.Screen());
+                Assert.StartsWith("Transaction number:KBA123A_", phone.Find<Android.Widget.TextView>("header_tv").Text);
+                Assert.Contains("Total Weight net: 11", phone.Find<Android.Widget.TextView>("footer_tv").Text);
+                phone.ChooseMenu("print_btn");
+
+                var receipt = phone.Printer.Text;
+                Assert.StartsWith("---------Delivery---------", receipt);
+                Assert.Contains("Vehicle Registration: KBA123A", receipt);
+                Assert.Contains("Net Delivered: 11.0 kgs", receipt);
+            }
+        }
+
+        /// <summary>
+        /// Loads every purchase onto the vehicle and dispatches it.
+        /// </summary>
+        private static void LoadAndDispatch(PhoneStandIn.Handset phone, string vehicle)
+        {
+            phone.Tap("SidePanel_Navigation_Imageview");
+            phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+            phone.Pick("transporterSpinner", vehicle);
+            phone.Tap("fabbutton");
+            phone.Tap("Add");
+            phone.Tap("fabbutton");
+            phone.PressDialog("Finish");
+            phone.Pick("SidePanelNavigationListview", "Dispatch Vehicle");
+            phone.Pick("VehiclesListView", vehicle);
+            phone.Tap("fabbutton");
+            phone.PressDialog("Done");
+        }
     }
 }

@@ -87,8 +87,8 @@ namespace Garrafen.Mobile.Reports.AcquisitionReport
             // position while it supplies rows.
             _loadingsListView.SetOnScrollListener(reportAdapter);
             _loadingsListView.Adapter = reportAdapter;
-            headerTv = parent.FindViewById<TextView>(Resource.Id.footer_tv);
-            footerTv = parent.FindViewById<TextView>(Resource.Id.header_tv);
+            headerTv = parent.FindViewById<TextView>(Resource.Id.header_tv);
+            footerTv = parent.FindViewById<TextView>(Resource.Id.footer_tv);
             itemLabel = parent.FindViewById<TextView>(Resource.Id.item_label);
             // The loadings list shows one row per centre, so its column label is fixed to
             // "Centre".
