@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Garrafen.Core.MasterData;
 using Solnoto.Core.Domain.Master;
+using SQLiteNetExtensions.Extensions;
 
 namespace Garrafen.Core.Storage
 {
@@ -49,9 +50,13 @@ namespace Garrafen.Core.Storage
             return entity != null && (includeDeactivated || IsCurrent(entity)) ? entity : null;
         }
 
+        /// <summary>
+        /// Each row comes with its related rows, which the reports read (an entry's centre,
+        /// farmer and route).
+        /// </summary>
         public IEnumerable<T> GetAll(bool includeDeactivated = false)
         {
-            return _database.Table<T>().Where(e => includeDeactivated || IsCurrent(e)).ToList();
+            return _database.GetAllWithChildren<T>().Where(e => includeDeactivated || IsCurrent(e)).ToList();
         }
 
         public IEnumerable<T> GetItemUpdated(DateTime dateTime)
