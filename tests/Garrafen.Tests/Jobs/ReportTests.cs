@@ -1,3 +1,5 @@
+using System;
+using Android.App;
 using Xunit;
 
 namespace Garrafen.Tests.Jobs
@@ -86,6 +88,64 @@ namespace Garrafen.Tests.Jobs
                 Assert.StartsWith("---------Delivery---------", receipt);
                 Assert.Contains("Vehicle Registration: KBA123A", receipt);
                 Assert.Contains("Net Delivered: 11.0 kgs", receipt);
+            }
+        }
+
+        [Fact]
+        public void TheCloseOfDayDispatchReportPrintsTheDeliveriesOfThePickedDay()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.SetUpPrinter(phone);
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                LoadAndDispatch(phone, "KBA123A");
+                phone.Printer.Clear();
+
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Close of Day Dispatch");
+                phone.Pick("route_list", "ROUTE A");
+                phone.ChooseMenu("filter_by_date");
+                phone.PressDialog("OK");
+                Assert.Contains("Kapsoit Centre | 11.0(KG)", phone.Screen());
+                phone.Tap("next");
+                Assert.Contains("Kapsoit Centre  KBA123A  11.0 Kgs", phone.Screen());
+                phone.ChooseMenu("menu_action_print");
+
+                var receipt = phone.Printer.Text;
+                Assert.StartsWith("Close Of Day (Delivery)", receipt);
+                Assert.Contains("Vehicle Reg: KBA123A", receipt);
+                Assert.Contains("Total Weight For Day: 11.0Kgs", receipt);
+                // The picked day also narrows the dispatch report.
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Dispatch Report");
+                phone.Pick("route_list", "ROUTE A");
+                Assert.Contains("KBA123A | 11 Kgs", phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void AnEarlierDayPickedLeavesTodaysDispatchesOutAndOneCloseOpensOneReceipt()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                LoadAndDispatch(phone, "KBA123A");
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Close of Day Dispatch");
+                phone.Pick("route_list", "ROUTE A");
+
+                var yesterday = DateTime.Today.AddDays(-1);
+                phone.ChooseMenu("filter_by_date");
+                phone.Do(() => ((DatePickerDialog)phone.Dialog).UpdateDate(yesterday.Year, yesterday.Month - 1, yesterday.Day));
+                phone.PressDialog("OK");
+                Assert.Contains("sales__commandsFragment_listView (0 rows)", phone.Screen());
+                phone.Tap("next");
+                phone.Back();
+                Assert.Contains("CloseOfDayDispatchReportFragment", phone.Screen());
             }
         }
 

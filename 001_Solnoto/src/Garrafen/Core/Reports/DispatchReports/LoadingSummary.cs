@@ -16,9 +16,10 @@ namespace Garrafen.Core.Reports.DispatchReports
         public string ContainerNo { get; set; }
         public decimal Totalweight { get; set; }
         /// <summary>
-        /// Gross is the same value as Totalweight, so NetWeight here subtracts tare from it.
+        /// Totalweight is the container's net weight (the delivery report adds the tare back the
+        /// same way), so NetWeight is Totalweight.
         /// </summary>
-        public decimal Gross { get { return Totalweight; } }
+        public decimal Gross { get { return Totalweight + Tare; } }
         public decimal Tare { get; set; }
 
         public decimal NetWeight { get { return Gross - Tare; } }

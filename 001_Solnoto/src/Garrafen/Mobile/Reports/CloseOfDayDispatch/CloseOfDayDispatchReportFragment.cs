@@ -24,6 +24,7 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
     {
         private IMobileVehicleLoadingDocumentRepository _vehicleLoadingRepository;
         private DateTime qy;
+        private EventHandler _closeClick;
 
         public override void CreateChildViews(View parent, Bundle bundle)
         {
@@ -42,19 +43,18 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
             closeButton.Visibility = ViewStates.Visible;
             var listAll = dispatchSummaryRepository.GetAllForRoute(route.Id);
             var loadingSummary = new List<LoadingSummary>();
-            // Only today's dispatch summaries are used; the date parameter only changes qy and
-            // never filters this list.
-            listAll
-                .Where(s =>  s.TimeStamp.Date == DateTime.Today).ToList()
-                .ForEach(s => loadingSummary.AddRange(s.LoadingsSummaryList));
-            var centreIds = loadingSummary
-                .Select(s => s.CentreId)
-                .Distinct().ToList();
             if (date != default(DateTime))
             {
                 // qy is assigned only for a real date, so a search keeps the last picked date.
                 qy = date;
             }
+            // The dispatch summaries of the picked day, or of today until a day is picked.
+            listAll
+                .Where(s =>  s.TimeStamp.Date == (qy == default(DateTime) ? DateTime.Today : qy.Date)).ToList()
+                .ForEach(s => loadingSummary.AddRange(s.LoadingsSummaryList));
+            var centreIds = loadingSummary
+                .Select(s => s.CentreId)
+                .Distinct().ToList();
             var _list = new List<MobileCentre>();
             centreIds
                 .ForEach(guid =>
@@ -80,14 +80,15 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
             }
             SetUpForDispatch(_list,qy);
             closeButton.Visibility = ViewStates.Visible;
-            // A new handler is added on each call, including every search and date pick, so one
-            // click can open the receipt more than once.
-            closeButton.Click += (a, b) =>
+            // The handler of the previous call is replaced, so one click opens the receipt once.
+            closeButton.Click -= _closeClick;
+            _closeClick = (a, b) =>
             {
                 // The receipt fragment reads this list back with App.Get.
                 App.Put(loadingSummary);
                 Activity.Show(typeof(CloseOfDayDispatchReceiptFragment));
             };
+            closeButton.Click += _closeClick;
         }
 
 
@@ -116,8 +117,7 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
                     {
                         SetTitle("Centres \n" + date1);
                         SetUpCenters(select);
-                        // This stores the time the dialog opened, not the picked date.
-                        App.Put(date);
+                        App.Put(select);
                         qy = select;
                     }
                     else

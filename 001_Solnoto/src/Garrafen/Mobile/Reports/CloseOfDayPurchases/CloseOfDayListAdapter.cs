@@ -54,8 +54,7 @@ namespace Garrafen.Mobile.Reports.CloseOfDayPurchases
             if (string.IsNullOrEmpty(item.FarmerName))
             {
                 viewHolder.NameTV.Text = "Centre:\n Vehicle Registration: \n Dispatched Weight: ";
-                // The vehicle registration label is filled from PurchasingClerk.
-                viewHolder.WeightTv.Text = item.CenterName + "\n " + item.PurchasingClerk +  "\n " + item.weight.ToString(CultureInfo.InvariantCulture) + " Kgs";
+                viewHolder.WeightTv.Text = item.CenterName + "\n " + item.FarmerMobile +  "\n " + item.weight.ToString(CultureInfo.InvariantCulture) + " Kgs";
             }
             else
             {

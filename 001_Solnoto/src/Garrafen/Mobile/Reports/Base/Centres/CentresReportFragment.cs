@@ -36,6 +36,7 @@ namespace Garrafen.Mobile.Reports.Base.Centres
 		protected TextView _totalweightTextView;
         private List<MobileCentre> centrelist;
         protected Button closeButton;
+        private EventHandler<AdapterView.ItemClickEventArgs> _itemClick;
 
 		public void OnItemClick(AdapterView parent, View view, int position, long id)
 		{
@@ -95,9 +96,9 @@ namespace Garrafen.Mobile.Reports.Base.Centres
 			_totalweightTextView.Text = string.Format("Weight {0} Kg", centres.Sum(c => c.FarmerCount));
 			_centersListView.Adapter = _adapter;
 			_centersListView.SetOnScrollListener(_adapter);
-			// Each call adds one more ItemClick handler to the same ListView. After several
-			// searches, one tap runs every handler that has been added.
-			_centersListView.ItemClick += (sender, args) =>
+			// The handler of the previous setup is replaced, so one tap opens one screen.
+			_centersListView.ItemClick -= _itemClick;
+			_itemClick = (sender, args) =>
 			{
 				var item = _adapter.GetItem(args.Position);
 				var list = new List<MobileAcquisitionTransactionEntry>();
@@ -115,6 +116,7 @@ namespace Garrafen.Mobile.Reports.Base.Centres
                 App.Put(centerReport, typeof(CentreReport));
 				Activity.Show(typeof(FarmersReportFragment)); //show report
 			};
+			_centersListView.ItemClick += _itemClick;
 		}
 
         protected void SetUpForCloseOfdayReport(List<MobileCentre> centreslist)
@@ -135,7 +137,8 @@ namespace Garrafen.Mobile.Reports.Base.Centres
             _adapter.Initialise(new CentreDatasource(centreslist), null);
             _centersListView.Adapter = _adapter;
             _centersListView.SetOnScrollListener(_adapter);
-            _centersListView.ItemClick += (sender, args) =>
+            _centersListView.ItemClick -= _itemClick;
+            _itemClick = (sender, args) =>
             {
                 var item = _adapter.GetItem(args.Position);
                 var list = new List<MobileAcquisitionTransactionEntry>();
@@ -161,6 +164,7 @@ namespace Garrafen.Mobile.Reports.Base.Centres
                 App.Put(centerReport, typeof(CentreReport));
                 Activity.Show(typeof(FarmersReportFragment)); //show report
             };
+            _centersListView.ItemClick += _itemClick;
         }
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
