@@ -122,6 +122,13 @@ namespace Garrafen.Tests.Jobs
                 phone.Pick("vnavigation", "Dispatch Report");
                 phone.Pick("route_list", "ROUTE A");
                 Assert.Contains("KBA123A | 11 Kgs", phone.Screen());
+                // And the purchase report's transactions, whose receipt opens from the dated list.
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Purchases Report");
+                phone.Pick("purchases_centres_listview", "Kapsoit");
+                phone.Pick("farmer_Weight_list_listview", "Achieng");
+                phone.Pick("reports_listview", 1);
+                Assert.Contains("Grower Code: F001", phone.Screen());
             }
         }
 
