@@ -1,0 +1,177 @@
+using System;
+using Android.App;
+using Xunit;
+
+namespace Garrafen.Tests.Jobs
+{
+    [Collection("app")]
+    public class ReportTests
+    {
+        [Fact]
+        public void ThePurchaseReportLeadsFromACentreToAFarmersReceiptAndReprintsIt()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.SetUpPrinter(phone);
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                phone.Printer.Clear();
+
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Purchases Report");
+                Assert.Contains("Kapsoit Centre | 11Kgs", phone.Screen());
+                phone.Pick("purchases_centres_listview", "Kapsoit");
+                Assert.Contains("Achieng Otieno  | 11.0Kgs", phone.Screen());
+                phone.Pick("farmer_Weight_list_listview", "Achieng");
+                phone.Pick("reports_listview", 1);
+                Assert.Contains("Grower Code: F001", phone.Screen());
+                phone.ChooseMenu("print_report");
+
+                var receipt = phone.Printer.Text;
+                Assert.StartsWith("----- PURCHASE REPRINT----", receipt);
+                Assert.Contains("Otieno(F001)", receipt);
+                Assert.Contains("Total Net Weight: 11.0", receipt);
+            }
+        }
+
+        [Fact]
+        public void TheCloseOfDayPurchasesReportPrintsACentresDayAndOneTapOpensItOnce()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.SetUpPrinter(phone);
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                Clerk.Buy(phone, "Kapsoit", "Kiprono", "Grade A", "20");
+                phone.Printer.Clear();
+
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Close of Day Purchases");
+                phone.Pick("purchases_centres_listview", "Kapsoit");
+                Assert.Contains("Net for centre: 29.5Kgs", phone.Screen());
+                phone.ChooseMenu("action_print");
+
+                var receipt = phone.Printer.Text;
+                Assert.Contains("Centre Summary: Kapsoit Centre", receipt);
+                Assert.Contains("Kiprono Langat:(18.5)", receipt);
+                Assert.Contains("Total Weight For Day: 29.5Kgs", receipt);
+                phone.Back();
+                Assert.Contains("CentrePurchasesFragmentCloseOfDay", phone.Screen());
+            }
+        }
+        [Fact]
+        public void TheDispatchReportLeadsFromARouteToAVehiclesDeliveryAndPrintsIt()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.SetUpPrinter(phone);
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                LoadAndDispatch(phone, "KBA123A");
+                phone.Printer.Clear();
+
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Dispatch Report");
+                phone.Pick("route_list", "ROUTE A");
+                Assert.Contains("KBA123A | 11 Kgs", phone.Screen());
+                phone.Pick("generic_listview", "KBA123A");
+                phone.Pick("generic_listview", 1);
+                Assert.Contains("Kapsoit Centre | 11.0 Kgs", phone.Screen());
+                Assert.StartsWith("Transaction number:KBA123A_", phone.Find<Android.Widget.TextView>("header_tv").Text);
+                Assert.Contains("Total Weight net: 11", phone.Find<Android.Widget.TextView>("footer_tv").Text);
+                phone.ChooseMenu("print_btn");
+
+                var receipt = phone.Printer.Text;
+                Assert.StartsWith("---------Delivery---------", receipt);
+                Assert.Contains("Vehicle Registration: KBA123A", receipt);
+                Assert.Contains("Net Delivered: 11.0 kgs", receipt);
+            }
+        }
+
+        [Fact]
+        public void TheCloseOfDayDispatchReportPrintsTheDeliveriesOfThePickedDay()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.SetUpPrinter(phone);
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                LoadAndDispatch(phone, "KBA123A");
+                phone.Printer.Clear();
+
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Close of Day Dispatch");
+                phone.Pick("route_list", "ROUTE A");
+                phone.ChooseMenu("filter_by_date");
+                phone.PressDialog("OK");
+                Assert.Contains("Kapsoit Centre | 11.0(KG)", phone.Screen());
+                phone.Tap("next");
+                Assert.Contains("Kapsoit Centre  KBA123A  11.0 Kgs", phone.Screen());
+                phone.ChooseMenu("menu_action_print");
+
+                var receipt = phone.Printer.Text;
+                Assert.StartsWith("Close Of Day (Delivery)", receipt);
+                Assert.Contains("Vehicle Reg: KBA123A", receipt);
+                Assert.Contains("Total Weight For Day: 11.0Kgs", receipt);
+                // The picked day also narrows the dispatch report.
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Dispatch Report");
+                phone.Pick("route_list", "ROUTE A");
+                Assert.Contains("KBA123A | 11 Kgs", phone.Screen());
+                // And the purchase report's transactions, whose receipt opens from the dated list.
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Purchases Report");
+                phone.Pick("purchases_centres_listview", "Kapsoit");
+                phone.Pick("farmer_Weight_list_listview", "Achieng");
+                phone.Pick("reports_listview", 1);
+                Assert.Contains("Grower Code: F001", phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void AnEarlierDayPickedLeavesTodaysDispatchesOutAndOneCloseOpensOneReceipt()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                LoadAndDispatch(phone, "KBA123A");
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Close of Day Dispatch");
+                phone.Pick("route_list", "ROUTE A");
+
+                var yesterday = DateTime.Today.AddDays(-1);
+                phone.ChooseMenu("filter_by_date");
+                phone.Do(() => ((DatePickerDialog)phone.Dialog).UpdateDate(yesterday.Year, yesterday.Month - 1, yesterday.Day));
+                phone.PressDialog("OK");
+                Assert.Contains("sales__commandsFragment_listView (0 rows)", phone.Screen());
+                phone.Tap("next");
+                phone.Back();
+                Assert.Contains("CloseOfDayDispatchReportFragment", phone.Screen());
+            }
+        }
+
+        /// <summary>
+        /// Loads every purchase onto the vehicle and dispatches it.
+        /// </summary>
+        private static void LoadAndDispatch(PhoneStandIn.Handset phone, string vehicle)
+        {
+            phone.Tap("SidePanel_Navigation_Imageview");
+            phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+            phone.Pick("transporterSpinner", vehicle);
+            phone.Tap("fabbutton");
+            phone.Tap("Add");
+            phone.Tap("fabbutton");
+            phone.PressDialog("Finish");
+            phone.Pick("SidePanelNavigationListview", "Dispatch Vehicle");
+            phone.Pick("VehiclesListView", vehicle);
+            phone.Tap("fabbutton");
+            phone.PressDialog("Done");
+        }
+    }
+}
