@@ -58,6 +58,10 @@ namespace Garrafen.Tests.Jobs
 
                 phone.Nfc("F002");
                 Assert.Contains("\"Kiprono Langat\"", phone.Screen());
+                phone.Tap("SidePanel_Reports_Imageview");
+                phone.Pick("vnavigation", "Purchases Report");
+                phone.Back();
+                Assert.Contains("\"Kiprono Langat\"", phone.Screen());
                 phone.Back();
                 phone.PressDialog("No");
                 Assert.Contains("AcquisitionFragment", phone.Screen());

@@ -45,20 +45,20 @@ namespace Garrafen.Mobile
             App.Remove<FieldAcquisition.SingleCommodity>();
 
             // Details read from an NFC tag take precedence over the cached route, centre and
-            // farmer, and this path never sets a cooperative.
+            // farmer, and this path never sets a cooperative. Built again on Back (the entry drops
+            // the card's details when it pauses), the screen keeps the purchase it had.
             if (farmerNfcDetails != null)
             {
                 _selectedRoute = farmerNfcDetails.Route;
                 _selectedCentre = farmerNfcDetails.Centre;
                 _selectedFarmer = farmerNfcDetails.Farmer;
             }
-            else 
+            else if (_selectedFarmer == null && _selectedCooperative == null)
             {
                 _selectedRoute = App.Get<MobileRoute>();
                 var selectedCentre = App.Get<CentreDetails>();
 
-                // This branch assumes a centre was cached; if none was, the Id access throws. The
-                // centre is reloaded from the repository rather than taken from the cached
+                // The centre is reloaded from the repository rather than taken from the cached
                 // details.
                 _selectedCentre = (MobileCentre)Resolve<ICentreRepository>().GetById(selectedCentre.Id, false);
                 _selectedFarmer = App.Get<MobileFarmer>();
