@@ -32,6 +32,8 @@ namespace Garrafen.Tests.Jobs
                 phone.Pick("grade_spinner", "Grade A");
                 phone.Type("edt_current_weight", "8.3");
                 phone.Tap("fabbutton");
+                phone.Pick("grade_spinner", "Grade B");
+                Assert.Single(phone.Toasts, t => t.StartsWith("Kindly complete the purchase of one commodity grade"));
                 phone.Tap("Summary");
                 Assert.Contains("17.8 Kg", phone.Screen());
                 phone.Tap("fabbutton");

@@ -78,6 +78,7 @@ namespace Garrafen.Mobile
         private Spinner _aqusitionTypeSpinner;
         private TextView _commodityGradeLabel;
         private Spinner _commodityGradeSpinner;
+        private EventHandler<AdapterView.ItemSelectedEventArgs> _gradeSelected;
         private ICommodityGradeRepository _commodityGradesRepository;
         private static EditText _currentWeightEd;
         private ICommodityRepository _commodityRepository;
@@ -977,7 +978,9 @@ namespace Garrafen.Mobile
                 _commodityGradeLabel.Visibility = ViewStates.Gone;
             }
 
-            _commodityGradeSpinner.ItemSelected += (sender, e) =>
+            // The handler of an earlier call is taken off, so a grade is handled once.
+            _commodityGradeSpinner.ItemSelected -= _gradeSelected;
+            _commodityGradeSpinner.ItemSelected += _gradeSelected = (sender, e) =>
             {
                 // The placeholder is ignored. Without a placeholder (one grade), position 0 is the
                 // grade already chosen above.
