@@ -19,6 +19,21 @@ namespace Garrafen.Tests.Jobs
         }
 
         [Fact]
+        public void AfterLogoutBackDoesNotLeadIntoTheSignedOutScreens()
+        {
+            using (var session = new AppSession())
+            {
+                session.Login();
+                session.Phone.Pick("SidePanelNavigationListview", "Logout");
+                session.Phone.PressDialog("Yes");
+                Assert.IsType<LoginActivity>(session.Phone.Activity);
+
+                session.Phone.Back();
+                Assert.Null(session.Phone.Activity);
+            }
+        }
+
+        [Fact]
         public void AWrongPasswordIsRefusedAndTheClerkStaysOnTheLoginScreen()
         {
             using (var session = new AppSession())

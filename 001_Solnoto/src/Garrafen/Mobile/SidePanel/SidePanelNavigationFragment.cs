@@ -90,10 +90,11 @@ namespace Garrafen.Mobile.SidePanel
 
             alert.SetPositiveButton("Yes", (sender, args) =>
             {
-                // The session is cleared before LoginActivity starts. The current activity is not
-                // finished here.
+                // The session is cleared before LoginActivity starts. The current activity is
+                // finished, so Back does not lead into the signed-out screens.
                 App.Logout();
                 Activity.StartActivity(new Intent(Activity, typeof(LoginActivity)));
+                Activity.Finish();
             });
 
             alert.SetNegativeButton("No", (sender, args) =>
