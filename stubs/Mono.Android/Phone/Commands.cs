@@ -28,6 +28,7 @@ namespace PhoneStandIn
   location off|on                 turn the phone's location off or on
   printer [clear]                 show what the paired printer printed (or clear it)
   wait [seconds]                  let the app run (default 1 s)
+  crash                           crash the app on its main thread (as Android's am crash does)
   help                            this list
   quit                            stop
 lines starting with # are comments.";
@@ -117,6 +118,9 @@ lines starting with # are comments.";
                     case "wait":
                         var seconds = rest.Length == 0 ? 1.0 : double.Parse(rest, CultureInfo.InvariantCulture);
                         phone.Wait(TimeSpan.FromSeconds(seconds));
+                        break;
+                    case "crash":
+                        phone.Crash();
                         break;
                     default:
                         throw new PhoneException("unknown command \"" + verb + "\" (help lists them)");

@@ -705,6 +705,15 @@ namespace PhoneStandIn
         }
 
         /// <summary>
+        /// Crashes the app on its UI thread, as Android's activity manager does with am crash: the
+        /// exception reaches the app's uncaught-exception handlers.
+        /// </summary>
+        public void Crash()
+        {
+            Act(() => { throw new Java.Lang.RuntimeException("shell-induced crash"); });
+        }
+
+        /// <summary>
         /// Waits for the app to be quiet; false when it was still busy at the timeout (the reason is
         /// noted).
         /// </summary>

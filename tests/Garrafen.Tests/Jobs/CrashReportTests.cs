@@ -14,12 +14,12 @@ namespace Garrafen.Tests.Jobs
             using (var session = new AppSession())
             {
                 session.Login();
-                Assert.Throws<AppCrashException>(() => session.Phone.Do(() => throw new InvalidOperationException("the scale's cable was pulled")));
+                Assert.Throws<AppCrashException>(() => session.Phone.Crash());
 
                 session.Restart();
                 Assert.Contains("The app stopped unexpectedly the last time it ran.", session.Phone.Screen());
                 session.Phone.PressDialog("Details");
-                Assert.Contains("the scale's cable was pulled", session.Phone.Screen());
+                Assert.Contains("shell-induced crash", session.Phone.Screen());
                 session.Phone.PressDialog("Close");
 
                 Assert.Empty(session.Database().Table<UncaughtExceptionLogEntry>());
