@@ -134,5 +134,30 @@ namespace Garrafen.Tests.Jobs
                 Assert.Contains("Kiprono Langat", phone.Screen());
             }
         }
+
+        [Fact]
+        public void PickingAnotherGradeOffersItsVehiclesFromTheFullList()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+                phone.Pick("transporterSpinner", "KBA123A");
+                phone.Tap("fabbutton");
+                phone.Tap("Add");
+                phone.Tap("fabbutton");
+                phone.PressDialog("Finish");
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                Clerk.Buy(phone, "Kapsoit", "Kiprono", "Grade B", "20");
+
+                phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+                phone.Pick("commoditygradespinner", "Grade B");
+                Assert.DoesNotContain("KBA123A", phone.Screen());
+                phone.Pick("commoditygradespinner", "Grade A");
+                Assert.Contains("2.\"KBA123A\"", phone.Screen());
+            }
+        }
     }
 }

@@ -427,9 +427,9 @@ namespace Garrafen.Mobile
             List<Guid> transPortersToexclude = _loadSummaryRepository.GetAllLoadedVehiclesToBeExCluded(
                 firstAquisitionDetail.HarvestDate,
                 firstAquisitionDetail.CommodityGradeId, routeId);
-            // This replaces the shared list, so later calls and the transporter position lookup
-            // see only the remaining vehicles.
-            allActiveTransPorters = allActiveTransPorters.Where(d => transPortersToexclude.All(g => g != d.TransporterId)).ToList();
+            // Each call filters the full list of active vehicles again; the shared list then holds
+            // the remaining vehicles for the transporter position lookup.
+            allActiveTransPorters = _transporterRepository.GetAllActiveTransporters(_database).Where(d => transPortersToexclude.All(g => g != d.TransporterId)).ToList();
             List<string> transPortersItems = allActiveTransPorters.Select(t => t.VehicleRegistrationNo).ToList();
 
             // A placeholder is added only when more than one vehicle remains. The handler
