@@ -159,5 +159,33 @@ namespace Garrafen.Tests.Jobs
                 Assert.Contains("2.\"KBA123A\"", phone.Screen());
             }
         }
+
+        [Fact]
+        public void ALotRemovedOnTheSummaryLeavesTheOthersListedAndAfterRemoveAllNothingIsLoaded()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                Clerk.Buy(phone, "Kapsoit", "Kiprono", "Grade A", "20");
+                phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+                phone.Pick("transporterSpinner", "KBA123A");
+                phone.Tap("fabbutton");
+                phone.Tap("Add");
+
+                phone.Pick("summaryList", 1);
+                phone.PressDialog("Yes");
+                Assert.Contains("#summaryList (1 rows)", phone.Screen());
+                Assert.Contains("| 18.5 Kg |", phone.Screen());
+                Assert.Equal("18.5 Kgs", phone.Find<Android.Widget.TextView>("loadVehicleTransactionSummaryListTotalWeightValueText").Text);
+                phone.ChooseMenu("Remove All");
+                phone.PressDialog("Yes");
+                phone.Tap("fabbutton");
+
+                var app = (GarrafenApplication)phone.Application;
+                Assert.Empty(app.Resolve<VehicleLoadSummaryRepository>().GetAllLoadings());
+            }
+        }
     }
 }

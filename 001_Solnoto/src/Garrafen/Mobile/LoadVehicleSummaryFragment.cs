@@ -106,20 +106,20 @@ namespace Garrafen.Mobile
         }
 
         /// <summary>
-        /// Removes one entry, clears the adapter and refreshes the total. It always returns null.
+        /// Removes one entry and its row and refreshes the total. It always returns null.
         /// </summary>
         private Action Delete(FieldAquistionDetails transactionEntry)
         {
             _acquisitions.Remove(transactionEntry);
-            adapter.Clear();
+            adapter.Remove(transactionEntry);
             _dispatchList.Adapter = adapter;
             _totalweightvalueText.Text = _acquisitions.Sum(a => a.NetWeight).ToString(CultureInfo.InvariantCulture) + " Kgs";
             return null;
         }
 
         /// <summary>
-        /// Clearing everything removes the stored wrapper and swaps in an empty adapter.
-        /// _acquisitions itself is left as it is.
+        /// Clearing everything removes the stored wrapper, swaps in an empty adapter and empties
+        /// _acquisitions, so the FAB then loads nothing.
         /// </summary>
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
@@ -128,6 +128,7 @@ namespace Garrafen.Mobile
                     () =>
                     {
                         App.Remove<AqusitionsListWrapper>();
+                        _acquisitions = new List<FieldAquistionDetails>();
                         adapter = new LoadVehicleSummaryListAdapter(Activity, () => { }, new List<FieldAquistionDetails>());
                         _dispatchList.Adapter = adapter;
                         _totalweightvalueText.Text = "0 Kgs";
