@@ -134,5 +134,58 @@ namespace Garrafen.Tests.Jobs
                 Assert.Contains("Kiprono Langat", phone.Screen());
             }
         }
+
+        [Fact]
+        public void PickingAnotherGradeOffersItsVehiclesFromTheFullList()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+                phone.Pick("transporterSpinner", "KBA123A");
+                phone.Tap("fabbutton");
+                phone.Tap("Add");
+                phone.Tap("fabbutton");
+                phone.PressDialog("Finish");
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                Clerk.Buy(phone, "Kapsoit", "Kiprono", "Grade B", "20");
+
+                phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+                phone.Pick("commoditygradespinner", "Grade B");
+                Assert.DoesNotContain("KBA123A", phone.Screen());
+                phone.Pick("commoditygradespinner", "Grade A");
+                Assert.Contains("2.\"KBA123A\"", phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void ALotRemovedOnTheSummaryLeavesTheOthersListedAndAfterRemoveAllNothingIsLoaded()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                Clerk.Buy(phone, "Kapsoit", "Kiprono", "Grade A", "20");
+                phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+                phone.Pick("transporterSpinner", "KBA123A");
+                phone.Tap("fabbutton");
+                phone.Tap("Add");
+
+                phone.Pick("summaryList", 1);
+                phone.PressDialog("Yes");
+                Assert.Contains("#summaryList (1 rows)", phone.Screen());
+                Assert.Contains("| 18.5 Kg |", phone.Screen());
+                Assert.Equal("18.5 Kgs", phone.Find<Android.Widget.TextView>("loadVehicleTransactionSummaryListTotalWeightValueText").Text);
+                phone.ChooseMenu("Remove All");
+                phone.PressDialog("Yes");
+                phone.Tap("fabbutton");
+
+                var app = (GarrafenApplication)phone.Application;
+                Assert.Empty(app.Resolve<VehicleLoadSummaryRepository>().GetAllLoadings());
+            }
+        }
     }
 }
