@@ -72,11 +72,13 @@ namespace Garrafen.Tests.Jobs
             {
                 var phone = session.Phone;
                 session.Login();
+                Clerk.SetUpPrinter(phone);
                 phone.Tap("SidePanel_Settings_Imageview");
                 phone.Pick("vsettings", "Printer Setup");
                 phone.Pick("list", "Sprt");
                 phone.Tap("savePrinter");
-                phone.Pick("paired_devices", "DPP-250");
+                // The device list cancelled: the model changes, the device chosen before stays.
+                phone.Back();
                 phone.Pick("vsettings", "Printer Setup");
                 Assert.Contains("2. Sprt (checked)", phone.Screen());
                 phone.Back();

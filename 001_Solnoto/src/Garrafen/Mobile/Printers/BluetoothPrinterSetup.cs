@@ -65,11 +65,8 @@ namespace Garrafen.Mobile.Printers
             {
                 var index = args.Position;
                 var chosenPrinter = allAvailablePrinters.ElementAt(index);
-                // The display key, such as "DPP-250", goes into BluetoothPrinter. That replaces
-                // any device name saved by DefaultPrinterSetUp. MasterPrinter passes this value to
-                // EnsureDevice as the device name.
-                _settings.BluetoothPrinter = chosenPrinter;
-               
+                // Only the model is chosen here; the device name is the one DefaultPrinterSetUp
+                // saves from the paired devices.
                 PrinterType printer;
                 if (supportedPrinters.TryGetValue(chosenPrinter, out printer))
                 {
@@ -123,8 +120,7 @@ namespace Garrafen.Mobile.Printers
 
         private static Dictionary<string, PrinterType> SupportedPrinters()
         {
-            // The keys are both the list labels and the values written to BluetoothPrinter. Every
-            // entry maps to ReceiptPrinter.
+            // The keys are the list labels. Every entry maps to ReceiptPrinter.
             var dict = new Dictionary<string, PrinterType>()
             {
                 {"DPP-250", PrinterType.ReceiptPrinter},
