@@ -62,13 +62,14 @@ namespace Garrafen.Tests.Jobs
         public void WithLoadingBypassedThePurchaseGoesOntoTheVehicleChosenAtStart()
         {
             // No setting is the original default: loading bypassed.
-            using (var session = new AppSession(("EnableByPassVehicleLoading", null)))
+            using (var session = new AppSession(("EnableByPassVehicleLoading", null), ("ActivateHarvestPluckingDate", "false")))
             {
                 var phone = session.Phone;
                 session.Login();
                 Assert.Contains("Select Your Vehicle", phone.Screen());
                 phone.PressDialog("KCB456B");
                 Assert.DoesNotContain("Load Vehicle", phone.Screen());
+                Assert.DoesNotContain("Plucking Date", phone.Screen());
 
                 Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
 

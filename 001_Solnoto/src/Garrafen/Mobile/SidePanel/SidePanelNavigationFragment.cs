@@ -256,9 +256,9 @@ namespace Garrafen.Mobile.SidePanel
                 bool.TryParse(GetFromSettingsFile(), out isbypass);
 
                 // RemoveAt(Count - 2) removes the plucking-date entry, which is second to last
-                // before logout. This list starts with exactly 5 items, so the "> 5" guard is
-                // never met and nothing is removed.
-                if (!isbypass && !enforceHarvestDate && itemDefinitonsBypass.Count > 5)
+                // before logout. This list starts with 5 items, so it is removed once; after that
+                // the count is 4, which blocks any further removal.
+                if (!isbypass && !enforceHarvestDate && itemDefinitonsBypass.Count > 4)
                 {
                     // The removal changes the field list itself, so it persists for this fragment
                     // instance.
