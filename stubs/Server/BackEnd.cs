@@ -78,17 +78,20 @@ namespace Garrafen.Server
 
         /// <summary>
         /// Net weight bought from each farmer this month (UTC) to date: every field-acquisition line
-        /// item's gross weight less the tare of the weighing container its weighing began with.
+        /// item's gross weight less the tare of the weighing container its weighing began with. The
+        /// envelopes generated under the cost centre asking are left out: that handheld adds its own.
         /// </summary>
-        public ResponseFarmerCummulativeDataInfo FarmersCummulative()
+        public ResponseFarmerCummulativeDataInfo FarmersCummulative(string costCentreApplicationId)
         {
+            Guid asking;
+            Guid.TryParse(costCentreApplicationId, out asking);
             var now = DateTime.UtcNow;
             var monthStart = new DateTime(now.Year, now.Month, 1, 0, 0, 0, DateTimeKind.Utc);
             var tares = new Dictionary<Guid, decimal>();
             var totals = new Dictionary<Guid, FarmerCummulative>();
             lock (_gate)
             {
-                foreach (var envelope in _envelopes)
+                foreach (var envelope in _envelopes.Where(e => e.GeneratedByCostCentre?.Id != asking))
                 {
                     foreach (var command in envelope.CommandsByExecutionOrder)
                     {

@@ -53,7 +53,8 @@ namespace Garrafen.Server
             app.MapGet("masterdata/sync/getmobilezippedfile", () => Results.Bytes(backEnd.MasterDataZip(), "application/zip"));
 
             // CummulativeWeightsSyncService: GET Cummulative/FamersCummulative?costCentreApplicationId=<id>
-            app.MapGet("Cummulative/FamersCummulative", () => Json(backEnd.FarmersCummulative()));
+            app.MapGet("Cummulative/FamersCummulative", (HttpRequest request) =>
+                Json(backEnd.FarmersCummulative(request.Query["costCentreApplicationId"])));
 
             // CommandEnvelopeUploadClient, at the server URL or, in hub-first mode, under "api/".
             foreach (var prefix in new[] { "", "api/" })

@@ -2,6 +2,7 @@ using System.IO;
 using System.Net.Http;
 using System.Text;
 using Garrafen.Mobile.Envelopes;
+using PhoneStandIn;
 using Xunit;
 
 namespace Garrafen.Tests.Jobs
@@ -41,31 +42,40 @@ namespace Garrafen.Tests.Jobs
             }
         }
 
+        private static string MonthToDateOfAchieng(Handset phone)
+        {
+            phone.Tap("SidePanel_Reports_Imageview");
+            phone.Pick("vnavigation", "Purchases Report");
+            phone.Tap("Kapsoit Centre");
+            phone.Tap("Achieng Otieno");
+            phone.Pick("reports_listview", 1);
+            return phone.Screen();
+        }
+
         [Fact]
-        public void PurchasesUploadedFromTheSyncTabCountInAnotherPhonesMonthToDate()
+        public void PurchasesUploadedFromTheSyncTabCountOnceHereAndInAnotherClerksMonthToDate()
         {
             using (var session = new AppSession())
             {
                 session.Login();
                 session.SetUpScale();
-                session.Buy("Kapsoit", "F001", 12.5m);
+                session.Buy("Kapsoit", "F001", 11.5m);
                 session.Phone.Tap("SidePanel_Sync_Imageview");
                 session.Phone.Tap("outbound_transactions_sync/sync_now_button");
                 Assert.Empty(session.Database().Table<MobileCommandEnvelope>());
 
-                session.Restart(keepStorage: false);
-                var phone = session.Phone;
+                // Signed in again on this phone: the back end leaves out this clerk's own uploads.
+                session.Restart();
                 session.Login();
+                Assert.Contains("Month to Date (Kg):  10.0 ", MonthToDateOfAchieng(session.Phone));
+
+                session.Restart(keepStorage: false);
+                session.Login("clerk2", "pass2");
                 session.SetUpScale();
                 session.Buy("Kapsoit", "F001", 5m);
-                phone.Tap("SidePanel_Reports_Imageview");
-                phone.Pick("vnavigation", "Purchases Report");
-                phone.Tap("Kapsoit Centre");
-                phone.Tap("Achieng Otieno");
-                phone.Pick("reports_listview", 1);
 
-                // 12.5 - 1.5 kg uploaded from the first phone, 5 - 1.5 kg bought here.
-                Assert.Contains("Month to Date (Kg):  14.5", phone.Screen());
+                // 11.5 - 1.5 kg uploaded by clerk1, 5 - 1.5 kg bought here by clerk2.
+                Assert.Contains("Month to Date (Kg):  13.5", MonthToDateOfAchieng(session.Phone));
             }
         }
     }
