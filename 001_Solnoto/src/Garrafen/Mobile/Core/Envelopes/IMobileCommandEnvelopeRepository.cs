@@ -8,8 +8,9 @@ using Solnoto.Core.Utility.Validation;
 namespace Garrafen.Mobile.Core.Envelopes
 {
     /// <summary>
-    /// Save and the status calls below take a document id; GetByDocumentId finds the envelope for
-    /// one document.
+    /// MarkAsFailed, UpdateToPending and MarkAsSent take the envelope's own id, whatever their
+    /// parameters are called; UpdateToReadyForDelete marks every envelope of one document, and
+    /// GetByDocumentId finds the envelope for one document.
     /// </summary>
     public interface IMobileCommandEnvelopeRepository: IRepositoryMaster<MobileCommandEnvelope>, IValidation<MobileCommandEnvelope>
     {
