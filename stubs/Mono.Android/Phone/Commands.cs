@@ -20,6 +20,7 @@ namespace PhoneStandIn
   pick <id> <row number or text>  pick a list row or a spinner item
   dialog <button>                 press a button of the dialog on top: positive, negative, neutral,
                                   the button's text, or an item's text or number
+  date <yyyy-MM-dd>               set the date of the date dialog on top (then dialog OK)
   menu <id or title>              choose an item of the options menu
   back                            press Back
   scale <weight>                  put <weight> kg on the paired scale (it sends the reading)
@@ -77,6 +78,9 @@ lines starting with # are comments.";
                         break;
                     case "dialog":
                         phone.PressDialog(Required(rest, "dialog <button>"));
+                        break;
+                    case "date":
+                        phone.PickDate(DateTime.ParseExact(Required(rest, "date <yyyy-MM-dd>"), "yyyy-MM-dd", CultureInfo.InvariantCulture));
                         break;
                     case "menu":
                         phone.ChooseMenu(Required(rest, "menu <id or title>"));

@@ -588,6 +588,20 @@ namespace PhoneStandIn
         }
 
         /// <summary>
+        /// Turns the date dialog on top to a date, as the user turns its wheels; its OK sets it.
+        /// </summary>
+        public void PickDate(DateTime date)
+        {
+            Act(() =>
+            {
+                var picker = Dialog as DatePickerDialog;
+                if (picker == null)
+                    throw new PhoneException("no date dialog is showing");
+                picker.UpdateDate(date.Year, date.Month - 1, date.Day);
+            });
+        }
+
+        /// <summary>
         /// Chooses an item of the activity's options menu (by id name or title).
         /// </summary>
         public void ChooseMenu(string idOrTitle)

@@ -3,6 +3,10 @@ using System.Linq;
 using Garrafen.Core.FieldAcquisition;
 using Garrafen.Mobile;
 using Garrafen.Mobile.Core.Envelopes;
+using Garrafen.Mobile.Envelopes;
+using Newtonsoft.Json;
+using Solnoto.Core.DomainCommands.Commands.CommandPackage;
+using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.AcquisitionDocument;
 using PhoneStandIn;
 using Xunit;
 
@@ -77,11 +81,19 @@ namespace Garrafen.Tests.Jobs
                 var phone = session.Phone;
                 session.Login();
 
+                Clerk.SetUpPrinter(phone);
+                var day = DateTime.Today.AddDays(-2);
                 phone.Pick("SidePanelNavigationListview", "Plucking Date");
+                phone.PickDate(day);
                 phone.PressDialog("positive");
-                Clerk.OpenFarmer(phone, "Chepsir", "Wanjiru");
+                Clerk.Buy(phone, "Chepsir", "Wanjiru", "Grade A", "12.5");
 
-                Assert.Contains("\"Produce Purchase " + DateTime.Today.ToString("dd-MM-yyyy") + "\"", phone.Screen());
+                Assert.Contains("Plucking Date: " + day.ToString("yyyy-MM-dd"), phone.Printer.Text);
+                var weighing = JsonConvert.DeserializeObject<CommandEnvelope>(session.Database().Table<MobileCommandEnvelope>().Single().Contents)
+                    .Commands.OfType<FieldAcquisitionDocumentAddInspectionWeighingWorkflowLineItemCommand>().Single();
+                Assert.Equal(day, weighing.DelegatedCommand.HarvestDate.ToLocalTime());
+                Clerk.OpenFarmer(phone, "Chepsir", "Wanjiru");
+                Assert.Contains("\"Produce Purchase " + day.ToString("dd-MM-yyyy") + "\"", phone.Screen());
             }
         }
 
