@@ -1,5 +1,5 @@
 using System;
-using Android.App;
+using System.Linq;
 using Xunit;
 
 namespace Garrafen.Tests.Jobs
@@ -117,6 +117,7 @@ namespace Garrafen.Tests.Jobs
                 Assert.StartsWith("Close Of Day (Delivery)", receipt);
                 Assert.Contains("Vehicle Reg: KBA123A", receipt);
                 Assert.Contains("Total Weight For Day: 11.0Kgs", receipt);
+                Assert.Contains("Date: " + DateTime.Today.ToString("dd-MM-yyyy"), receipt);
                 // The picked day also narrows the dispatch report.
                 phone.Tap("SidePanel_Reports_Imageview");
                 phone.Pick("vnavigation", "Dispatch Report");
@@ -145,12 +146,18 @@ namespace Garrafen.Tests.Jobs
                 phone.Pick("vnavigation", "Close of Day Dispatch");
                 phone.Pick("route_list", "ROUTE A");
 
+                phone.ChooseMenu("filter_by_date");
+                phone.PickDate(DateTime.Today.AddDays(1));
+                phone.PressDialog("OK");
+                Assert.Equal("Please Select a date before today.", phone.Toasts.Last());
+                Assert.Contains("Kapsoit Centre | 11.0(KG)", phone.Screen());
                 var yesterday = DateTime.Today.AddDays(-1);
                 phone.ChooseMenu("filter_by_date");
-                phone.Do(() => ((DatePickerDialog)phone.Dialog).UpdateDate(yesterday.Year, yesterday.Month - 1, yesterday.Day));
+                phone.PickDate(yesterday);
                 phone.PressDialog("OK");
                 Assert.Contains("sales__commandsFragment_listView (0 rows)", phone.Screen());
                 phone.Tap("next");
+                Assert.Contains("Date: " + yesterday.ToString("dd-MM-yyyy"), phone.Screen());
                 phone.Back();
                 Assert.Contains("CloseOfDayDispatchReportFragment", phone.Screen());
             }

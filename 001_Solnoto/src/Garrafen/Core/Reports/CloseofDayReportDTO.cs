@@ -107,7 +107,7 @@ namespace Garrafen.Core.Reports
         /// Builds one printable line per document; a document with no farmer name becomes a centre
         /// line instead of a farmer line.
         /// </summary>
-        public static CloseOfDayRportDto GenerateForCloseOFDay(List<CloseOfDayPurchaseDispatchItem> documents, ReportType reportType)
+        public static CloseOfDayRportDto GenerateForCloseOFDay(List<CloseOfDayPurchaseDispatchItem> documents, ReportType reportType, DateTime? day = null)
         {
             var report = new CloseOfDayRportDto();
 
@@ -137,7 +137,8 @@ namespace Garrafen.Core.Reports
             {
                 Console.WriteLine(e);
             }
-            report.Date = DateTime.Now.ToString();
+            // A report of a day (close of day dispatch) is dated that day, else it is dated now.
+            report.Date = day == null ? DateTime.Now.ToString() : day.Value.ToString("dd-MM-yyyy");
             // An empty documents list makes FirstOrDefault return null and this line throws, so
             // callers must pass at least one document.
             report.Purchasingclerk = documents.FirstOrDefault().PurchasingClerk;

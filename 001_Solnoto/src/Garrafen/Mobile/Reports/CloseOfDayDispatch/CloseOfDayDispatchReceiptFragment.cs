@@ -52,7 +52,7 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
             _vehicleLoadingRepository = Resolve<IMobileVehicleLoadingDocumentRepository>();
             var route = App.Get<RouteDetails>();
             // The summaries put in App by the centres report's close button, already limited to
-            // today's dispatches for the selected route.
+            // the listed day's dispatches for the selected route.
             var dispatchSummary = App.Get<List<LoadingSummary>>();
             var purchasingClerk =
                 Resolve<IPurchasingClerkRepository>()
@@ -96,14 +96,14 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
             listView.Adapter = _listAdapter;
             var topView1 = parent.FindViewById<TextView>(Resource.Id.route_dispatch_text_1);
             var finalView = parent.FindViewById<TextView>(Resource.Id.route_dispatch_text_2);
-            // DateTime.Now is the time the screen is built, not the report date picked on the
-            // centres screen.
+            // The day the centres screen listed (the picked one, else today).
+            var day = App.Get<DateTime>().ToString("dd-MM-yyyy");
             topView1.Text = "Close Of Day (Delivery)" + "\n"
                             + " Purchasing Clerk: " + User.Username + "\n"
-                            + " Date: " + DateTime.Now + "\n"
+                            + " Date: " + day + "\n"
                             + " --------------------------";
             finalView.Text = "\n" + " Signature: " + "\n" + " Processed By: " + "\n"
-                             + " Date: " + DateTime.Now + "\n" + " Powered By: BRITEZA" + "\n"
+                             + " Date: " + day + "\n" + " Powered By: BRITEZA" + "\n"
                              + " ---------END---------";
         }
 
@@ -111,7 +111,7 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
         {
             var settings = Resolve<LoginSettingsRepository>();
             // The report DTO is rebuilt from the current receipt rows on every print.
-            reportDto = CloseOfDayRportDto.GenerateForCloseOFDay(_receiptItems, ReportType.CloseOfDayDispatchReport);
+            reportDto = CloseOfDayRportDto.GenerateForCloseOFDay(_receiptItems, ReportType.CloseOfDayDispatchReport, App.Get<DateTime>());
             var printer = new MasterPrinter(App, Activity, settings);
             // Empty handlers mean a print start or connection failure gives the user no feedback.
             printer.OnPrinterJobStarted += () => {};

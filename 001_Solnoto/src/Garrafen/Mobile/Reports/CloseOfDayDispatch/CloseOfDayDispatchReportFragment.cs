@@ -84,8 +84,9 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
             closeButton.Click -= _closeClick;
             _closeClick = (a, b) =>
             {
-                // The receipt fragment reads this list back with App.Get.
+                // The receipt fragment reads this list, and the day it is of, back with App.Get.
                 App.Put(loadingSummary);
+                App.Put(qy == default(DateTime) ? DateTime.Today : qy);
                 Activity.Show(typeof(CloseOfDayDispatchReceiptFragment));
             };
             closeButton.Click += _closeClick;
