@@ -101,6 +101,8 @@ namespace Garrafen.Tests.Jobs
                 Clerk.SetUpPrinter(phone);
                 Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
                 LoadAndDispatch(phone, "KBA123A");
+                Clerk.Buy(phone, "Kapsoit", "Kiprono", "Grade A", "20");
+                LoadAndDispatch(phone, "KCB456B");
                 phone.Printer.Clear();
 
                 phone.Tap("SidePanel_Reports_Imageview");
@@ -108,15 +110,16 @@ namespace Garrafen.Tests.Jobs
                 phone.Pick("route_list", "ROUTE A");
                 phone.ChooseMenu("filter_by_date");
                 phone.PressDialog("OK");
-                Assert.Contains("Kapsoit Centre | 11.0(KG)", phone.Screen());
+                Assert.Contains("Kapsoit Centre | 29.5(KG)", phone.Screen());
                 phone.Tap("next");
                 Assert.Contains("Kapsoit Centre  KBA123A  11.0 Kgs", phone.Screen());
+                Assert.Contains("Kapsoit Centre  KCB456B  18.5 Kgs", phone.Screen());
                 phone.ChooseMenu("menu_action_print");
 
                 var receipt = phone.Printer.Text;
                 Assert.StartsWith("Close Of Day (Delivery)", receipt);
                 Assert.Contains("Vehicle Reg: KBA123A", receipt);
-                Assert.Contains("Total Weight For Day: 11.0Kgs", receipt);
+                Assert.Contains("Total Weight For Day: 29.5Kgs", receipt);
                 // The picked day also narrows the dispatch report.
                 phone.Tap("SidePanel_Reports_Imageview");
                 phone.Pick("vnavigation", "Dispatch Report");

@@ -73,13 +73,13 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch
                     .ToList()
                     .ForEach(c =>
                     {
-                        // Weight sums every summary for the centre across all transporters, so
-                        // both rows of a shared centre show the same total. FirstOrDefault never
-                        // yields null here because c came from the same list filtered to i.
+                        // Weight sums the summaries of the centre on this transporter alone.
+                        // FirstOrDefault never yields null here because c came from the same list
+                        // filtered to i.
                         var receiptItem = new CloseOfDayPurchaseDispatchItem
                         {
                             CenterName = dispatchSummary.FirstOrDefault(s => s.CentreId == c).CenterName,
-                            weight = dispatchSummary.Where(s => s.CentreId == c).Sum(s => s.NetWeight),
+                            weight = dispatchSummary.Where(s => s.CentreId == c && s.TransporterId == i).Sum(s => s.NetWeight),
                             PurchasingClerk = purchasingClerk.Name,
                             FarmerMobile =
                                 dispatchSummary.FirstOrDefault(s => s.CentreId == c && s.TransporterId == i)
