@@ -108,6 +108,16 @@ namespace Garrafen.Tests.Jobs
                 phone.Tap("SidePanel_Reports_Imageview");
                 phone.Pick("vnavigation", "Close of Day Dispatch");
                 phone.Pick("route_list", "ROUTE A");
+                // The centre's farmers: the search takes its text as typed, and after searching
+                // one tap opens one screen.
+                phone.Pick("sales__commandsFragment_listView", "Kapsoit");
+                phone.Type("search_widget", "(");
+                Assert.Contains("farmer_list (0 rows)", phone.Screen());
+                phone.Type("search_widget", "Ach");
+                phone.Pick("farmer_list", "Achieng");
+                phone.Back();
+                Assert.Contains("FarmersReportFragment", phone.Screen());
+                phone.Back();
                 phone.ChooseMenu("filter_by_date");
                 phone.PressDialog("OK");
                 Assert.Contains("Kapsoit Centre | 29.5(KG)", phone.Screen());

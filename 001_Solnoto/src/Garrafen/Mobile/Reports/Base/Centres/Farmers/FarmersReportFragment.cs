@@ -25,6 +25,7 @@ namespace Garrafen.Mobile.Reports.Base.Centres.Farmers
         protected List<MobileFarmer> farmers;
         protected Button CloseCenterButton;
         protected Guid centreid;
+        private EventHandler<AdapterView.ItemClickEventArgs> _itemClick;
 
         public override void CreateChildViews(View parent, Bundle bundle)
         {
@@ -67,16 +68,18 @@ namespace Garrafen.Mobile.Reports.Base.Centres.Farmers
             // Whitespace-only search text shows the unfiltered list.
             if (!string.IsNullOrEmpty(search.Trim()))
             {
-                // The search text is used as a regular expression, not a literal, and matches
-                // anywhere in the name or code.
-                dataSource = dataSource.Where(farmr => Regex.IsMatch(farmr.FullName, search, RegexOptions.IgnoreCase)
-                    || Regex.IsMatch(farmr.Code, search, RegexOptions.IgnoreCase)).ToList();
+                // The search text is taken as typed, not as a pattern, and matches anywhere in the
+                // name or code.
+                dataSource = dataSource.Where(farmr => Regex.IsMatch(farmr.FullName, Regex.Escape(search), RegexOptions.IgnoreCase)
+                    || Regex.IsMatch(farmr.Code, Regex.Escape(search), RegexOptions.IgnoreCase)).ToList();
             }
 
             adapter.Initialise(new FarmerDatasource(dataSource));
             farmersList.Adapter = adapter;
             farmersList.SetOnScrollListener(adapter);
-            farmersList.ItemClick += (object sender, AdapterView.ItemClickEventArgs args) =>
+            // The handler of the previous setup is replaced, so one tap opens one screen.
+            farmersList.ItemClick -= _itemClick;
+            _itemClick = (object sender, AdapterView.ItemClickEventArgs args) =>
             {
                 MobileFarmer farmer = adapter.GetItem(args.Position);
                 App.Remove<MobileCooperative>();
@@ -88,6 +91,7 @@ namespace Garrafen.Mobile.Reports.Base.Centres.Farmers
                 App.Put(centreReportAquisitions?.Date, typeof(DateTime));
                 Activity.Show(typeof(FarmerTransactionsFragment));
             };
+            farmersList.ItemClick += _itemClick;
         }
 
         /// <summary>
