@@ -35,7 +35,7 @@ namespace Garrafen.Core.Reports.AquisitionReports
 
             // Covers one calendar day, from midnight to the next midnight inclusive; for example a
             // date at 14:00 filters from that day's 00:00 ticks to the next day's 00:00 ticks.
-            return string.Format(@"SELECT Distinct FieldAcquisitionId,FieldAcquisitionData.Id as Id, TransactionReference ,sum(TareWeight) as ContainerTypeWeight, SUM(GrossWeight) as Weight
+            return string.Format(@"SELECT Distinct FieldAcquisitionId, TransactionReference ,sum(TareWeight) as ContainerTypeWeight, SUM(GrossWeight) as Weight
                   FROM
                     FieldAcquisitionData
                  Inner Join

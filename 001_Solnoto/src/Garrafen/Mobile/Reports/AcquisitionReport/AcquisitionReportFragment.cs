@@ -62,11 +62,11 @@ namespace Garrafen.Mobile.Reports.AcquisitionReport
             _acquisitionReceipt.TransactionNumber = Guid.NewGuid().ToString();
             _acquisitionReceipt.CentreName = "Welretix Centre";
 
-            // A FarmerTransactionItem must already be in App, because its Id is dereferenced
-            // without a check.
+            // A FarmerTransactionItem must already be in App, because its FieldAcquisitionId is
+            // dereferenced without a check.
             FarmerTransactionItem transactionItem = App.Get<FarmerTransactionItem>(null);
 
-            _acquisitionData = Resolve<Garrafen.Core.FieldAcquisition.FieldAcquisitionDataRepository>().GetById(transactionItem.Id);
+            _acquisitionData = Resolve<Garrafen.Core.FieldAcquisition.FieldAcquisitionDataRepository>().GetAll().First(d => d.FieldAcquisitionId == transactionItem.FieldAcquisitionId);
 
             headerTv = parent.FindViewById<TextView>(2131492994);
             footerTv = parent.FindViewById<TextView>(2131492996);
