@@ -101,22 +101,35 @@ namespace Garrafen.Tests.Jobs
                 Clerk.SetUpPrinter(phone);
                 Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
                 LoadAndDispatch(phone, "KBA123A");
+                Clerk.Buy(phone, "Kapsoit", "Kiprono", "Grade A", "20");
+                LoadAndDispatch(phone, "KCB456B");
                 phone.Printer.Clear();
 
                 phone.Tap("SidePanel_Reports_Imageview");
                 phone.Pick("vnavigation", "Close of Day Dispatch");
                 phone.Pick("route_list", "ROUTE A");
+                // The centre's farmers: the search takes its text as typed, and after searching
+                // one tap opens one screen.
+                phone.Pick("sales__commandsFragment_listView", "Kapsoit");
+                phone.Type("search_widget", "(");
+                Assert.Contains("farmer_list (0 rows)", phone.Screen());
+                phone.Type("search_widget", "Ach");
+                phone.Pick("farmer_list", "Achieng");
+                phone.Back();
+                Assert.Contains("FarmersReportFragment", phone.Screen());
+                phone.Back();
                 phone.ChooseMenu("filter_by_date");
                 phone.PressDialog("OK");
-                Assert.Contains("Kapsoit Centre | 11.0(KG)", phone.Screen());
+                Assert.Contains("Kapsoit Centre | 29.5(KG)", phone.Screen());
                 phone.Tap("next");
                 Assert.Contains("Kapsoit Centre  KBA123A  11.0 Kgs", phone.Screen());
+                Assert.Contains("Kapsoit Centre  KCB456B  18.5 Kgs", phone.Screen());
                 phone.ChooseMenu("menu_action_print");
 
                 var receipt = phone.Printer.Text;
                 Assert.StartsWith("Close Of Day (Delivery)", receipt);
                 Assert.Contains("Vehicle Reg: KBA123A", receipt);
-                Assert.Contains("Total Weight For Day: 11.0Kgs", receipt);
+                Assert.Contains("Total Weight For Day: 29.5Kgs", receipt);
                 Assert.Contains("Date: " + DateTime.Today.ToString("dd-MM-yyyy"), receipt);
                 // The picked day also narrows the dispatch report.
                 phone.Tap("SidePanel_Reports_Imageview");
