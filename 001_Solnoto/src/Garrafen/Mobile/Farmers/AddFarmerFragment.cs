@@ -75,9 +75,9 @@ namespace Garrafen.Mobile.Farmers {
                 var selectedDate = e.Date;
                 try {
                     var formattedDate = selectedDate.ToString("dd-MM-yyyy");
-                    // Only dates at least 3650 hours (about 152 days) before now are accepted;
+                    // Only dates at least 3650 days (about ten years) before now are accepted;
                     // later dates leave the current birth date and button text unchanged.
-                    if (selectedDate <= DateTime.UtcNow.Subtract(new TimeSpan(3650, 0, 0))) {
+                    if (selectedDate <= DateTime.UtcNow.Subtract(new TimeSpan(3650, 0, 0, 0))) {
                         _dobDateTime = selectedDate;
                         _doButton.Text = string.Format("   D.O.B: {0}", formattedDate);
                     }
