@@ -1,6 +1,9 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
+using Garrafen.Core.MasterData.Entities;
 using Garrafen.Mobile.Envelopes;
 using PhoneStandIn;
 using Xunit;
@@ -39,6 +42,40 @@ namespace Garrafen.Tests.Jobs
                 phone.Pick("centerListView", "Kapsoit");
 
                 Assert.Contains("Chebet Ruto | F009", phone.Screen());
+            }
+        }
+
+        [Fact]
+        public void AFarmerAddedAtTheHandheldComesWithTheNextMasterDataDownload()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                phone.ChooseMenu("Add Farmer");
+                phone.Type("firstnameEt", "Chebet");
+                phone.Type("codeEt", "F010");
+                phone.Type("phoneEt", "0722000010");
+                phone.Tap("fabbutton");
+                Assert.Contains("#sirnameEt: \"\" (hint: Surname) (error: Required Field)", phone.Screen());
+                phone.Type("sirnameEt", "Ruto");
+                phone.Tap("dobButton");
+                phone.PickDate(DateTime.Today.AddYears(-5));
+                phone.PressDialog("positive");
+                Assert.Equal("Oops! Invalid date!", phone.Toasts.Last());
+                phone.Tap("dobButton");
+                phone.PickDate(new DateTime(1990, 3, 4));
+                phone.PressDialog("positive");
+                phone.Tap("fabbutton");
+                Assert.Contains("Farmer Added successfully", phone.Screen());
+                phone.PressDialog("OK");
+
+                phone.Tap("SidePanel_Sync_Imageview");
+                phone.Tap("inbound_masterdata_sync/sync_now_button");
+                Assert.Contains("\"Sync Complete\"", phone.Screen());
+                var farmer = session.Database().Table<MobileFarmer>().Single(f => f.Code == "F010");
+                Assert.Equal("Chebet Ruto", farmer.FullName);
+                Assert.Equal(new DateTime(1990, 3, 4), farmer.PersonalDetailsDateOfBirth);
             }
         }
 

@@ -903,6 +903,9 @@ namespace Garrafen.Mobile {
             // aapt resource value: 0x7f0c0110
             public const int add_button = 2131493136;
             
+            // aapt resource value: 0x7f0c0209
+            public const int add_farmer = 2131493385;
+            
             // aapt resource value: 0x7f0c009f
             public const int add_note_button = 2131493023;
             

@@ -3,6 +3,7 @@ using Android.Views;
 using Garrafen.Core.MasterData.Repositories;
 using Garrafen.Core.Routes;
 using Garrafen.Core.Storage;
+using Garrafen.Mobile.Farmers;
 using Garrafen.Mobile.Reports.CloseOfDayDispatch.Routes;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
 
@@ -19,6 +20,7 @@ namespace Garrafen.Mobile.Routes
         public override void CreateChildViews(View parent, Bundle bundle)
         {
             base.CreateChildViews(parent, bundle);
+            SetHasOptionsMenu(true);
 
             var database = Resolve<Database>();
             var clerk = Resolve<IPurchasingClerkRepository>().GetByUserId(database, User.Id);
@@ -33,6 +35,19 @@ namespace Garrafen.Mobile.Routes
                 if (IsRouteValid(route.Id))
                     ShowCentre(route.Id);
             };
+        }
+
+        public override void OnCreateOptionsMenu(IMenu menu, MenuInflater menuInflater)
+        {
+            menuInflater.Inflate(Resource.Menu.routes_by_name_fragment, menu);
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            if (item.ItemId != Resource.Id.add_farmer)
+                return base.OnOptionsItemSelected(item);
+            Activity.Show<AddFarmerFragment>();
+            return true;
         }
     }
 }

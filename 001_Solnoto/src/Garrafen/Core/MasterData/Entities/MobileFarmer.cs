@@ -94,7 +94,8 @@ namespace Garrafen.Core.MasterData.Entities
                     _DateCreated = mobileFarmer.DateCreated,
                     _DateLastUpdated = mobileFarmer.DateLastUpdated,
                     _Status = mobileFarmer.Status,
-                    Code = mobileFarmer.Code
+                    Code = mobileFarmer.Code,
+                    BuyingCentres = mobileFarmer.BuyingCentres
                 };
 
             return result;
