@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net.Http;
 using Garrafen.Core.FieldAcquisition;
 using Garrafen.Mobile;
 using Garrafen.Mobile.Core.Envelopes;
@@ -51,6 +52,38 @@ namespace Garrafen.Tests.Jobs
                 Assert.StartsWith("---------PURCHASE---------", receipt);
                 Assert.Contains("Otieno(F001)", receipt);
                 Assert.Contains("Total Net Weight: 17.8", receipt);
+            }
+        }
+
+        [Fact]
+        public void AClerkBuysFromACooperativeAndTheBackEndTakesThePurchase()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.SetUpPrinter(phone);
+                phone.Pick("vlistView", 1);
+                phone.Pick("centerListView", "Kapsoit");
+                phone.Tap("Cooperatives");
+                phone.Pick("cooperativeslistview", "Kapsoit Growers");
+                phone.Pick("grade_spinner", "Grade A");
+                phone.Type("edt_current_weight", "40");
+                phone.Tap("fabbutton");
+                phone.Tap("Summary");
+                phone.Tap("fabbutton");
+
+                var app = (GarrafenApplication)phone.Application;
+                var purchase = Assert.Single(app.Resolve<FieldAcquisitionDataRepository>().GetAll());
+                Assert.Equal("Kapsoit Growers Cooperative", purchase.FarmerName);
+                Assert.NotNull(app.Resolve<IMobileCommandEnvelopeRepository>().GetByDocumentId(purchase.FieldAcquisitionId));
+                Assert.Contains("Grower Name: Kapsoit Growers", phone.Printer.Text);
+                Assert.Contains("Total Net Weight: 38.5", phone.Printer.Text);
+                phone.Tap("SidePanel_Sync_Imageview");
+                phone.Tap("outbound_transactions_sync/sync_now_button");
+                Assert.Empty(session.Database().Table<MobileCommandEnvelope>());
+                var weights = new HttpClient().GetStringAsync(session.ServerUrl + "Cummulative/FamersCummulative").Result;
+                Assert.Contains("\"SuplierId\":\"42000000-0000-0000-0000-000000000001\",\"DeliveredWeight\":38.5", weights);
             }
         }
 

@@ -273,7 +273,7 @@ namespace Garrafen.Mobile
                     weighServiceHandler = new WeighServiceHandler(this, DoZeroChecking);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
             Dictionary<string, string> option = new Dictionary<string, string>();
-            var farmer = $"{_selectedFarmer.FullName}";
+            var farmer = $"{_selectedFarmer?.FullName}";
             var startTime = DateTime.Now.ToString(CultureInfo.InvariantCulture);
             option.Add("user", User.Username);
             option.Add("Farmer", farmer);

@@ -14,6 +14,7 @@ using Mobile.Common.Core;
 using Solnoto.Core.Repository.Master.CostCentreRepositories;
 
 using Garrafen.Core.Storage;
+using Garrafen.Core.Centre;
 using Android.Views.InputMethods;
 using static Android.Content.Context;
 
@@ -45,8 +46,8 @@ namespace Garrafen.Mobile.Cooperavites
 
             // The centre comes from App state, not from the constructor argument, which is kept in
             // a different field.
-            selectedCentre = App.Get<MobileCentre>();
             centreRepository = Resolve<ICentreRepository>();
+            selectedCentre = centreRepository.GetById(App.Get<CentreDetails>().Id);
             cooperatives = centreRepository.GetAllCooperativesForCentre(selectedCentre.GetMasterDataRef())
                   .Select(f => (MobileCooperative)f).ToList();
 

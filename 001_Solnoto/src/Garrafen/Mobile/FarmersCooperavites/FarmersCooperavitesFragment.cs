@@ -40,6 +40,10 @@ namespace Garrafen.Mobile.FarmersCooperavites
             {
                 OnTabSelected = () => ShowNestedFragment(viewId, farmerFragment),
             });
+            AddTab(new TabModel(Resources.GetString(Resource.String.Cooperative_s))
+            {
+                OnTabSelected = () => ShowNestedFragment(viewId, cooperaviteFragment),
+            });
 
         }
     }

@@ -79,9 +79,9 @@ namespace Solnoto.Mobile.Core.Reports
             var clerk = entries.FirstOrDefault();
             if(clerk != null)
             report.PurchasingClerk =clerk.PurchasingClerk.Name;
-            report.FarmerName = entry.Farmer.FullName;
+            report.FarmerName = entry.Farmer?.FullName ?? entry.Cooperative?.Name;
             // Interpolating the code turns a null into an empty string.
-            report.FarmerCode = $"{entries.FirstOrDefault().Farmer.Code}";
+            report.FarmerCode = $"{entries.FirstOrDefault().Farmer?.Code}";
             report.TimeStamp = DateTime.Now;
             report.NetWeight = entries.Sum(e => e.NetWeight);
             report.TareWeight = entries.Sum(e => e.TareWeight);
