@@ -4,7 +4,8 @@ namespace Garrafen.Tests.Jobs
 {
     /// <summary>
     /// Steps a clerk repeats across jobs, as PurchaseTests takes them: the printer chosen through
-    /// Settings, and a purchase with a typed weighing from the routes screen back to it.
+    /// Settings, a purchase with a typed weighing from the routes screen back to it, and every
+    /// purchase loaded onto a vehicle.
     /// </summary>
     public static class Clerk
     {
@@ -38,6 +39,16 @@ namespace Garrafen.Tests.Jobs
             phone.Tap("fabbutton");
             phone.Tap("Summary");
             phone.Tap("fabbutton");
+        }
+
+        public static void Load(Handset phone, string vehicle)
+        {
+            phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+            phone.Pick("transporterSpinner", vehicle);
+            phone.Tap("fabbutton");
+            phone.Tap("Add");
+            phone.Tap("fabbutton");
+            phone.PressDialog("Finish");
         }
     }
 }

@@ -144,12 +144,7 @@ namespace Garrafen.Tests.Jobs
                 var phone = session.Phone;
                 session.Login();
                 Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
-                phone.Pick("SidePanelNavigationListview", "Load Vehicle");
-                phone.Pick("transporterSpinner", "KBA123A");
-                phone.Tap("fabbutton");
-                phone.Tap("Add");
-                phone.Tap("fabbutton");
-                phone.PressDialog("Finish");
+                Clerk.Load(phone, "KBA123A");
                 Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
                 Clerk.Buy(phone, "Kapsoit", "Kiprono", "Grade B", "20");
 

@@ -182,12 +182,7 @@ namespace Garrafen.Tests.Jobs
         private static void LoadAndDispatch(PhoneStandIn.Handset phone, string vehicle)
         {
             phone.Tap("SidePanel_Navigation_Imageview");
-            phone.Pick("SidePanelNavigationListview", "Load Vehicle");
-            phone.Pick("transporterSpinner", vehicle);
-            phone.Tap("fabbutton");
-            phone.Tap("Add");
-            phone.Tap("fabbutton");
-            phone.PressDialog("Finish");
+            Clerk.Load(phone, vehicle);
             phone.Pick("SidePanelNavigationListview", "Dispatch Vehicle");
             phone.Pick("VehiclesListView", vehicle);
             phone.Tap("fabbutton");
