@@ -153,8 +153,10 @@ namespace Garrafen.Tests.Jobs
             {
                 var phone = session.Phone;
                 session.Login();
+                Clerk.SetUpPrinter(phone);
                 Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
                 LoadAndDispatch(phone, "KBA123A");
+                phone.Printer.Clear();
                 phone.Tap("SidePanel_Reports_Imageview");
                 phone.Pick("vnavigation", "Close of Day Dispatch");
                 phone.Pick("route_list", "ROUTE A");
@@ -171,6 +173,13 @@ namespace Garrafen.Tests.Jobs
                 Assert.Contains("sales__commandsFragment_listView (0 rows)", phone.Screen());
                 phone.Tap("next");
                 Assert.Contains("Date: " + yesterday.ToString("dd-MM-yyyy"), phone.Screen());
+                // The empty day prints as shown: its day, no rows, nothing weighed.
+                phone.ChooseMenu("menu_action_print");
+                var receipt = phone.Printer.Text;
+                Assert.StartsWith("Close Of Day (Delivery)", receipt);
+                Assert.Contains("Date: " + yesterday.ToString("dd-MM-yyyy"), receipt);
+                Assert.DoesNotContain("Vehicle Reg:", receipt);
+                Assert.Contains("Total Weight For Day: 0Kgs", receipt);
                 phone.Back();
                 Assert.Contains("CloseOfDayDispatchReportFragment", phone.Screen());
             }

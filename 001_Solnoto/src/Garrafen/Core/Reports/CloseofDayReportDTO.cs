@@ -139,10 +139,9 @@ namespace Garrafen.Core.Reports
             }
             // A report of a day (close of day dispatch) is dated that day, else it is dated now.
             report.Date = day == null ? DateTime.Now.ToString() : day.Value.ToString("dd-MM-yyyy");
-            // An empty documents list makes FirstOrDefault return null and this line throws, so
-            // callers must pass at least one document.
-            report.Purchasingclerk = documents.FirstOrDefault().PurchasingClerk;
-            report.CenterName = documents.FirstOrDefault().CenterName;
+            // An empty documents list (a day with no rows) leaves the clerk and centre blank.
+            report.Purchasingclerk = documents.FirstOrDefault()?.PurchasingClerk;
+            report.CenterName = documents.FirstOrDefault()?.CenterName;
             report.ReportType = reportType;
             return report;
         }
