@@ -24,8 +24,8 @@ namespace Garrafen.Core.Dispatch
         }
         public VehicleManifestDocumentRefs GetRefById(Guid Id)
         {
-            // Find looks up by primary key and returns null when no row matches.
-            return _database.Find<VehicleManifestDocumentRefs>(Id);
+            // Looks up by the Guid ID column and returns null when no row matches.
+            return _database.GetAll<VehicleManifestDocumentRefs>().FirstOrDefault(r => r.ID == Id);
         }
 
         public List<VehicleManifestDocumentRefs> GetAll()
