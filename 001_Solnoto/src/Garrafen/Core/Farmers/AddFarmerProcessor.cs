@@ -40,8 +40,9 @@ namespace Garrafen.Core.Farmers
                     var stringContent = resultdata.ReadAsStringAsync().Result;
                     Console.WriteLine("REPLYIS: " + stringContent);
                     var response = JsonConvert.DeserializeObject<ResponseBool>(stringContent);
-                    // This returns Failure even when the server reports success, so callers must
-                    // inspect response.Success.
+                    // This returns Failure only when the server reports an error.
+                    if (response.Success)
+                        return Result<ResponseBool>.Success(response);
                     return Result<ResponseBool>.Failure(response, response.ErrorInfo);
                 }
             }
