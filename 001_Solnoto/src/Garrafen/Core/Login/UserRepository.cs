@@ -58,13 +58,13 @@ namespace Garrafen.Core.Login
 
         public new IEnumerable<User> GetAll(bool includeDeactivated = false)
         {
-            return _database.GetAll<MobileUser>().Select(c => (User)c);
+            return base.GetAll(includeDeactivated).Select(c => (User)c);
         }
 
         public User GetUser(string username)
         {
             // The username is bound as a parameter; returns null when no row matches.
-            var user = _database.FindWithQuery<User>("Select * from MobileUser where username =?", username);
+            var user = _database.FindWithQuery<MobileUser>("Select * from MobileUser where username =?", username);
             return user;
         }
     }
