@@ -64,12 +64,13 @@ namespace Garrafen.Core.ReferenceGeneretor
             try
             {
                 // Post-increment returns the stored value and saves value+1. If Update throws, the
-                // value is still returned.
+                // error is passed on and no value is returned.
                 Value = TransactionSequence.NextValue++;
                 _database.Update(TransactionSequence);
             }
             catch (Exception)
             {
+                throw;
             }
             return Value;
         }
