@@ -78,7 +78,7 @@ namespace Garrafen.Core.Reports.Receipts
                       {
                           _printer.PrintLineItem("Reason: For sale ");
 
-                          _printer.PrintLineItem($"Price: {i.Comment} ");
+                          _printer.PrintLineItem($"Price: {i.Price} ");
 
                           // Total is price times weight, for example 20 times 15 prints KSH 300.
                           _printer.PrintLineItem($"Totals: {i.Price}*{i.UnloadedWeight}= KSH {i.Price * i.UnloadedWeight} ");
