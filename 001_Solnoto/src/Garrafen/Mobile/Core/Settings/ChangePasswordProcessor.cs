@@ -41,6 +41,8 @@ namespace Garrafen.Mobile.Core.Settings
                     var responseContent = content.ReadAsStringAsync().Result;
                     Console.WriteLine("REPLYIS: " + responseContent);
                     var deserializeObject = JsonConvert.DeserializeObject<ResponseBool>(responseContent);
+                    if (deserializeObject.Success)
+                        return Result<ResponseBool>.Success(deserializeObject);
                     return Result<ResponseBool>.Failure(deserializeObject, deserializeObject.ErrorInfo);
                 }
             }
