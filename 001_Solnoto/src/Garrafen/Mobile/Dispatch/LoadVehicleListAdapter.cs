@@ -46,8 +46,8 @@ namespace Garrafen.Mobile.Dispatch
             // Uses the invariant culture so the decimal point is always '.', whatever the device
             // locale, e.g. "12.5 Kgs".
             DispatchSummarynumberTv.Text = aquisitionDetails.NetWeight.ToString(System.Globalization.CultureInfo.InvariantCulture) + " Kgs";
-            // Aligns the selection with the checkbox's state as inflated from the layout, before
-            // the stored selection is applied.
+            // Adds the item if the checkbox is inflated ticked, and ticks the checkbox if the item
+            // is already selected, before the handler is attached.
             if (DispatchLoadCheckbox.Checked)
             {
                 if (!GetSelectedContainers.Contains(aquisitionDetails))
@@ -56,7 +56,7 @@ namespace Garrafen.Mobile.Dispatch
             if (!DispatchLoadCheckbox.Checked)
             {
                 if (GetSelectedContainers.Contains(aquisitionDetails))
-                    GetSelectedContainers.Remove(aquisitionDetails);
+                    DispatchLoadCheckbox.Checked = true;
             }
             // Items in the selection are ticked before the handler is attached, so this does not
             // fire CheckedChange. Membership relies on FieldAquistionDetails equality.
