@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Garrafen.Core.Error;
 using PhoneStandIn;
 using Xunit;
@@ -18,6 +19,7 @@ namespace Garrafen.Tests.Jobs
 
                 session.Restart();
                 Assert.Contains("The app stopped unexpectedly the last time it ran.", session.Phone.Screen());
+                Assert.False(File.Exists(Path.Combine(session.Phone.StorageFolder, "sdcard", "Garrafen_xam.db")));
                 session.Phone.PressDialog("Details");
                 Assert.Contains("shell-induced crash", session.Phone.Screen());
                 session.Phone.PressDialog("Close");

@@ -144,7 +144,7 @@ namespace Garrafen.Mobile
             File currentDB = GetDatabasePath(dbname);
 
 
-            File sd = Android.OS.Environment.ExternalStorageDirectory;
+            File sd = FilesDir;
             string backupDBPath = "Garrafen_xam.db";
             File backupDB = new File(sd, backupDBPath);
             try

@@ -122,5 +122,18 @@ namespace Android.Content
             Directory.CreateDirectory(folder);
             return new Java.IO.File(Path.Combine(folder, name));
         }
+
+        /// <summary>
+        /// The app's own files folder, in the phone's data folder.
+        /// </summary>
+        public virtual Java.IO.File FilesDir
+        {
+            get
+            {
+                var folder = Path.Combine(Phone.DataFolder, "files");
+                Directory.CreateDirectory(folder);
+                return new Java.IO.File(folder);
+            }
+        }
     }
 }
