@@ -394,7 +394,7 @@ namespace Garrafen.Mobile
         {
             var currentDB = Resolve<Database>().DatabasePath;
             var currentImage = GetDatabasePath(currentDB);
-            var sd = Android.OS.Environment.ExternalStorageDirectory;
+            var sd = FilesDir;
             var currentdate = DateTime.Now;
             var dbName = $"Garrafen_xam_{currentdate.Date.Year}_{currentdate.Date.Month}_{currentdate.Date.Day}.db";
             File backupImage = new File(sd, dbName);
@@ -508,6 +508,7 @@ namespace Garrafen.Mobile
                 var blockTobeRead = 0;
                 for (var i = 0; i < sectorsize; i++)
                 {
+                    blockTobeRead = mifareClassic.SectorToBlock(i);
                     var key = GetVcAuthKeyForMifarClassic();
                     var isAuthenticated = mifareClassic.AuthenticateSectorWithKeyA(i, key);
                     if (isAuthenticated)
@@ -522,12 +523,12 @@ namespace Garrafen.Mobile
                                     || blockTobeRead == 2
                                     || blockTobeRead == 4
                                     || blockTobeRead == 5
-                                    || i == 6
+                                    || blockTobeRead == 6
                                     || blockTobeRead == 8
                                     || blockTobeRead == 9
-                                    || i == 10
-                                    || i == 12
-                                    || i == 13
+                                    || blockTobeRead == 10
+                                    || blockTobeRead == 12
+                                    || blockTobeRead == 13
                                     || blockTobeRead == 14
                                     || blockTobeRead == 16
                                     || blockTobeRead == 17
