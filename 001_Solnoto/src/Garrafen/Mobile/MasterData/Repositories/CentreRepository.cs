@@ -132,9 +132,10 @@ namespace Garrafen.Mobile.MasterData.Repositories
         public List<Farmer> GetAllFarmersForCentre(CentreRef centreRef)
         {
             var farmersForCentre = new List<Farmer>();
-            // If the centre is not found, thecentre is null and reading its Id throws, so callers
-            // should pass an existing centre.
+            // If the centre is not found, thecentre is null and an empty list is returned.
             var thecentre = GetById(centreRef.Id);
+            if (thecentre == null)
+                return farmersForCentre;
             var allfarmers = _farmerRepository.GetAll(false);
             var thefarmers = allfarmers.Where(f => f.BuyingCentres.Select(c => c.Centre.Id).Contains(thecentre.Id));
             return thefarmers.ToList();
@@ -157,7 +158,7 @@ namespace Garrafen.Mobile.MasterData.Repositories
             // ToList materialises the sequence once before it is scanned.
             foreach (var cooperative in allcooperative.ToList())
             {
-                if (cooperative.BuyingCentres.Any(centre => centre.Centre.Id == centreRef.Id && centre.Centre.Id == thecentre.Id))
+                if (cooperative.BuyingCentres.Any(centre => centre.Centre.Id == centreRef.Id && (thecentre == null || centre.Centre.Id == thecentre.Id)))
                 {
                     // Contains uses Cooperative equality, so a duplicate is only skipped if
                     // equality treats it as the same cooperative.
