@@ -52,6 +52,15 @@ namespace Garrafen.Mobile.Printers
             return frag;
         }
 
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            if (_repository == null)
+            {
+                DismissAllowingStateLoss();
+            }
+        }
+
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
             var dialog = new Dialog(Activity);
@@ -236,7 +245,7 @@ namespace Garrafen.Mobile.Printers
                     // If it's already paired, skip it, because it's been listed already
                     if (device.BondState != Bond.Bonded)
                     {
-                        newDevicesArrayAdapter.Add(device.Name);
+                        newDevicesArrayAdapter.Add(device.Name ?? device.Address);
                     }
                 }
                 // When discovery is finished, change the Activity title
