@@ -18,6 +18,7 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch.Routes
      {
         private CloseRouteDispatchListAdapter _adapter;
         protected ListView _routesList;
+        private bool _itemClickAttached;
 
         public CloseRoutesDispatchFragment() : base(true)
         {
@@ -28,6 +29,7 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch.Routes
             SetupSearch(Resource.String.search_routes);
             SetTitle("Close Routes");
             _routesList = parent.FindViewById<ListView>(Resource.Id.route_list);
+            _itemClickAttached = false;
             _adapter = new CloseRouteDispatchListAdapter(Activity,"Weight");
 
 
@@ -42,8 +44,10 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch.Routes
                 RouteDetails.GetAllRoutesWithDispatch));
             _routesList.Adapter = _adapter;
             _adapter.NotifyDataSetChanged();
-            // A new handler is added on each call, so after a search one tap runs the navigation
-            // again for each earlier call.
+            // The handler is added once per list view, so a search does not add another.
+            if (_itemClickAttached)
+                return;
+            _itemClickAttached = true;
             _routesList.ItemClick += (sender, args) =>
             {
                 var type = App.Get<ReportType>();
