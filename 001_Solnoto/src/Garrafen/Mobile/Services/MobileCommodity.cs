@@ -34,7 +34,7 @@ namespace Garrafen.Mobile.Services
             Name = commodity.CommodityName;
         }
         /// <summary>
-        /// UnitOfMeasureType is not copied back here, so a round trip from Commodity loses it.
+        /// UnitOfMeasureType is copied back here, so a round trip from Commodity keeps it.
         /// </summary>
         public static implicit operator Commodity(MobileCommodity commodity)
             {
@@ -44,6 +44,7 @@ namespace Garrafen.Mobile.Services
                     Name = commodity.Name,
                     Description = commodity.Description,
                     CommodityType = new CommodityTypeRef() { Id = commodity.CommodityTypeId, Name = commodity.CommodityTypeName },
+                    UnitOfMeasureType = commodity.UnitOfMeasureType,
                     _Status = commodity.Status,
                     _DateLastUpdated = commodity.DateLastUpdated,
                     _DateCreated = commodity.DateCreated
