@@ -36,6 +36,14 @@ namespace Garrafen.Mobile.WeighingScale
 			return dialog;
 		}
 
+		public override void OnCreate (Bundle savedInstanceState)
+		{
+			base.OnCreate (savedInstanceState);
+			if (_repository == null) {
+				DismissAllowingStateLoss ();
+			}
+		}
+
 		public override Dialog OnCreateDialog (Bundle savedInstanceState)
 		{
 			Dialog dialog = new Dialog (Activity);
