@@ -94,10 +94,10 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityB
 
                 if (l.Any())
                 {
-                    // Tare is summed once per container number group, without multiplying by
-                    // NoContainers. Example: two items on container "C1" with tare 2 kg give a
-                    // tare of 4 kg.
-                    var tareWeight = l.GroupBy(i => i.ContainerNo).Sum(o => o.Sum(p => p.ContainerTareValueKilos));
+                    // Tare is summed per container number group, multiplied by NoContainers.
+                    // Example: two items on container "C1", each with one container of tare 2 kg,
+                    // give a tare of 4 kg.
+                    var tareWeight = l.GroupBy(i => i.ContainerNo).Sum(o => o.Sum(p => p.NoContainers * p.ContainerTareValueKilos));
 
                     // Gross weight is only computed for kilos; any other unit returns the empty
                     // measure.
