@@ -139,10 +139,12 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities
         public string DocumentIssuerHub { get; set; }
         public List<TransporterGRNLineItem> ContainerDetails { get; set; }
         /// <summary>
-        /// Static and shared: each Generate call overwrites it, and TotalWeight reads whatever
-        /// value the most recent call left there.
+        /// Static and shared: each Generate call overwrites it, while TotalWeight uses the unit
+        /// that Generate stored on the note itself.
         /// </summary>
         public static CommodityUnitOfMeasureType UnitOfMeasureType { get; set; }
+        private CommodityUnitOfMeasureType _unitOfMeasureType;
+        private bool _hasUnitOfMeasureType;
         public AcquisitionType AcquisitionType { get; set; }
 
 
@@ -170,7 +172,8 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities
             var containerDetails = new List<TransporterGRNLineItem>();
             // The unit is taken from the first batch only, and First() throws when there are no
             // batches.
-            UnitOfMeasureType = hubAcquisitionDocument.CommodityBatches.Cast<IAcquisitionBatch>().First().OverallNetWeight.UnitOfMeasure;
+            UnitOfMeasureType = transporterGrn._unitOfMeasureType = hubAcquisitionDocument.CommodityBatches.Cast<IAcquisitionBatch>().First().OverallNetWeight.UnitOfMeasure;
+            transporterGrn._hasUnitOfMeasureType = true;
             foreach (var commodityBatch in hubAcquisitionDocument.CommodityBatches)
             {
                 // The cast is expected to succeed; any batch that is not an OwnerBatch becomes
@@ -213,7 +216,8 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities
             transporterGrn.ClerkName = vehicleManifest.Clerk.Username;
             transporterGrn.DocumentDate = vehicleManifest.DocumentDate;
             transporterGrn.DocumentIssuerHub = vehicleManifest.DocumentIssuerCostCentre.CostCentreName;
-            UnitOfMeasureType = vehicleManifest.CommodityBatches.Cast<IAcquisitionBatch>().First().OverallNetWeight.UnitOfMeasure;
+            UnitOfMeasureType = transporterGrn._unitOfMeasureType = vehicleManifest.CommodityBatches.Cast<IAcquisitionBatch>().First().OverallNetWeight.UnitOfMeasure;
+            transporterGrn._hasUnitOfMeasureType = true;
             var containerDetails = new List<TransporterGRNLineItem>();
 
             var weighBridgeGate = vehicleManifest.InspectionWorkflowDocument as WeighbridgeInspectionWeighingWorkflowDocument;
@@ -254,13 +258,13 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities
         }
 
         /// <summary>
-        /// Sums the line net weights in the static unit. This throws if ContainerDetails is null,
+        /// Sums the line net weights in the note's unit. This throws if ContainerDetails is null,
         /// and for an empty list the sum is 0.
         /// </summary>
         public CommodityUnitOfMeasure TotalWeight()
         {
             var total = ContainerDetails.Sum(k => k.NetWeight);
-            return  new CommodityUnitOfMeasure(UnitOfMeasureType,total);
+            return  new CommodityUnitOfMeasure(_hasUnitOfMeasureType ? _unitOfMeasureType : UnitOfMeasureType,total);
         }
 
         public class TransporterGRNLineItem
