@@ -77,8 +77,8 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisi
         {
             get {
                 // Only the first workflow is read; container counts on later workflows are not
-                // included, and First throws when there are no workflows.
-                var res = InspectionWorkflowDocuments.First() as WeighbridgeInspectionWeighingWorkflowDocument;
+                // included, and zero is returned when there are no workflows.
+                var res = InspectionWorkflowDocuments.FirstOrDefault() as WeighbridgeInspectionWeighingWorkflowDocument;
                 if (res != null) {
                 var wfls = res.WeighingWorkflowLineItems;
                 if (wfls.Any()) {
@@ -98,7 +98,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisi
             get {
                 // Only the first workflow is read; a weighbridge workflow yields its shipping
                 // container info and a flatbed workflow yields its weighing container info.
-                var res = InspectionWorkflowDocuments.First() as WeighbridgeInspectionWeighingWorkflowDocument;
+                var res = InspectionWorkflowDocuments.FirstOrDefault() as WeighbridgeInspectionWeighingWorkflowDocument;
                 if (res != null) {
                     var wfls = res.WeighingWorkflowLineItems;
                     if (wfls.Any()) {
@@ -113,7 +113,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisi
                     }
                 }
                 else {
-                    var res1 = InspectionWorkflowDocuments.First() as FlatbedInspectionWeighingWorkflowDocument;
+                    var res1 = InspectionWorkflowDocuments.FirstOrDefault() as FlatbedInspectionWeighingWorkflowDocument;
                     if (res1 != null) {
                         var wfls = res1.WeighingWorkflowLineItems;
                         if (wfls.Any()) {
@@ -157,9 +157,8 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.HubAcquisi
                 var weighbridgeweighingdoc = InspectionWorkflowDocuments.First() as WeighbridgeInspectionWeighingWorkflowDocument;
                 if(weighbridgeweighingdoc == null)
                     return CommodityUnitOfMeasure.EmptyCommodityUnitOfMeasure();
-                // First throws if the workflow has no line items, so the null check below does not
-                // cover an empty list.
-                var wfls = weighbridgeweighingdoc.WeighingWorkflowLineItems.First();
+                // The null check below covers a workflow that has no line items.
+                var wfls = weighbridgeweighingdoc.WeighingWorkflowLineItems.FirstOrDefault();
                 if(wfls == null)
                     return CommodityUnitOfMeasure.EmptyCommodityUnitOfMeasure();
                 // Tare is always expressed in kilos because the container tare value is stored in
