@@ -203,7 +203,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
 
         /// <summary>
         /// An owner batch confirms only when the weighed count equals the batch total exactly; a
-        /// container batch confirms even if no weighing was added.
+        /// container batch confirms only once its single weighing was added.
         /// </summary>
         private void ApplyConfirmCommand(Command command)
         {
@@ -219,6 +219,12 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
             OwnerBatch ownerBatch = BatchSubmittedForInspection as OwnerBatch;
             if (containerBatch != null)
             {               
+                if (WeighingWorkflowLineItems.Count != 1)
+                {
+                    throw new DocumentApplyCommandException(command, this,
+                        "Container batch must have exactly one weighed container");
+                }
+
                 Status = InspectionWorkflowDocumentStatus.Confirmed;
             }
             else if (ownerBatch != null)
