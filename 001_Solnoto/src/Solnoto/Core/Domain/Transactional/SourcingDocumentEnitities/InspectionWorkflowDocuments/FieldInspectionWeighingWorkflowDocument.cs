@@ -216,9 +216,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
                             ContainerTypeId = addLineItemCommand.ShippingContainerInfo.ContainerTypeId,
 
                         },
-                    WeighingContainerTareWeight =
-                        new CommodityUnitOfMeasure(CommodityUnitOfMeasureType.Kilos,
-                                                   WeighingContainer.ContainerTareValueKilos),
+                    WeighingContainerTareWeight = WeighingContainerWeight,
                     HarvestDate = addLineItemCommand.HarvestDate
                 };
 
