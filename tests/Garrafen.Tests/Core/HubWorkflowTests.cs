@@ -119,6 +119,22 @@ namespace Garrafen.Tests.Core
         }
 
         [Fact]
+        public void AWeighbridgeDeliveryOverTwoBasketLinesWeighsTheVehiclesDifferenceOnce()
+        {
+            var hub = Workflow<IHubAcquisitionDocumentWorkflow>();
+            var delivery = hub.CreateForFarmer(_atHub, AcquisitionType.Purchase, AcquisitionPurchaseType.Cash, "HA-3", _seed.Farmer[0], _seed.Transporter[0], "Achieng");
+            hub.CreateWeighBridgeWorkflow(_atHub, delivery);
+            hub.CreateLoadedWeight(_atHub, delivery, Kilos(8400));
+            hub.CreatedUnloadedWeight(_atHub, delivery, Kilos(6100));
+            hub.ContainerInfo(_atHub, delivery, _seed.ContainerType[0], GradeA, 10, DateTime.Today);
+            hub.ContainerInfo(_atHub, delivery, _seed.ContainerType[0], GradeA, 6, DateTime.Today);
+            hub.ConfirmWeighing(_atHub, delivery);
+            hub.SubmitChanges(hub.Confirm(_atHub, delivery));
+
+            Assert.Equal(8400m - 6100m - 16 * 1.5m, _backEnd.Documents.Get<HubAcquisitionDocument>(delivery.Id).NetWeight().Value);
+        }
+
+        [Fact]
         public void AFlatbedDeliveryIsKeptConfirmedWeighingItsLinesLessTheirBaskets()
         {
             var hub = Workflow<IHubAcquisitionDocumentWorkflow>();

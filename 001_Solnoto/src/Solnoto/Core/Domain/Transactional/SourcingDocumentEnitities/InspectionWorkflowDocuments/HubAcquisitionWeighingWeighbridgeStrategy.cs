@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 
@@ -46,8 +47,9 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
             var sourceBatch = inspectionWorkflowDocument.BatchSubmittedForInspection as OwnerBatch;   
             var doc = (inspectionWorkflowDocument as WeighbridgeInspectionWeighingWorkflowDocument);
             var sourceVehicleNetTotalWeight = (doc.LoadedVehicleWeight.Value - doc.UnloadedVehicleWeight.Value);
-            // Every line item gets the full vehicle net weight as its gross weight, so the load is
-            // not split between the line items.
+            // The vehicle net weight is split evenly between the line items, so the load is
+            // counted once in the batch total.
+            var lineItemCount = doc.WeighingWorkflowLineItems.Count();
             foreach (var li in doc.WeighingWorkflowLineItems)
             {
                 var obli = new OwnerBatchLineItem()
@@ -56,7 +58,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
                                    ContainerInfo = li.ShippingContainerInfo,
                                    Grade = li.Grade,
                                    HarvestDate = li.HarvestDate,
-                                   GrossWeight = new CommodityUnitOfMeasure(CommodityUnitOfMeasureType.Kilos, sourceVehicleNetTotalWeight),
+                                   GrossWeight = new CommodityUnitOfMeasure(CommodityUnitOfMeasureType.Kilos, sourceVehicleNetTotalWeight / lineItemCount),
                                    BatchPostingType = BatchPostingType.SourceDocument,
                                    BatchPostingDocument = doc.ParentDocument
                                };
