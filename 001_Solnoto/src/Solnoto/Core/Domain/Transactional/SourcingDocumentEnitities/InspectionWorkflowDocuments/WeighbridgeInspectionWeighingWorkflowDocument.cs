@@ -265,6 +265,9 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Inspection
 
             ValidateCommandFields(cmd);
 
+            if (UnloadedVehicleWeight.Value == 0)
+                throw new DocumentApplyCommandException(command, this, "Invalid Unloaded Vehicle Weight must be applied");
+
             // Only the first line's containers count towards the tare. With 20 containers at 1.5
             // kg each the tare is 30 kg, and that must be below the vehicle net weight.
             decimal totalContainerWeight = 0;
