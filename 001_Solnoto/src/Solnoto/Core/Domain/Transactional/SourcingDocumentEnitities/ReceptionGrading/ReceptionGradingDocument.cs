@@ -77,14 +77,14 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionG
             {
                 if (manifestWeight == decimal.Zero)
                 {
-                    // Every supplier posting gets the same overall net weight rather than that
-                    // supplier's own weight; only the unit of measure is taken from the supplier
-                    // entry.
+                    // The overall net weight is shared between the supplier postings in proportion
+                    // to each supplier's own weight, so the postings add up to it once.
+                    var supplierTotal = container.NetWeighBySupplier.Sum(n => n.Item2.Value);
                     return container.NetWeighBySupplier.Select(n => new InventoryPosting
                     {
                         OwnedBy = n.Item1.ToCommodityOwner(producer, settingsRepository),
                         CommodityGrade = InspectedGrade,
-                        Weight = new CommodityUnitOfMeasure(n.Item2.UnitOfMeasure, netWeight),
+                        Weight = new CommodityUnitOfMeasure(n.Item2.UnitOfMeasure, netWeight * n.Item2.Value / supplierTotal),
                         StartValidityDate = container.HarvestDate
                     }).ToList();
                 }
