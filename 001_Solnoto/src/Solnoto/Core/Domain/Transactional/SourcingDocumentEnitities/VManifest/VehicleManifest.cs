@@ -539,7 +539,8 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest
             }
             catch (Exception e)
             {
-                //Document may throw exceptions if line info for container has not yet been set, but still need to allow the weighing to continue
+                //A rejected confirmation is passed on, so the manifest is not marked as weighing confirmed
+                throw;
             }
 
 
