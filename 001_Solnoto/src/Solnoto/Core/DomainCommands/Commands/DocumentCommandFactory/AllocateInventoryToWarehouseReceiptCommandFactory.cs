@@ -82,7 +82,7 @@ namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
                                   CommodityGrade = grade,
                                   AmountPerStore = amountPerStores,
                                   AssignedToWarehouseReceiptOwnership = _ownership,
-                                  HubId = commandCreationInfo.GeneratedByCostCentre,
+                                  HubId = hubId,
                                   OriginalInventoryOwnership = originalOwnership
                               };
          
