@@ -204,7 +204,7 @@ namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
                                     {
                                         Id = Guid.NewGuid(),
                                         BatchReference = batchLi.Key.AcquisitionDetails.SupplierId.ToString(),
-                                        ParentDocument = new DocumentRef(Guid.NewGuid(),DocumentType.FieldAcquisitionDocument),
+                                        ParentDocument = document.GetDocumentRef(),
                                         AcquisitionDetails = batchLi.Key.AcquisitionDetails,
                                         DocumentReference = batchLi.Key.DocRef,
                                         LineItems = (from blig in batchLi.LovLi
