@@ -212,11 +212,14 @@ namespace Solnoto.Core.DomainCommands.Commands.DocumentCommandFactory
         }
 
         /// <summary>
-        /// Records the tare weight; no document status check is made here, unlike the loaded-weight
-        /// step.
+        /// Records the tare weight; like the loaded-weight step, this is allowed only while the
+        /// document is New.
         /// </summary>
         public AddWeighbridgeInspectionWeighingWorkflowUnloadedVehicleWeightCommand UnloadedVehicleWeight(WeighbridgeInspectionWeighingWorkflowDocument doc, CommonCommandInfo commandInfo, CommodityUnitOfMeasure unloadedWeight)
         {
+            if (doc.Status != InspectionWorkflowDocumentStatus.New)
+                throw new DocumentCommandFactoryException(CommandType.WBINSP_AddWeighbridgeInspectionWeighingWorkflowUnloadedVehicleWeight, doc.Id, "Invalid document status");
+
             if (unloadedWeight.UnitOfMeasure != CommodityUnitOfMeasureType.Kilos)
                 throw new DocumentCommandFactoryException(CommandType.WBINSP_AddWeighbridgeInspectionWeighingWorkflowUnloadedVehicleWeight, doc.Id, "Loaded weight must be in kilos");
 
