@@ -20,7 +20,7 @@ namespace Solnoto.Core.Factory.Master.Impl
             {
                 throw new ArgumentException("CostCenter must exist in the system");
             }
-            var route = new Route(id) { Name = name };
+            var route = new Route(id) { Name = name, ParentHub = costCenter.GetMasterDataRef() };
             return route;
         }
 
