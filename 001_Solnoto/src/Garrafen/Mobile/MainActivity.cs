@@ -204,7 +204,7 @@ namespace Garrafen.Mobile
                 return;
 
             _loginSettingsRepository = Resolve<LoginSettingsRepository>();
-            var theme = 16974546;
+            var theme = Android.Resource.Style.ThemeDeviceDefaultLightDialogAlert;
             var settings = _loginSettingsRepository.GetSettings();
 
             var costcentreRepos = Resolve<ITransporterRepository>();

@@ -24,7 +24,7 @@ namespace Mobile.Common
         /// <summary>
         /// android.R.style.Theme_DeviceDefault_Light_Dialog_Alert.
         /// </summary>
-        private const int DeviceDefaultLightDialogAlertTheme = 16974546;
+        private const int DeviceDefaultLightDialogAlertTheme = Android.Resource.Style.ThemeDeviceDefaultLightDialogAlert;
 
         private LinearLayout _header;
         private View _content;

@@ -12,7 +12,7 @@ namespace Garrafen.Mobile.Error
         public EventHandler OnClose;
         public EventHandler OnReport;
 
-        public CrashReportDialog(Context context) : base(new ContextThemeWrapper(context, 16974546))
+        public CrashReportDialog(Context context) : base(new ContextThemeWrapper(context, Android.Resource.Style.ThemeDeviceDefaultLightDialogAlert))
         {
             // Must come before SetContentView, because Android rejects window feature requests
             // once content is set.

@@ -72,9 +72,9 @@ namespace Garrafen.Mobile.SidePanel
 
         protected int DialogTheme
         {
-            // This is a raw theme resource id, used only for the dialog on Android API 24 and
-            // above.
-            get { return 16974546; }
+            // The platform's light alert dialog theme, used only for the dialog on Android API 24
+            // and above.
+            get { return Android.Resource.Style.ThemeDeviceDefaultLightDialogAlert; }
         }
 
         private void Logout()

@@ -27,7 +27,7 @@ namespace Solnoto.Mobile.GPS
         protected BuildVersionCodes AndroidVersion => Build.VERSION.SdkInt;
         
 
-        protected int DialogTheme => 16974546;
+        protected int DialogTheme => Android.Resource.Style.ThemeDeviceDefaultLightDialogAlert;
       
 
         /// <summary>

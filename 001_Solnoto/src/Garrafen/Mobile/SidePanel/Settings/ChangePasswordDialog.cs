@@ -49,7 +49,7 @@ namespace Garrafen.Mobile.SidePanel.Settings
 
 		protected BuildVersionCodes AndroidVersion => Build.VERSION.SdkInt;
 
-		protected int DialogTheme => 16974546;
+		protected int DialogTheme => Android.Resource.Style.ThemeDeviceDefaultLightDialogAlert;
 
 		public void ShowChangePasswordDialog(Action changeAction, BaseActivity<MobileUser> activity)
 		{

@@ -21,7 +21,7 @@ namespace Mobile.Common.Core.Views
         /// <summary>
         /// android.R.style.Theme_DeviceDefault_Light_Dialog_Alert.
         /// </summary>
-        private const int DialogTheme = 16974546;
+        private const int DialogTheme = Android.Resource.Style.ThemeDeviceDefaultLightDialogAlert;
 
         private readonly Context _context;
         private readonly List<T> _items = new List<T>();
