@@ -119,14 +119,12 @@ namespace Garrafen.Mobile.Core.Envelopes
             database.ExecuteScalar<int>(query, errorMessage ?? string.Empty);
         }
 
-        public void UpdateToPending(Guid parentDoucmentGuid)
+        public void UpdateToPending(Guid id)
         {
             var statusPropertyName = Garrafen.Core.StaticReflection.GetMemberName<MobileCommandEnvelope>(p => p.RoutingStatus);
             var dateLastUpdatedPropertyName = Garrafen.Core.StaticReflection.GetMemberName<MobileCommandEnvelope>(p => p.DateLastUpdated);
             var idPropertyName = Garrafen.Core.StaticReflection.GetMemberName<MobileCommandEnvelope>(p => p.Id);
 
-            // Matches on Id although the parameter is named for a parent document, so callers must
-            // pass the envelope id.
             var query = String.Format("UPDATE {0} SET {1} = {2}, {3} = {4} WHERE {5} = '{6}'",
                                       MobileCommandEnvelope,
                                       statusPropertyName,
@@ -134,7 +132,7 @@ namespace Garrafen.Mobile.Core.Envelopes
                                       dateLastUpdatedPropertyName,
                                       DateTime.Now.Ticks,
                                       idPropertyName,
-                                      parentDoucmentGuid);
+                                      id);
 
             database.ExecuteScalar<int>(query);
         }
