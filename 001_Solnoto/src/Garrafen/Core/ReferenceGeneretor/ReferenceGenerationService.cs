@@ -61,17 +61,10 @@ namespace Garrafen.Core.ReferenceGeneretor
                 _database.Insert(new TransactionSequence() { SequenceName = sequenceName, NextValue = 2 });
                 return 1;
             }
-            try
-            {
-                // Post-increment returns the stored value and saves value+1. If Update throws, the
-                // error is passed on and no value is returned.
-                Value = TransactionSequence.NextValue++;
-                _database.Update(TransactionSequence);
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            // Post-increment returns the stored value and saves value+1. If Update throws, the
+            // error is passed on and no value is returned.
+            Value = TransactionSequence.NextValue++;
+            _database.Update(TransactionSequence);
             return Value;
         }
 

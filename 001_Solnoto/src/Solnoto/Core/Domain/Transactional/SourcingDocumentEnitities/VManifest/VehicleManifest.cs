@@ -533,15 +533,8 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest
            var c = command as ConfirmVehicleManifestWeighbridgeWorkflowCommand;
             ValidateCommandFields(c);
 
-            try
-            {
-                InspectionWorkflowDocument.Apply(c.DelegatedCommand);
-            }
-            catch (Exception e)
-            {
-                //A rejected confirmation is passed on, so the manifest is not marked as weighing confirmed
-                throw;
-            }
+            //A rejected confirmation is passed on, so the manifest is not marked as weighing confirmed
+            InspectionWorkflowDocument.Apply(c.DelegatedCommand);
 
 
             //Update the vehicle manifest status
