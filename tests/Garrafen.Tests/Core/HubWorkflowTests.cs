@@ -55,14 +55,18 @@ namespace Garrafen.Tests.Core
             return _backEnd.Inventory.Balance<T>(at.GetMasterDataRef(), GradeA.GetMasterDataRef(), owner)?.Balance.Value ?? 0;
         }
 
-        private HubAcquisitionDocument WeighedOnTheWeighbridge()
+        /// <summary>
+        /// 8400 kg loaded, 6100 kg unloaded, and one line of baskets for each count given.
+        /// </summary>
+        private HubAcquisitionDocument WeighedOnTheWeighbridge(params int[] basketLines)
         {
             var hub = Workflow<IHubAcquisitionDocumentWorkflow>();
             var delivery = hub.CreateForFarmer(_atHub, AcquisitionType.Purchase, AcquisitionPurchaseType.Cash, "HA-1", _seed.Farmer[0], _seed.Transporter[0], "Achieng");
             hub.CreateWeighBridgeWorkflow(_atHub, delivery);
             hub.CreateLoadedWeight(_atHub, delivery, Kilos(8400));
             hub.CreatedUnloadedWeight(_atHub, delivery, Kilos(6100));
-            hub.ContainerInfo(_atHub, delivery, _seed.ContainerType[0], GradeA, 10, DateTime.Today);
+            foreach (var baskets in basketLines)
+                hub.ContainerInfo(_atHub, delivery, _seed.ContainerType[0], GradeA, baskets, DateTime.Today);
             hub.ConfirmWeighing(_atHub, delivery);
             hub.SubmitChanges(hub.Confirm(_atHub, delivery));
             return delivery;
@@ -83,7 +87,7 @@ namespace Garrafen.Tests.Core
 
         private AllocateInventoryToWarehouseReceiptDocument AllocatedFromGradedStock(decimal kilos)
         {
-            Graded(WeighedOnTheWeighbridge());
+            Graded(WeighedOnTheWeighbridge(10));
             var allocate = Workflow<IAllocateInventoryToWarehouseReceiptWorkflow>();
             var amounts = new List<AmountPerStore>
             {
@@ -112,7 +116,7 @@ namespace Garrafen.Tests.Core
         [Fact]
         public void AWeighbridgeDeliveryIsKeptConfirmedWeighingTheVehiclesDifferenceLessItsBaskets()
         {
-            var kept = _backEnd.Documents.Get<HubAcquisitionDocument>(WeighedOnTheWeighbridge().Id);
+            var kept = _backEnd.Documents.Get<HubAcquisitionDocument>(WeighedOnTheWeighbridge(10).Id);
 
             Assert.Equal(HubAcquisitionDocumentStatus.Confirmed, kept.Status);
             Assert.Equal(8400m - 6100m - 10 * 1.5m, kept.NetWeight().Value);
@@ -121,17 +125,9 @@ namespace Garrafen.Tests.Core
         [Fact]
         public void AWeighbridgeDeliveryOverTwoBasketLinesWeighsTheVehiclesDifferenceOnce()
         {
-            var hub = Workflow<IHubAcquisitionDocumentWorkflow>();
-            var delivery = hub.CreateForFarmer(_atHub, AcquisitionType.Purchase, AcquisitionPurchaseType.Cash, "HA-3", _seed.Farmer[0], _seed.Transporter[0], "Achieng");
-            hub.CreateWeighBridgeWorkflow(_atHub, delivery);
-            hub.CreateLoadedWeight(_atHub, delivery, Kilos(8400));
-            hub.CreatedUnloadedWeight(_atHub, delivery, Kilos(6100));
-            hub.ContainerInfo(_atHub, delivery, _seed.ContainerType[0], GradeA, 10, DateTime.Today);
-            hub.ContainerInfo(_atHub, delivery, _seed.ContainerType[0], GradeA, 6, DateTime.Today);
-            hub.ConfirmWeighing(_atHub, delivery);
-            hub.SubmitChanges(hub.Confirm(_atHub, delivery));
+            var kept = _backEnd.Documents.Get<HubAcquisitionDocument>(WeighedOnTheWeighbridge(10, 6).Id);
 
-            Assert.Equal(8400m - 6100m - 16 * 1.5m, _backEnd.Documents.Get<HubAcquisitionDocument>(delivery.Id).NetWeight().Value);
+            Assert.Equal(8400m - 6100m - 16 * 1.5m, kept.NetWeight().Value);
         }
 
         [Fact]
@@ -153,7 +149,7 @@ namespace Garrafen.Tests.Core
         [Fact]
         public void AGradedDeliveryIsKeptAndItsStockReceivedIntoTheAcceptedStack()
         {
-            var kept = _backEnd.Documents.Get<ReceptionGradingDocument>(Graded(WeighedOnTheWeighbridge()).Id);
+            var kept = _backEnd.Documents.Get<ReceptionGradingDocument>(Graded(WeighedOnTheWeighbridge(10)).Id);
 
             Assert.Equal(ReceptionGradingStatus.Graded, kept.Status);
             Assert.Equal(2280m, Held<StackCommodityWithOwnershipInventory>(_seed.Stack[0], HubOwned));
