@@ -6,6 +6,7 @@ using Garrafen.Mobile;
 using Garrafen.Mobile.Core.Envelopes;
 using Garrafen.Mobile.Envelopes;
 using Newtonsoft.Json;
+using Solnoto.Core.Domain.Master.SettingsEntities;
 using Solnoto.Core.DomainCommands.Commands.CommandPackage;
 using Solnoto.Core.DomainCommands.Commands.SourcingDocumentCommands.AcquisitionDocument;
 using PhoneStandIn;
@@ -133,6 +134,10 @@ namespace Garrafen.Tests.Jobs
                 Assert.Equal(day, weighing.DelegatedCommand.HarvestDate.ToLocalTime());
                 Clerk.OpenFarmer(phone, "Chepsir", "Wanjiru");
                 Assert.Contains("\"Produce Purchase " + day.ToString("dd-MM-yyyy") + "\"", phone.Screen());
+
+                session.Database().Execute("UPDATE MobileAppSettings SET Value = ? WHERE Key = ?", "yes", (int)SettingsKeys.ActivateHarvestPluckingDate);
+                phone.Pick("SidePanelNavigationListview", "Plucking Date");
+                Assert.Null(phone.Dialog);
             }
         }
 

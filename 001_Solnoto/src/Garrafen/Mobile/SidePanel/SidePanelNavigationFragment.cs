@@ -174,9 +174,8 @@ namespace Garrafen.Mobile.SidePanel
                             Action = fragment =>
                             {
                                 var settings = fragment.Resolve<ISettingsRepository>();
-                                // bool.Parse throws if the setting is missing or not exactly true
-                                // or false. A missing key also makes .Value throw.
-                                enforceHarvestDate = bool.Parse(settings.GetByKey(SettingsKeys.ActivateHarvestPluckingDate).Value);
+                                // A missing setting or one that is not true or false reads as false.
+                                bool.TryParse(settings.GetByKey(SettingsKeys.ActivateHarvestPluckingDate)?.Value, out enforceHarvestDate);
                                 if (enforceHarvestDate)
                                 {
                                     fragment.ShowDatePickerDialog();
@@ -226,7 +225,7 @@ namespace Garrafen.Mobile.SidePanel
                             Action = fragment =>
                             {
                                 var settings = fragment.Resolve<ISettingsRepository>();
-                                enforceHarvestDate = bool.Parse(settings.GetByKey(SettingsKeys.ActivateHarvestPluckingDate).Value);
+                                bool.TryParse(settings.GetByKey(SettingsKeys.ActivateHarvestPluckingDate)?.Value, out enforceHarvestDate);
                                 if (enforceHarvestDate)
                                 {
                                     fragment.ShowDatePickerDialog();
