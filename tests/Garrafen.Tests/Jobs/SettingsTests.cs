@@ -89,6 +89,17 @@ namespace Garrafen.Tests.Jobs
 
                 // A Sprt line is 70 characters wide, a DPP-250 one 30.
                 Assert.Contains("Grower Name: Achieng Otieno(F001)", phone.Printer.Text);
+
+                // The None row: the next purchase prints no receipt and says no printer is set up.
+                phone.Tap("SidePanel_Settings_Imageview");
+                phone.Pick("vsettings", "Printer Setup");
+                phone.Pick("list", "None");
+                phone.Tap("savePrinter");
+                phone.Back();
+                var printed = phone.Printer.Text;
+                session.Buy("Kapsoit", "F001", 12.5m);
+                Assert.Equal(printed, phone.Printer.Text);
+                Assert.Contains("No Printer has been set up", phone.Screen());
             }
         }
 

@@ -18,6 +18,7 @@ namespace Garrafen.Mobile.Login
         BluetoothDPP250 = 0,
         Sprt = 1,
         Apex3 = 2,
-        ExtechS3750THS = 3
+        ExtechS3750THS = 3,
+        None = 4
     }
 }

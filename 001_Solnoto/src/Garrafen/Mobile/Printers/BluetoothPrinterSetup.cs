@@ -96,7 +96,7 @@ namespace Garrafen.Mobile.Printers
                         break;
 
                     case 4:
-                        //None
+                        chosenAgriPrinter = AgriPrinterType.None;
                         break;
 
                 }
