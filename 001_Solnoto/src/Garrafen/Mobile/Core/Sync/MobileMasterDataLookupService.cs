@@ -39,6 +39,7 @@ namespace Garrafen.Mobile.Core.Sync
         private readonly ICooperativeRepository _cooperativeRepository;
         private readonly IPurchasingClerkRepository _purchasingClerkRepository;
         private readonly ITransporterRepository _transporterRepository;
+        private readonly IHubRepository _hubRepository;
 
         public MobileMasterDataLookupService(ICentreRepository centreRepository,
             IContainerTypeRepository containerTypeRepository,           
@@ -48,7 +49,8 @@ namespace Garrafen.Mobile.Core.Sync
             IFarmerRepository farmerRepository,
             ICooperativeRepository cooperativeRepository,
             IPurchasingClerkRepository purchasingClerkRepository,
-            ITransporterRepository transporterRepository)
+            ITransporterRepository transporterRepository,
+            IHubRepository hubRepository)
         {
            
             _containerTypeRepository = containerTypeRepository;           
@@ -60,6 +62,7 @@ namespace Garrafen.Mobile.Core.Sync
             _cooperativeRepository = cooperativeRepository;
             _purchasingClerkRepository = purchasingClerkRepository;
             _transporterRepository = transporterRepository;
+            _hubRepository = hubRepository;
         }
      
         /// <summary>
@@ -115,11 +118,8 @@ namespace Garrafen.Mobile.Core.Sync
                     e = _transporterRepository.GetById(masterDataRef.Id, doAttach: false) as MasterEntity<T>;
                     break;
 
-                // For a Hub this returns a newly created empty object and does not look anything
-                // up. The reference id is ignored, and the cache call below receives that new
-                // object's Id.
                 case MasterDataCollective.Hub:
-                    e = new Hub() as MasterEntity<T>;
+                    e = _hubRepository.GetById(masterDataRef.Id, doAttach: false) as MasterEntity<T>;
                     break;
 
                 default:
