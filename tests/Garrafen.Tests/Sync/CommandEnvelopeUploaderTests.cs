@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using Garrafen.Core.Login;
 using Garrafen.Mobile.Login;
 using Garrafen.Core.Storage;
+using Garrafen.Core.MasterData.Repositories;
 using Garrafen.Mobile.Core.Envelopes;
 using Garrafen.Mobile.Core.Settings;
 using Garrafen.Mobile.Core.Sync;
@@ -12,6 +14,7 @@ using Garrafen.Mobile.Core.Sync.Outgoing;
 using Garrafen.Mobile.Envelopes;
 using Garrafen.Mobile.Sync.Outgoing;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
+using Solnoto.Core.Domain.Master.SettingsEntities;
 using Solnoto.Core.Domain.Transactional;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 using Solnoto.Core.DomainCommands.Commands.CommandPackage;
@@ -19,6 +22,11 @@ using Xunit;
 
 namespace Garrafen.Tests.Sync
 {
+    /// <summary>
+    /// The uploader's clerk id and database are static, as the upload service sets them, so these
+    /// run apart from the app's jobs.
+    /// </summary>
+    [Collection("app")]
     public class CommandEnvelopeUploaderTests
     {
         private class TempFolder : IFileSystemLocations
@@ -35,6 +43,8 @@ namespace Garrafen.Tests.Sync
 
             public int Uploads { get; private set; }
 
+            public string Url { get; private set; }
+
             public bool PingServerEndPoint(string baseUrl)
             {
                 return true;
@@ -43,22 +53,29 @@ namespace Garrafen.Tests.Sync
             public UploadEnvelopeResponse UploadCommandEnvelope(MobileCommandEnvelope envelope, string baseUrl)
             {
                 Uploads++;
+                Url = baseUrl;
                 return new UploadEnvelopeResponse { WasSuccessful = true, Result = Takes ? "Envelope Processed" : "Envelope Failed" };
             }
         }
 
-        [Fact]
-        public void ARefusedEnvelopeIsKeptAndSentAgainAtTheNextSync()
+        private static MobileCommandEnvelopeRepository Queue(Database database, CostCentreRef generatedBy)
         {
-            var database = new Database(new TempFolder());
             new LoginSettingsRepository(database).Save(new LoginSettings { ServerUrl = "http://127.0.0.1:1/" });
             var queue = new MobileCommandEnvelopeRepository(database);
             queue.Save(new CommandEnvelope
             {
                 Id = Guid.NewGuid(),
                 ParentDocument = new DocumentRef { Id = Guid.NewGuid(), DocumentType = DocumentType.FieldAcquisitionDocument },
-                GeneratedByCostCentre = new CostCentreRef { Id = Guid.NewGuid() }
+                GeneratedByCostCentre = generatedBy
             });
+            return queue;
+        }
+
+        [Fact]
+        public void ARefusedEnvelopeIsKeptAndSentAgainAtTheNextSync()
+        {
+            var database = new Database(new TempFolder());
+            var queue = Queue(database, new CostCentreRef { Id = Guid.NewGuid() });
             var backEnd = new BackEnd();
             var uploader = new CommandEnvelopeUploader(queue, null, backEnd, new SyncLogRepository(database),
                 new AppSettingsRepository(database), null, null, new LoginSettingsRepository(database));
@@ -72,6 +89,25 @@ namespace Garrafen.Tests.Sync
             backEnd.Takes = true;
             uploader.UploadPendingEnvelopes();
             Assert.Equal(2, backEnd.Uploads);
+            Assert.Empty(queue.GetAll(false));
+        }
+
+        [Fact]
+        public void WithHubFirstSyncAndNoHubStoredForTheClerksHubEnvelopesGoToTheServer()
+        {
+            var database = new Database(new TempFolder());
+            new AppSettingsRepository(database).Save(new AppSettings { Id = Guid.NewGuid(), Key = SettingsKeys.EnableHubFirstSync, Value = "true" });
+            var clerks = new MobilePurchasingClerkRepository(database);
+            var clerk = new PurchasingClerk(Guid.NewGuid()) { ParentCostCentre = new CostCentreRef { Id = Guid.NewGuid() }, PurchasingClerkRoutes = new List<PurchasingClerkRoute>() };
+            clerks.Save(clerk);
+            var queue = Queue(database, clerk.GetMasterDataRef());
+            var backEnd = new BackEnd { Takes = true };
+            CommandEnvelopeUploader.Database = database;
+            var uploader = new CommandEnvelopeUploader(queue, null, backEnd, new SyncLogRepository(database),
+                new AppSettingsRepository(database), new HubRepository(database), clerks, new LoginSettingsRepository(database));
+
+            uploader.UploadPendingEnvelopes();
+            Assert.Equal("http://127.0.0.1:1/", backEnd.Url);
             Assert.Empty(queue.GetAll(false));
         }
     }

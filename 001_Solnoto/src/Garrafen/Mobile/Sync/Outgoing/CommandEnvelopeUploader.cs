@@ -104,7 +104,11 @@ namespace Garrafen.Mobile.Sync.Outgoing
                 var hub = hubRepository.GetByMobileHub(Database, parentCostcentre);
                 // LocalSyncUrl can hold a comma-separated list. With one entry, that entry is
                 // used; with more, the second entry is used. "api/" is appended in both cases.
+                // With no hub stored for the parent cost centre, the server URL is used, as when
+                // hub-first sync is off.
                 string[] urls = hub?.LocalSyncUrl.Split(',');
+                if (urls == null)
+                    return loginSettingsRepository.GetSettings().ServerUrl;
                 if (urls.Length == 1)
                     return urls[0] + "api/";
                 else
