@@ -12,7 +12,7 @@ namespace Solnoto.Core.Domain.Transactional
         VehicleLoadingDocument = 30,
         VehicleManifest = 31,
         HubAcquisitionDocument = 32,
-        WeighbridgeInspectionWorkflowWeighing = 32,
+        WeighbridgeInspectionWorkflowWeighing = 41,
         BatchInspectionWeighingWorkflow = 33,
         ReceptionGradingDocument = 34,
         FlatbedInspectionWorkflowWeighing = 35,
