@@ -62,7 +62,7 @@ namespace Garrafen.Tests.Core
             var mobile = service.CreateMobileGarrafenZipArchive(new QueryMasterData());
             Assert.Equal(farmer.Id, service.UnZipFarmer(mobile).MasterDataItems.Single().Id);
             Assert.Equal(hub.Id, service.UnZipHub(mobile).MasterDataItems.Single().Id);
-            Assert.Throws<ArgumentNullException>(() => service.UnZipCountry(mobile));
+            Assert.Null(service.UnZipFarm(mobile));
         }
     }
 }

@@ -297,8 +297,7 @@ namespace Solnoto.Core.MasterDataDTO.Util
         /// Handheld variant. It walks the same collective list but handles only commodities,
         /// grades, settings, users, hubs, field clerks, routes, centres, container types, weigh
         /// scales, farmers, cooperatives and transporters. Every other kind in the list is skipped
-        /// with no entry. UnZip calls for those kinds on this archive find nothing and pass null on
-        /// to the deserializer.
+        /// with no entry. UnZip calls for those kinds on this archive find nothing and return null.
         /// </summary>
         public byte[] CreateMobileGarrafenZipArchive(QueryMasterData query)
         {
@@ -407,7 +406,8 @@ namespace Solnoto.Core.MasterDataDTO.Util
 
         /// <summary>
         /// Returns the text of the first entry whose FullName equals lookup exactly, matching case.
-        /// Returns null when there is no such entry, for example "Farm" in a handheld archive.
+        /// Returns the JSON null when there is no such entry, for example "Farm" in a handheld
+        /// archive.
         /// </summary>
         private static string GetUnzippedJson(byte[] zippedBytes, string lookup)
         {
@@ -421,9 +421,9 @@ namespace Solnoto.Core.MasterDataDTO.Util
                 var file = archive.Entries.FirstOrDefault(n => n.FullName == lookup);
                 if (file == null)
                 {
-                    // A missing kind is reported as null rather than as an exception. Each UnZip
-                    // method passes this null straight to JsonConvert.
-                    return null;
+                    // A missing kind is reported as the JSON null rather than as an exception, so
+                    // each UnZip method's JsonConvert call returns null for it.
+                    return "null";
                 }
 
                 using (var steam = file.Open())
@@ -640,7 +640,7 @@ namespace Solnoto.Core.MasterDataDTO.Util
         }
         /// <summary>
         /// Farm is written only to the full archive. On a handheld archive this lookup finds
-        /// nothing.
+        /// nothing and the result is null.
         /// </summary>
         public SyncMasterDataInfo<Farm> UnZipFarm(byte[] zippedBytes)
         {
