@@ -90,14 +90,14 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities
                 goodsReceivedNote.NetWeight = batchInspectionWeighingWorkflowDocument.OverallNetWeight.Value;
                 goodsReceivedNote.AcquisitionDetailsSupplierName = firstBatch.AcquisitionDetails.Name;
                 goodsReceivedNote.DriverName = firstBatch.AcquisitionDetails.DeliveredBy;
-                // Each pass of this loop reads only batch-level values and never uses k, so N line
-                // items give N identical rows. For example, 3 items in a 500 batch print three
-                // rows of 500 each.
+                // Grade, commodity and container are the batch's own, while each row's weight is
+                // its line's share of the weighed net weight, so the rows add up to it once. For
+                // example, lines of 300 and 200 in a batch weighed at 450 print 270 and 180.
                 containerBatch.LineItems.ForEach(k =>
                 {
                     var grade = receptionGradingDocument.InspectedGrade.CommodityGradeName;
                     var commodity = containerBatch.Grade.CommodityName;
-                    var netweight = containerBatch.OverallNetWeight.Value;
+                    var netweight = goodsReceivedNote.NetWeight * k.GrossWeight.Value / containerBatch.OverallNetWeight.Value;
                     var containerNo = containerBatch.ContainerInfo.ContainerNo;
                     containerDetails.Add(new GrnGoodsReceivedNoteLineItem()
                     {
@@ -224,8 +224,9 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities
             var flatbedGate = vehicleManifest.InspectionWorkflowDocument as FlatbedInspectionWeighingWorkflowDocument;
             if (weighBridgeGate != null)
             {
-                // Every weighbridge line reuses the first batch's commodity and container count
-                // and the gate's overall net weight, so only the grade varies from line to line.
+                // Every weighbridge line reuses the first batch's commodity and container count,
+                // and the gate's overall net weight is split evenly between the lines, so the
+                // total counts it once.
                 foreach (var weighingWorkflowLineItem in weighBridgeGate.WeighingWorkflowLineItems)
                 {
                     var containerBatch =
@@ -234,7 +235,7 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities
                     {
                         Commodity = containerBatch.Grade.CommodityName,
                         NoOfContainers = containerBatch.ContainerInfo.NoContainers,
-                        NetWeight = weighBridgeGate.NetWeight.Value,
+                        NetWeight = weighBridgeGate.NetWeight.Value / weighBridgeGate.WeighingWorkflowLineItems.Count,
                         Grade = weighingWorkflowLineItem.Grade.CommodityGradeName
                     });
 
