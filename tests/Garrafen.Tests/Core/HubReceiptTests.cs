@@ -8,13 +8,14 @@ using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatch
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InspectionWorkflowDocuments;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionGrading;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest;
+using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 using Xunit;
 
 namespace Garrafen.Tests.Core
 {
     /// <summary>
-    /// The hub's printouts over a batch of two lines: the lines' weights add up to the batch's
-    /// weight once.
+    /// The hub's printouts and reconciliation over a batch of two lines: the lines' weights add up
+    /// to the batch's weight once.
     /// </summary>
     public class HubReceiptTests
     {
@@ -67,6 +68,20 @@ namespace Garrafen.Tests.Core
             manifest.CommodityBatches.Add(TwoSuppliersBatch());
 
             Assert.Equal(8400m - 6100m, TransporterGRN.GenerateTransporterGrn(manifest).TotalWeight().Value);
+        }
+
+        [Fact]
+        public void AnOwnerBatchsReconciliationEntriesCarryTheirOwnLinesWeight()
+        {
+            var owner = new OwnerBatch { ParentDocument = new DocumentRef(Guid.NewGuid(), Solnoto.Core.Domain.Transactional.DocumentType.VehicleLoadingDocument), AcquisitionDetails = new AcquisitionDetails() };
+            foreach (var kilos in new[] { 60m, 40m })
+                owner.LineItems.Add(new OwnerBatchLineItem { GrossWeight = Kilos(kilos), ContainerInfo = _baskets, Grade = _core.Grade.GetMasterDataRef() });
+            var loaded = new BatchedBatch();
+            loaded.CommodityBatches.Add(owner);
+
+            var entries = VehicleManifestReconciliation.Generate(loaded).Containers;
+
+            Assert.Equal(new[] { 57m, 37m }, entries.Select(e => e.NetWeight.Value));
         }
     }
 }

@@ -53,10 +53,9 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest
                     {
                         var container = new ReconciliationContainer();
                         container.ReconciliationContainerType = ReconciliationContainerType.OwnerBatch;
-                        // Every entry from the same owner batch gets the batch's overall net
-                        // weight, not a per-line share, so summing entries overstates it: two
-                        // lines of a 100 kg batch add up to 200 kg.
-                        container.NetWeight = ownerBatch.OverallNetWeight;                        
+                        // Each entry carries its own line's net weight, in the batch's unit, so
+                        // the entries of a batch add up to its overall net weight once.
+                        container.NetWeight = new CommodityUnitOfMeasure(ownerBatch.OverallNetWeight.UnitOfMeasure, n.NetWeight);                        
                         container.FieldAcquisitionDocument = ownerBatch.ParentDocument;
                         container.ContainerInfo = n.ContainerInfo;
                         container.Grade = n.Grade;
