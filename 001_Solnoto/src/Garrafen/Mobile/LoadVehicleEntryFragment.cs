@@ -395,7 +395,7 @@ namespace Garrafen.Mobile
                                 loadedTransporters.Where(d => d == _document.Transporter.Id).ToList();
                             if (transporterdetails.Any())
                             {
-                                if (!transporterdetails.Contains(_commodityGrade))
+                                if (!_loadSummaryRepository.CanLoadGradeToVehicle(_document.Transporter.Id, _commodityGrade))
                                 {
                                     _errorLabel.Visibility = ViewStates.Visible;
                                     HideFab();
