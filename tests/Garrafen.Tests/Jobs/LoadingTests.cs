@@ -137,7 +137,7 @@ namespace Garrafen.Tests.Jobs
         }
 
         [Fact]
-        public void PickingAnotherGradeOffersItsVehiclesFromTheFullList()
+        public void PickingAnotherGradeOffersItsVehiclesFromTheFullListWithNoneChosen()
         {
             using (var session = new AppSession())
             {
@@ -153,6 +153,9 @@ namespace Garrafen.Tests.Jobs
                 Assert.DoesNotContain("KBA123A", phone.Screen());
                 phone.Pick("commoditygradespinner", "Grade A");
                 Assert.Contains("2.\"KBA123A\"", phone.Screen());
+                // KCB456B, the only vehicle for Grade B, is not kept as chosen for Grade A.
+                phone.Tap("fabbutton");
+                Assert.Equal("Please select Transporter", phone.Toasts.Last());
             }
         }
 

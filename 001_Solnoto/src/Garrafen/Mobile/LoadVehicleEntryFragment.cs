@@ -440,6 +440,8 @@ namespace Garrafen.Mobile
             }
             var transporterAdapter = new ArrayAdapter<string>(Activity, Resource.Layout.spinneritem, transPortersItems);
             _transporterSpinner.Adapter = transporterAdapter;
+            // The new list starts unchosen, so a vehicle chosen from an earlier list is dropped.
+            _document.TransporterId = Guid.Empty;
             _transporterSpinner.ItemSelected += (sender, e) =>
             {
                 if (_transporterSpinner.SelectedItemPosition == 0)
