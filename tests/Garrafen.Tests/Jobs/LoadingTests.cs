@@ -98,6 +98,12 @@ namespace Garrafen.Tests.Jobs
                 phone.TapInRow(2, "DispatchLoadCheckbox");
                 phone.Tap("Add");
                 Assert.Equal("18.5", phone.Find<Android.Widget.TextView>("totalweightvalue").Text);
+                // Select All takes only the lot still listed, so with it unticked Add has nothing.
+                phone.ChooseMenu("Select All");
+                phone.TapInRow(1, "DispatchLoadCheckbox");
+                phone.Tap("Add");
+                Assert.Equal("Nothing Selected", phone.Toasts.Last());
+                phone.TapInRow(1, "DispatchLoadCheckbox");
                 phone.Tap("Add");
                 Assert.Equal("29.5", phone.Find<Android.Widget.TextView>("loadVehicleTransactionSummaryListTotalWeightValueText").Text);
                 phone.Tap("fabbutton");

@@ -158,6 +158,7 @@ namespace Garrafen.Mobile
 
                 //Finally remove the all other collections so containers can only belong to one route
                 acquisitions = acquisitions.Except(postTosummary).ToList();
+                _displayedAquisitions = acquisitions;
 
                 // A new adapter is built so the list shows only the lots still left, with no
                 // selection carried over.
