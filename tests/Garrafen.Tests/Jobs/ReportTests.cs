@@ -75,6 +75,10 @@ namespace Garrafen.Tests.Jobs
 
                 phone.Tap("SidePanel_Reports_Imageview");
                 phone.Pick("vnavigation", "Dispatch Report");
+                // The route search keeps the routes whose name holds the text, in any case.
+                phone.Type("search_widget", "B");
+                Assert.Contains("route_list (0 rows)", phone.Screen());
+                phone.Type("search_widget", "route a");
                 phone.Pick("route_list", "ROUTE A");
                 Assert.Contains("KBA123A | 11 Kgs", phone.Screen());
                 phone.Pick("generic_listview", "KBA123A");

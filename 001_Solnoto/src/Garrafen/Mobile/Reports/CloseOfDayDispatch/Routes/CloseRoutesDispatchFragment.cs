@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Garrafen.Core;
 using Garrafen.Core.MasterData.Entities;
 using Garrafen.Core.Routes;
@@ -36,12 +38,15 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch.Routes
             SetUpViews();
         }
 
-        private void SetUpViews()
+        private void SetUpViews(string search = "")
         {
-            // Rebuilt on each call, including searches; the search text is ignored, so a search
-            // reloads every route.
-            _adapter.Initialise(new SqliteDataSource<RouteDetails>(Resolve<Database>(),
-                RouteDetails.GetAllRoutesWithDispatch));
+            // Rebuilt on each call, including searches. A search keeps the routes whose name holds
+            // the text as typed, in any case; whitespace-only text keeps every route.
+            var routes = Resolve<Database>().Query<RouteDetails>(RouteDetails.GetAllRoutesWithDispatch);
+            if (!string.IsNullOrEmpty(search.Trim()))
+                routes = routes.Where(route => Regex.IsMatch(route.Name, Regex.Escape(search), RegexOptions.IgnoreCase)).ToList();
+            _adapter.Initialise(null);
+            _adapter.AddAll(routes);
             _routesList.Adapter = _adapter;
             _adapter.NotifyDataSetChanged();
             // The handler is added once per list view, so a search does not add another.
@@ -71,7 +76,7 @@ namespace Garrafen.Mobile.Reports.CloseOfDayDispatch.Routes
 
         protected override void OnSearch(string text)
         {
-            SetUpViews();
+            SetUpViews(text);
         }
     }
 }
