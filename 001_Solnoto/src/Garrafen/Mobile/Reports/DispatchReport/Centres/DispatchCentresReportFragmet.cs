@@ -10,6 +10,7 @@ using Android.Widget;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Garrafen.Mobile.Reports.DispatchReport.Centres
 {
@@ -38,9 +39,16 @@ namespace Garrafen.Mobile.Reports.DispatchReport.Centres
         {
             DispatchSummaryRepository summaryRepository = Resolve<DispatchSummaryRepository>();
             List<Garrafen.Core.Reports.DispatchReports.AgregateDispatchSummary> dispatchSummaries = summaryRepository.GetAll();
-            // Aggregate with a selector that returns its second argument keeps only the last
-            // loading of each summary; it throws on a summary whose loading list is empty.
-            var loadingsummaries = dispatchSummaries.Select(s => s.LoadingsSummaryList.Aggregate((summary, dispatchSummary) => dispatchSummary)).ToList();
+            // A default date means no day filter; otherwise only the dispatches of that calendar
+            // day are kept.
+            if (dateTime != default(DateTime))
+                dispatchSummaries = dispatchSummaries.Where(s => s.TimeStamp.Date == dateTime.Date).ToList();
+            // Every loading of every kept dispatch.
+            var loadingsummaries = dispatchSummaries.SelectMany(s => s.LoadingsSummaryList).ToList();
+            // Whitespace-only search text keeps every centre; otherwise the centres whose name holds
+            // the text as typed, in any case.
+            if (!string.IsNullOrEmpty(search.Trim()))
+                loadingsummaries = loadingsummaries.Where(s => Regex.IsMatch(s.CenterName, Regex.Escape(search), RegexOptions.IgnoreCase)).ToList();
             
             List<CenterTransactionDetails> centrelists = new List<CenterTransactionDetails>();
             var summarylist = new List<Garrafen.Core.Reports.DispatchReports.LoadingSummary>();
