@@ -7,6 +7,7 @@ using Solnoto.Core.Domain.Master.CentreEntity;
 using Solnoto.Core.Domain.Master.CommodityEntities;
 using Solnoto.Core.Domain.Master.CostCentreEntities;
 using Solnoto.Core.Domain.Master.SupplierEntities;
+using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Master.UserEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
 using Solnoto.Core.DomainCommands.Commands.CommandPackage;
@@ -41,6 +42,11 @@ namespace Garrafen.Tests.Core
             Grade.Commodity = new CommodityRef { Id = Guid.NewGuid(), Name = "Tea" };
             foreach (var entity in new object[] { Hub, Clerk, Route, Centre, Farmer, Grade })
                 _entities[(Guid)entity.GetType().GetProperty("Id").GetValue(entity)] = entity;
+        }
+
+        public static CommodityUnitOfMeasure Kilos(decimal value)
+        {
+            return new CommodityUnitOfMeasure(CommodityUnitOfMeasureType.Kilos, value);
         }
 
         public DocumentWorkflowOriginationInfo Origination()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Solnoto.Core.Core.Domain.Master.CostCentreEntities;
-using Solnoto.Core.Domain.InventoryEntities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.CommodityBatches;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.InspectionWorkflowDocuments;
@@ -10,6 +9,7 @@ using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionGradi
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.VManifest;
 using Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.Value;
 using Xunit;
+using static Garrafen.Tests.Core.CoreFixture;
 
 namespace Garrafen.Tests.Core
 {
@@ -21,11 +21,6 @@ namespace Garrafen.Tests.Core
     {
         private readonly CoreFixture _core = new CoreFixture();
         private readonly ContainerInfo _baskets = new ContainerInfo { ContainerNo = "C1", ContainerTareValueKilos = 1.5m, NoContainers = 2 };
-
-        private static CommodityUnitOfMeasure Kilos(decimal value)
-        {
-            return new CommodityUnitOfMeasure(CommodityUnitOfMeasureType.Kilos, value);
-        }
 
         private ContainerBatch TwoSuppliersBatch()
         {

@@ -22,6 +22,7 @@ using Solnoto.Core.Workflow.ReceptionGrading;
 using Solnoto.Core.Workflow.WarehouseReceiptWorkflow;
 using Solnoto.Core.Workflow.WorkflowShared;
 using Xunit;
+using static Garrafen.Tests.Core.CoreFixture;
 
 namespace Garrafen.Tests.Core
 {
@@ -44,11 +45,6 @@ namespace Garrafen.Tests.Core
         private T Workflow<T>() => _backEnd.Container.GetInstance<T>();
         private CommodityGrade GradeA => _seed.CommodityGrade[0];
         private CommodityInventoryOwnership HubOwned => new CommodityInventoryOwnership(_seed.Hub[0].Id, CommodityInventoryOwnershipType.OwnedByProducer);
-
-        private static CommodityUnitOfMeasure Kilos(decimal value)
-        {
-            return new CommodityUnitOfMeasure(CommodityUnitOfMeasureType.Kilos, value);
-        }
 
         private decimal Held<T>(CostCentre at, CommodityInventoryOwnership owner = null) where T : CommodityInventory
         {

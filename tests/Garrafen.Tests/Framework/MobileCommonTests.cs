@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Android.App;
 using Garrafen.Core;
@@ -27,11 +26,6 @@ namespace Garrafen.Tests.Framework
             {
                 Completed++;
             }
-        }
-
-        private class TempFolder : IFileSystemLocations
-        {
-            public string DatabaseLocation { get; } = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
         }
 
         [Fact]

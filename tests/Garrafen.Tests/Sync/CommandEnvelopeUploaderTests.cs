@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Garrafen.Core.Login;
@@ -29,11 +28,6 @@ namespace Garrafen.Tests.Sync
     [Collection("app")]
     public class CommandEnvelopeUploaderTests
     {
-        private class TempFolder : IFileSystemLocations
-        {
-            public string DatabaseLocation { get; } = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
-        }
-
         /// <summary>
         /// A back end that refuses every envelope until it is told to take them.
         /// </summary>

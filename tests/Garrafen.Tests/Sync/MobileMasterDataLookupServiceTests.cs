@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Garrafen.Core.MasterData.Repositories;
 using Garrafen.Core.Storage;
 using Garrafen.Mobile.Core.Sync;
@@ -10,11 +9,6 @@ namespace Garrafen.Tests.Sync
 {
     public class MobileMasterDataLookupServiceTests
     {
-        private class TempFolder : IFileSystemLocations
-        {
-            public string DatabaseLocation { get; } = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
-        }
-
         [Fact]
         public void AHubReferenceFindsTheStoredHub()
         {
