@@ -26,7 +26,7 @@ namespace Garrafen.Tests.Core
         {
             var batch = new ContainerBatch { ContainerInfo = _baskets, Grade = _core.Grade.GetMasterDataRef() };
             foreach (var kilos in new[] { 300m, 200m })
-                batch.LineItems.Add(new ContainerBatchLineItem { GrossWeight = Kilos(kilos), AcquisitionDetails = new AcquisitionDetails { Name = "Achieng" } });
+                batch.LineItems.Add(new ContainerBatchLineItem { GrossWeight = Kilos(kilos), AcquisitionDetails = new AcquisitionDetails { Name = "Achieng", SupplierId = Guid.NewGuid() } });
             return batch;
         }
 
@@ -44,6 +44,16 @@ namespace Garrafen.Tests.Core
             var note = GoodsReceivedNote.GenerateGoodsReceivedNote(grading);
 
             Assert.Equal(new[] { 270m, 180m }, note.ContainerDetails.Select(l => l.NetWeight));
+        }
+
+        [Fact]
+        public void AGradedContainerBatchsSuppliersShareTheManifestWeightInTheirStockPostings()
+        {
+            var grading = new ReceptionGradingDocument { Status = ReceptionGradingStatus.Graded, InspectedGrade = _core.Grade.GetMasterDataRef(), InspectionBatch = TwoSuppliersBatch() };
+
+            var postings = grading.GetInventoryPostings(_core.Hub.GetMasterDataRef(), null, 900m);
+
+            Assert.Equal(new[] { 540m, 360m }, postings.Select(p => p.Weight.Value));
         }
 
         [Fact]

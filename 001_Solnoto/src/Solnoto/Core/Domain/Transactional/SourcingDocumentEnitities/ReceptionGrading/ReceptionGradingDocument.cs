@@ -75,11 +75,11 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionG
             // single posting. Any other batch type falls through to an empty list.
             if(container != null)
             {
+                // The weight posted, weighed or from the manifest, is shared between the supplier
+                // postings in proportion to each supplier's own weight, so they add up to it once.
+                var supplierTotal = container.NetWeighBySupplier.Sum(n => n.Item2.Value);
                 if (manifestWeight == decimal.Zero)
                 {
-                    // The overall net weight is shared between the supplier postings in proportion
-                    // to each supplier's own weight, so the postings add up to it once.
-                    var supplierTotal = container.NetWeighBySupplier.Sum(n => n.Item2.Value);
                     return container.NetWeighBySupplier.Select(n => new InventoryPosting
                     {
                         OwnedBy = n.Item1.ToCommodityOwner(producer, settingsRepository),
@@ -91,13 +91,11 @@ namespace Solnoto.Core.Domain.Transactional.SourcingDocumentEnitities.ReceptionG
 
                 else
                 {  
-                     // Every supplier posting carries the full manifest weight, so with two
-                     // suppliers the total posted is twice the manifest weight.
                      return container.NetWeighBySupplier.Select(n => new InventoryPosting
                     {
                         OwnedBy = n.Item1.ToCommodityOwner(producer, settingsRepository),
                         CommodityGrade = InspectedGrade,
-                        Weight = new CommodityUnitOfMeasure(n.Item2.UnitOfMeasure, manifestWeight),
+                        Weight = new CommodityUnitOfMeasure(n.Item2.UnitOfMeasure, manifestWeight * n.Item2.Value / supplierTotal),
                         StartValidityDate = container.HarvestDate
                     }).ToList();
                 }
