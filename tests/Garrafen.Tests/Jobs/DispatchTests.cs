@@ -52,5 +52,32 @@ namespace Garrafen.Tests.Jobs
                 Assert.StartsWith("----- Delivery REPRINT----", phone.Printer.Text);
             }
         }
+
+        [Fact]
+        public void ADispatchTheManifestRefusesShowsWhyAndIsNotReportedSaved()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                UnloadingTests.LoadKba123A(phone);
+                phone.Pick("SidePanelNavigationListview", "Loaded Vehicles");
+                phone.Pick("VehiclesListView", "KBA123A");
+                phone.Pick("transferTypeSpinner", "Diversion");
+                phone.Type("weight", "20");
+                phone.Type("comment", "Chepsir");
+                phone.Tap("fabbutton");
+                phone.PressDialog("Done");
+
+                phone.Pick("SidePanelNavigationListview", "Dispatch Vehicle");
+                phone.Pick("VehiclesListView", "KBA123A");
+                phone.Tap("fabbutton");
+
+                Assert.Contains("Cannot unload weight greater than actual manifest weight", phone.Screen());
+                Assert.DoesNotContain("Successfully Saved", phone.Screen());
+                Assert.Empty(((GarrafenApplication)phone.Application).Resolve<DispatchSummaryRepository>().GetAll());
+            }
+        }
     }
 }

@@ -162,8 +162,13 @@ namespace Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents
             Toast.MakeText(Activity, "Please wait", ToastLength.Long).Show();
 
             // Dispatch runs on the UI thread before the dialog is shown, so the overlay text is
-            // what the user sees while saving.
-            Dispatch();
+            // what the user sees while saving. A dispatch that fails shows why and stays here.
+            if (!Dispatch())
+            {
+                HideOverlayView();
+                ShowFab();
+                return;
+            }
 
             FinishDispatchTransactionDialog(View, " Successfully Saved! ", " ", () =>
             {
@@ -236,11 +241,12 @@ namespace Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents
 
         /// <summary>
         /// Builds the manifest, saves the aggregate summary and logs a success or failure event.
-        /// Any exception is caught and logged with its message, so the caller goes on to the
-        /// success dialog either way.
+        /// Any exception is caught, logged and shown with its message, and false tells the caller
+        /// that the dispatch was not saved.
         /// </summary>
-        private void Dispatch()
+        private bool Dispatch()
         {
+            var dispatched = false;
 
             var clerk = Resolve<IPurchasingClerkRepository>().GetByUserId(Resolve<Database>(),User.Id);
 
@@ -287,6 +293,7 @@ namespace Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents
                 App.Remove<SingleCommodity>();
 
                 MetricsManager.TrackEvent("Make Delivery Success Event", dictionaryDelivery, measurementsDelivery);
+                dispatched = true;
             }
             catch (Exception ex)
             {
@@ -303,12 +310,13 @@ namespace Garrafen.Mobile.DispatchVehicle.DispatchVehicleContents
                 App.Remove<SingleCommodity>();
 
                 MetricsManager.TrackEvent("Make Delivery Failure Event", dictionaryDelivery, measurementsDelivery);
-
+                AlertDialog(View, "Oops!", ex.Message, null);
             }
             Activity.RunOnUiThread(() =>
             {
                 Activity.StartService(new Intent(Activity, typeof (CommandEnvelopeUploadService)));
             });
+            return dispatched;
         }
 
         private void ComposeUnloadSummary()
