@@ -166,6 +166,28 @@ namespace Garrafen.Tests.Jobs
         }
 
         [Fact]
+        public void PickingAnotherCentreThenAGradeListsThatCentresLotsOfTheGrade()
+        {
+            using (var session = new AppSession())
+            {
+                var phone = session.Phone;
+                session.Login();
+                Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
+                Clerk.Buy(phone, "Chepsir", "Wanjiru", "Grade A", "15");
+                Clerk.Buy(phone, "Chepsir", "Wanjiru", "Grade B", "20");
+
+                phone.Pick("SidePanelNavigationListview", "Load Vehicle");
+                phone.Pick("centreSpinner", "Kapsoit Centre");
+                phone.Pick("centreSpinner", "Chepsir Centre");
+                phone.Pick("commoditygradespinner", "Grade B");
+                phone.Pick("transporterSpinner", "KCB456B");
+                phone.Tap("fabbutton");
+                Assert.Contains("1. [x]  | Wanjiru Kamau | 18.5 Kgs", phone.Screen());
+                Assert.Contains("#active_touch_list_view (1 rows)", phone.Screen());
+            }
+        }
+
+        [Fact]
         public void ALotRemovedOnTheSummaryLeavesTheOthersListedAndAfterRemoveAllNothingIsLoaded()
         {
             using (var session = new AppSession())

@@ -49,6 +49,9 @@ namespace Garrafen.Mobile
 
         List<TransPorterDetails> allActiveTransPorters;
         List<Guid> loadedTransporters;
+        // Each spinner keeps only the handler of its latest setup, so a handler built over an
+        // earlier route, centre or commodity's list does not run again.
+        EventHandler<AdapterView.ItemSelectedEventArgs> _routeSelected, _centreSelected, _commoditySelected, _gradeSelected;
 
         public LoadVehicleEntryFragment() : base(true)
         {
@@ -193,7 +196,8 @@ namespace Garrafen.Mobile
             var adapterRoutes = new
                 ArrayAdapter<string>(Activity, Resource.Layout.spinneritem, routeItems);
             _routeSpinner.Adapter = adapterRoutes;
-            _routeSpinner.ItemSelected += delegate(object a, AdapterView.ItemSelectedEventArgs b)
+            _routeSpinner.ItemSelected -= _routeSelected;
+            _routeSelected = delegate(object a, AdapterView.ItemSelectedEventArgs b)
             {
                 // Position 0 is treated as the placeholder, because with more than one route the
                 // items start with "--Select--".
@@ -209,6 +213,7 @@ namespace Garrafen.Mobile
                 _document.RouteId = selectedRouteId;
                 SetUpCentreSpinner(filteredDetails, parent);
             };
+            _routeSpinner.ItemSelected += _routeSelected;
             // The clerk and user are attached to the document whatever route is chosen.
             var purchasingClerk = (PurchasingClerk) _purchasingClerkRepository.GetByUserId(_database, User.Id);
             _document.PurchasingClerk = (MobilePurchasingClerk) purchasingClerk;
@@ -244,7 +249,8 @@ namespace Garrafen.Mobile
             {
                 _centreSpinner.Enabled = true;
             }
-            _centreSpinner.ItemSelected += (a, b) =>
+            _centreSpinner.ItemSelected -= _centreSelected;
+            _centreSelected = (a, b) =>
             {
                 if (_centreSpinner.SelectedItemPosition == 0)
                 {
@@ -268,6 +274,7 @@ namespace Garrafen.Mobile
                 SetUpcommoditySpinner(_fieldAquistionDetails, parent);
                 return;
             };
+            _centreSpinner.ItemSelected += _centreSelected;
         }
 
         private void SetUpcommoditySpinner(List<FieldAquistionDetails> filteredDetails, View parent)
@@ -298,7 +305,8 @@ namespace Garrafen.Mobile
                     SetUpGradesSpinner(filteredDetails, _commodity, parent);
                 }
             }
-            _commoditySpinner.ItemSelected += (sender, e) =>
+            _commoditySpinner.ItemSelected -= _commoditySelected;
+            _commoditySelected = (sender, e) =>
             {
                 if (e.Position == 0)
                 {
@@ -315,6 +323,7 @@ namespace Garrafen.Mobile
                 SetUpGradesSpinner(_fieldAquistionDetails, _commodity, parent);
                 return;
             };
+            _commoditySpinner.ItemSelected += _commoditySelected;
         }
 
         private void SetUpGradesSpinner(List<FieldAquistionDetails> fieldAquistions, Guid selectedCommodity,
@@ -373,7 +382,8 @@ namespace Garrafen.Mobile
                 SetUpTransporterSpinner(fieldAquistions, parent);
             }
 
-            _commoditygradeSpinner.ItemSelected += (sender, e) =>
+            _commoditygradeSpinner.ItemSelected -= _gradeSelected;
+            _gradeSelected = (sender, e) =>
             {
                 if (e.Position == 0)
                 {
@@ -416,6 +426,7 @@ namespace Garrafen.Mobile
                 SetUpTransporterSpinner(_fieldAquistionDetails, parent);
                 return;
             };
+            _commoditygradeSpinner.ItemSelected += _gradeSelected;
         }
 
         private void SetUpTransporterSpinner(List<FieldAquistionDetails> fieldAquistions, View parent)
