@@ -122,9 +122,7 @@ namespace Garrafen.Mobile.Reports.Base.Centres
         protected void SetUpForCloseOfdayReport(List<MobileCentre> centreslist)
         {
             _adapter.Initialise(new CentreDatasource(centreslist), null);
-            // The total is summed over the field centrelist, not the centreslist argument, so the
-            // label can differ from the rows shown.
-            _totalweightTextView.Text = string.Format("Weight {0} Kg", centrelist.Sum(c => c.FarmerCount));
+            _totalweightTextView.Text = string.Format("Weight {0} Kg", centreslist.Sum(c => c.FarmerCount));
             _centersListView.Adapter = _adapter;
             _centersListView.SetOnScrollListener(_adapter);
             _centersListView.ItemClick +=  OnCloseOfDayCentreItemClick;
