@@ -3,6 +3,7 @@ using Garrafen.Core.LoadVehicle;
 using Garrafen.Core.Storage;
 using Garrafen.Mobile;
 using Garrafen.Mobile.Envelopes;
+using PhoneStandIn;
 using Xunit;
 
 namespace Garrafen.Tests.Jobs
@@ -10,6 +11,20 @@ namespace Garrafen.Tests.Jobs
     [Collection("app")]
     public class DispatchTests
     {
+        /// <summary>
+        /// From the routes screen, an unloading of kg diverted to Chepsir from the loaded KBA123A.
+        /// </summary>
+        private static void DivertFromKba123A(Handset phone, string kg)
+        {
+            phone.Pick("SidePanelNavigationListview", "Loaded Vehicles");
+            phone.Pick("VehiclesListView", "KBA123A");
+            phone.Pick("transferTypeSpinner", "Diversion");
+            phone.Type("weight", kg);
+            phone.Type("comment", "Chepsir");
+            phone.Tap("fabbutton");
+            phone.PressDialog("Done");
+        }
+
         [Fact]
         public void AClerkDispatchesAVehicleWithAnUnloadingAndItsManifestReachesTheBackEnd()
         {
@@ -20,13 +35,7 @@ namespace Garrafen.Tests.Jobs
                 Clerk.SetUpPrinter(phone);
                 Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
                 UnloadingTests.LoadKba123A(phone);
-                phone.Pick("SidePanelNavigationListview", "Loaded Vehicles");
-                phone.Pick("VehiclesListView", "KBA123A");
-                phone.Pick("transferTypeSpinner", "Diversion");
-                phone.Type("weight", "3");
-                phone.Type("comment", "Chepsir");
-                phone.Tap("fabbutton");
-                phone.PressDialog("Done");
+                DivertFromKba123A(phone, "3");
                 phone.Printer.Clear();
 
                 phone.Pick("SidePanelNavigationListview", "Dispatch Vehicle");
@@ -62,13 +71,7 @@ namespace Garrafen.Tests.Jobs
                 session.Login();
                 Clerk.Buy(phone, "Kapsoit", "Achieng", "Grade A", "12.5");
                 UnloadingTests.LoadKba123A(phone);
-                phone.Pick("SidePanelNavigationListview", "Loaded Vehicles");
-                phone.Pick("VehiclesListView", "KBA123A");
-                phone.Pick("transferTypeSpinner", "Diversion");
-                phone.Type("weight", "20");
-                phone.Type("comment", "Chepsir");
-                phone.Tap("fabbutton");
-                phone.PressDialog("Done");
+                DivertFromKba123A(phone, "20");
 
                 phone.Pick("SidePanelNavigationListview", "Dispatch Vehicle");
                 phone.Pick("VehiclesListView", "KBA123A");
